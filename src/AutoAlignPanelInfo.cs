@@ -1,0 +1,218 @@
+using Agilent.SA.Application;
+using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
+using Agilent.SA.Utils;
+using Keysight.SA.Data;
+using System;
+using Agilent.SA.Application.ResourceCatalog;
+using WinForms = System.Windows.Forms;
+
+namespace Agilent.SA.IACUI
+{
+    /// <summary>
+    /// Summary description for AutoAlignPanelInfo.
+    /// </summary>
+    internal class AutoAlignPanelInfo : SoftPanelInfo
+    {
+        private IAlignmentService _alignmentService;
+        private IOneOfNSelectionSoftKeyInfo _autoAlignNormal;
+        private IOneOfNSelectionSoftKeyInfo _autoAlignLight;
+        private IOneOfNSelectionSoftKeyInfo _autoAlignPartial;
+        private IOneOfNSelectionSoftKeyInfo _autoAlignOff;
+        private IRotarySoftKeyInfo _autoAlignAllButRF;
+        private IBranchSoftKeyInfo _autoAlignAlert;
+        private IEnumParameter _alertMode;
+
+        public AutoAlignPanelInfo(IDataDictionary data)
+            : base(data)
+        {
+            // Initialize does not use _alignmentService, so the order of these two calls does not
+            // matter.
+            this.Initialize();
+            _alignmentService = InstrumentServiceProvider.GetService<IAlignmentService>();
+        }
+        #region ISAInfos members
+
+        private void Initialize()
+        {
+            this.Title = SoftpanelResources.AutoAlignTitle;
+            this.Name = "AutoAlignPanelInfo";
+            this.HelpContext = 2001;
+
+            _autoAlignNormal = SoftKeyInfoFactory.CreateInstance(_autoAlignNormal);
+            ((ISoftKeyInfo)_autoAlignNormal).HelpContext = 2002;
+            ((IImmediateActionSoftKeyInfo)_autoAlignNormal).ButtonStyle = ImmediateActionStyle.Multiline;
+            ((ISoftKeyInfo)_autoAlignNormal).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignNormal).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignNormal).Name = "_autoAlignNormal";
+            ((ISoftKeyInfo)_autoAlignNormal).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignNormal).Visible = true;
+            ((ISoftKeyInfo)_autoAlignNormal).SetMultilineLabels(SoftpanelResources.Normal);
+            ((ISoftKeyInfo)_autoAlignNormal).SetMultilineSupplemental(SoftpanelResources.defaultWithParen);
+            ((IOneOfNSelectionInfo)_autoAlignNormal).ButtonData = AutoAlignType.Normal;
+            this.Add(_autoAlignNormal);
+
+            _autoAlignLight = SoftKeyInfoFactory.CreateInstance(_autoAlignLight);
+            ((ISoftKeyInfo)_autoAlignLight).HelpContext = 50041;
+            ((IImmediateActionSoftKeyInfo)_autoAlignLight).ButtonStyle = ImmediateActionStyle.Multiline;
+            ((ISoftKeyInfo)_autoAlignLight).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignLight).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignLight).Name = "_autoAlignLight";
+            ((ISoftKeyInfo)_autoAlignLight).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignLight).Visible = true;
+            ((ISoftKeyInfo)_autoAlignLight).SetMultilineLabels(SoftpanelResources.Light);
+            ((IOneOfNSelectionInfo)_autoAlignLight).ButtonData = AutoAlignType.QuickFreq;
+            this.Add(_autoAlignLight);
+
+            _autoAlignPartial = SoftKeyInfoFactory.CreateInstance(_autoAlignPartial);
+            ((ISoftKeyInfo)_autoAlignPartial).HelpContext = 2003;
+            ((IImmediateActionSoftKeyInfo)_autoAlignPartial).ButtonStyle = ImmediateActionStyle.Multiline;
+            ((ISoftKeyInfo)_autoAlignPartial).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignPartial).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignPartial).Name = "_autoAlignPartial";
+            ((ISoftKeyInfo)_autoAlignPartial).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignPartial).Visible = true;
+            ((ISoftKeyInfo)_autoAlignPartial).SetMultilineLabels(SoftpanelResources.Partial);           
+            ((ISoftKeyInfo)_autoAlignPartial).SetMultilineSupplemental(SoftpanelResources.RBWAndIQWithParen);
+            ((IOneOfNSelectionInfo)_autoAlignPartial).ButtonData = AutoAlignType.Partial;
+            this.Add(_autoAlignPartial);
+
+            _autoAlignOff = SoftKeyInfoFactory.CreateInstance(_autoAlignOff);
+            ((ISoftKeyInfo)_autoAlignOff).HelpContext = 2004;
+            ((IImmediateActionSoftKeyInfo)_autoAlignOff).ButtonStyle = ImmediateActionStyle.Normal;
+            ((ISoftKeyInfo)_autoAlignOff).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignOff).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignOff).Name = "_autoAlignOff";
+            ((ISoftKeyInfo)_autoAlignOff).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignOff).Visible = true;
+            ((ISoftKeyInfo)_autoAlignOff).SetMultilineLabels(SoftpanelResources.Off);
+            ((IOneOfNSelectionInfo)_autoAlignOff).ButtonData = AutoAlignType.Off;
+            this.Add(_autoAlignOff);
+
+            // The four keys form one exclusive group bound to "Auto Align Type". The key whose
+            // ButtonData equals the parameter value is shown selected. Every AutoAlignType the
+            // parameter can take needs a key here, or nothing is selected.
+            OneOfNInfoList _autoAlignRfMode = new OneOfNInfoList(_autoAlignNormal,
+                _autoAlignPartial,
+                _autoAlignLight,
+                _autoAlignOff);
+
+            ISystemDataService s = InstrumentServiceProvider.GetService<ISystemDataService>();
+            // The "as" cast yields null if the entry is missing or is not an enum parameter, and
+            // the group is then left unbound.
+            IEnumParameter autoAlignTypeParam = s["Auto Align Type"] as IEnumParameter;
+            _autoAlignRfMode.BindParameter = autoAlignTypeParam;
+
+            this.OneOfNInfoListCollection.Add(_autoAlignRfMode);
+
+            _autoAlignAllButRF = SoftKeyInfoFactory.CreateInstance(_autoAlignAllButRF);
+            ((ISoftKeyInfo)_autoAlignAllButRF).HelpContext = 2005;
+            _autoAlignAllButRF.ButtonStyle = RotaryStyle.Simple;
+            ((ISoftKeyInfo)_autoAlignAllButRF).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignAllButRF).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignAllButRF).Name = "_autoAlignAllButRF";
+            ((ISoftKeyInfo)_autoAlignAllButRF).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignAllButRF).Visible = true;
+            ((ISoftKeyInfo)_autoAlignAllButRF).SetMultilineLabels(SoftpanelResources.AllButRF);
+            _autoAlignAllButRF.AddElement(SoftpanelResources.On, AutoAlignMode.On);
+            _autoAlignAllButRF.AddElement(SoftpanelResources.Off, AutoAlignMode.Off);
+            this.Add(_autoAlignAllButRF);
+
+            // The rotary's On/Off elements map to AutoAlignMode values of "Auto Align Mode", so
+            // the element order set above is the display order.
+            _autoAlignAllButRF.SelectedEnumParameter = s["Auto Align Mode"] as IEnumParameter;
+
+            _autoAlignAlert = SoftKeyInfoFactory.CreateInstance(_autoAlignAlert);
+            ((ISoftKeyInfo)_autoAlignAlert).HelpContext = 2006;
+            _autoAlignAlert.ButtonStyle = BranchStyle.MultilineIndirect;
+            ((ISoftKeyInfo)_autoAlignAlert).Enabled = true;
+            ((ISoftKeyInfo)_autoAlignAlert).KeyState = SoftKeyStates.Armed;
+            ((ISoftKeyInfo)_autoAlignAlert).Name = "_autoAlignAlert";
+            ((ISoftKeyInfo)_autoAlignAlert).UserEnabled = false;
+            ((ISoftKeyInfo)_autoAlignAlert).Visible = true;
+            ((ISoftKeyInfo)_autoAlignAlert).SetMultilineLabels(SoftpanelResources.Alert);
+            // Placeholder text until UpdateAlertMode replaces it with the text for the live alert
+            // mode.
+            _autoAlignAlert.IndirectText = SoftpanelResources.TimeTempWithBrackets;
+            ((IBranchInfo)_autoAlignAlert).BranchContext = new SoftPanelActivationInfo(typeof(AlignAlertPanelInfo));
+            this.Add(_autoAlignAlert);
+
+            _alertMode = s["Alert Mode"] as IEnumParameter;
+            // Re-reads the alert mode each time the panel becomes active, covering changes made
+            // while it was disconnected.
+            ActiveContext = OnActiveContext;
+        }
+        #endregion ISAInfos members
+
+        #region Events
+        protected override void ConnectEvents()
+        {
+            base.ConnectEvents();
+            if (_alertMode != null)
+            {
+                _alertMode.AfterValueChanged += OnAlertModeValueChanged;
+                // Refreshes the bracketed label right away so it matches the current mode, rather
+                // than waiting for the next change event.
+                UpdateAlertMode((AlignAlertMode)_alertMode.Value);
+            }
+        }
+
+        protected override void DisconnectEvents()
+        {
+            base.DisconnectEvents();
+            if (_alertMode != null)
+            {
+                // Unhooks on disconnect so a hidden panel does not queue label updates.
+                _alertMode.AfterValueChanged -= OnAlertModeValueChanged;
+            }
+        }
+
+        private void OnAlertModeValueChanged(object sender, EventArgs e)
+        {
+            var amode = (AlignAlertMode)_alertMode.Value;
+            // AfterValueChanged may fire off the UI thread, so the label update is marshalled onto
+            // the parent control. The value is read first so the queued update shows the mode as
+            // it was when the event fired.
+            ControlsHelper.SafeBeginInvoke(this.ParentControl, () =>
+                                                                   {
+                                                                       UpdateAlertMode(amode);
+                                                                   });
+        }
+
+        private void UpdateAlertMode(AlignAlertMode amode)
+        {
+            // An AlignAlertMode value not listed below leaves r empty, which clears the bracketed
+            // text on the key.
+            string r = "";
+            switch (amode)
+            {
+                case AlignAlertMode.TimeTemp:
+                    r = SoftpanelResources.TimeTempWithBrackets;
+                    break;
+                case AlignAlertMode.TwentyFour:
+                    r = SoftpanelResources.TwentyFourHoursWithBrackets;
+                    break;
+                case AlignAlertMode.SevenDays:
+                    r = SoftpanelResources.SevenDaysWithBrackets;
+                    break;
+                case AlignAlertMode.None:
+                    r = SoftpanelResources.NoneWithBrackets;
+                    break;
+            }
+            // The branch key's control may not exist yet. In that case only the info-level
+            // IndirectText set in Initialize is shown, and the next activation refreshes it.
+            BranchButton btn = ((ISoftKeyInfo)_autoAlignAlert).SoftKey as BranchButton;
+            if (btn != null)
+                btn.IndirectText = r;
+        }
+
+        void OnActiveContext(object sender, EventArgs e)
+        {
+            // Unlike ConnectEvents, this path does not check _alertMode for null, so it relies on
+            // the "Alert Mode" parameter being present whenever the panel becomes active.
+            UpdateAlertMode((AlignAlertMode)_alertMode.Value);
+        }
+        #endregion Events
+    }
+}
