@@ -1,0 +1,62 @@
+using System;
+using System.Windows.Forms;
+using Agilent.SA.AppCommon;
+using Agilent.SA.Application;
+using Agilent.SA.IACUI;
+using Agilent.SA.InstInterfaces;
+using StandIn;
+
+namespace SystemPanelsHost
+{
+    /// <summary>
+    /// Wires the main window to the stand-in instrument as the instrument's host program does:
+    /// the soft panel container gets the instrument's data, the front-panel keys reach the menus,
+    /// and the information views follow "Select System".
+    /// </summary>
+    internal sealed class Startup
+    {
+        private Startup(StandInInstrument instrument)
+        {
+            Instrument = instrument;
+            MainForm = new IACMainForm();
+            MainForm.CurrentAppView = new MeasurementView();
+            Container.DataDictionary = instrument.Data;
+            SysPanelsProvider.Instance.PanelContainer = Container;
+            instrument.Register<IContainerForm>(MainForm);
+            Keys = new FrontPanelKeys(this);
+            instrument.Register<Agilent.SA.Web.IFrontPanel>(Keys);
+            Views = new SystemViews(MainForm);
+        }
+
+        /// <summary>Starts the instrument from a settings file (null: the default one) and builds the main window.</summary>
+        public static Startup Start(string settingsPath)
+        {
+            return new Startup(StandInInstrument.Start(settingsPath));
+        }
+
+        public StandInInstrument Instrument { get; private set; }
+        public IACMainForm MainForm { get; private set; }
+        public FrontPanelKeys Keys { get; private set; }
+        public SystemViews Views { get; private set; }
+
+        public SoftPanelContainer Container
+        {
+            get { return MainForm.ActivePanelContainer; }
+        }
+    }
+
+    /// <summary>The application's measurement view: the stand-in shows the mode's name.</summary>
+    internal sealed class MeasurementView : MeasurementViewContainer
+    {
+        public MeasurementView()
+        {
+            BackColor = System.Drawing.Color.Black;
+            Label label = new Label();
+            label.Text = "Spectrum Analyzer - Swept SA";
+            label.ForeColor = System.Drawing.Color.Yellow;
+            label.AutoSize = true;
+            label.Location = new System.Drawing.Point(10, 10);
+            Controls.Add(label);
+        }
+    }
+}

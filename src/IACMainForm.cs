@@ -1,0 +1,116 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
+
+namespace Agilent.SA.IACUI
+{
+    /// <summary>
+    /// The instrument's main window: the soft panel container on the right and, on the left, the
+    /// current view: an information view while one is shown, else the application's view.
+    /// </summary>
+    public class IACMainForm : Form, IContainerForm
+    {
+        #region Fields
+
+        private SoftPanelContainer _panelContainer;
+        private Panel _viewArea;
+        private Control _appView;
+        private Control _systemView;
+
+        #endregion
+
+        #region Constructor
+
+        public IACMainForm()
+        {
+            InitializeComponent();
+        }
+
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// The container that shows the current soft panel.
+        /// </summary>
+        public SoftPanelContainer ActivePanelContainer
+        {
+            get { return _panelContainer; }
+        }
+
+        /// <summary>
+        /// The current application's view, shown while no information view is.
+        /// </summary>
+        public Control CurrentAppView
+        {
+            get { return _appView; }
+            set
+            {
+                _appView = value;
+                ShowCurrentView();
+            }
+        }
+
+        /// <summary>
+        /// The information view shown over the application's view; null shows the application's
+        /// view again. A view that is replaced is disposed.
+        /// </summary>
+        public Control SystemView
+        {
+            get { return _systemView; }
+            set
+            {
+                if (_systemView == value)
+                {
+                    return;
+                }
+                Control old = _systemView;
+                _systemView = value;
+                ShowCurrentView();
+                if (old != null)
+                {
+                    old.Dispose();
+                }
+            }
+        }
+
+        #endregion
+
+        #region Private methods
+
+        private void ShowCurrentView()
+        {
+            Control view = _systemView ?? _appView;
+            _viewArea.Controls.Clear();
+            if (view != null)
+            {
+                view.Dock = DockStyle.Fill;
+                _viewArea.Controls.Add(view);
+            }
+        }
+
+        private void InitializeComponent()
+        {
+            _panelContainer = new SoftPanelContainer();
+            _viewArea = new Panel();
+            SuspendLayout();
+            _panelContainer.Dock = DockStyle.Right;
+            _panelContainer.Name = "_panelContainer";
+            _panelContainer.Width = 160;
+            _viewArea.Dock = DockStyle.Fill;
+            _viewArea.Name = "_viewArea";
+            _viewArea.BackColor = Color.White;
+            ClientSize = new Size(1024, 768);
+            Controls.Add(_viewArea);
+            Controls.Add(_panelContainer);
+            KeyPreview = true;
+            Name = "IACMainForm";
+            Text = ControlsHelper.AddConfigNameToTitle("Signal Analyzer");
+            ResumeLayout(false);
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,186 @@
+// Stand-in for the instrument framework's value types (Agilent.SA.Types). Where the project's files name one
+// value two ways, both names share one value.
+using System.Collections.Generic;
+using Keysight.SA.Data;
+
+namespace Agilent.SA.Types
+{
+    /// <summary>Which information screen the System views show.</summary>
+    public enum SystemSelections
+    {
+        Spectrum = 0, Off, None, Main, Standard, System, Errors, SystemError, Hardware, Internal, External, Page, LXI,
+        SoftwareSupport, Firmware, Software, Diagnostics, HDWR_STATUS, DiagAlignStats, AlignStats, Applications, Fpga,
+        RemoteConfig
+    }
+
+    public enum SystemSelfTestRetsSelections
+    {
+        None = 0, Off, Disabled, System, Source, Rfio, RfioConv, RFFECSelfTestRets, FecConv
+    }
+
+    public enum AutoAlignType
+    {
+        Normal = 0, Light = 1, QuickFreq = 1, Partial = 2, Freq = 2, Off = 3
+    }
+
+    public enum AutoAlignMode
+    {
+        RF = 0, On = 0, NRF = 1, Off = 1
+    }
+
+    public enum AlignAlertMode
+    {
+        Tracking = 0, TimeTemp = 0, Day = 1, TwentyFour = 1, Week = 2, SevenDays = 2, None = 3
+    }
+
+    public enum AlignTimebaseMode
+    {
+        Calibrated = 0, Cal = 0, User = 1
+    }
+
+    public enum AlignSourceNowType
+    {
+        DC = 0, User, Full
+    }
+
+    public enum AlignSourceUserType
+    {
+        FrequencyRange = 0, FrequencySequence
+    }
+
+    public enum FilterBand
+    {
+        TunedUnlock = 0, ConductedBand, RadiatedBand, ThroughBand
+    }
+
+    /// <summary>The RF preselector band lock. Band n (0-based, as the selection keys name it) is band n+1 of its group.</summary>
+    public enum RFPreselBandLock
+    {
+        Off = 0,
+        ConductedB1, ConductedB2, ConductedB3, ConductedB4, ConductedB5, ConductedB6, ConductedB7, ConductedB8, ConductedB9,
+        ConductedB10, ConductedB11, ConductedB12, ConductedB13,
+        RadiatedB1, RadiatedB2, RadiatedB3, RadiatedB4, RadiatedB5, RadiatedB6, RadiatedB7,
+        ThroughB1, ThroughB2, ThroughB3, ThroughB4,
+        Unlocked,
+        Band0 = ConductedB1, Band1 = ConductedB2, Band2 = ConductedB3, Band3 = ConductedB4, Band4 = ConductedB5,
+        Band5 = ConductedB6, Band6 = ConductedB7, Band7 = ConductedB8, Band8 = ConductedB9, Band9 = ConductedB10,
+        Band10 = ConductedB11, Band11 = ConductedB12, Band12 = ConductedB13,
+        BAND_P18 = RadiatedB1, BAND_P8 = RadiatedB2, BAND_P6 = RadiatedB3, BAND_P2C11 = RadiatedB4, BAND_P1C17 = RadiatedB5,
+        BAND_P1C5 = RadiatedB6, BAND_P1C2 = RadiatedB7,
+        LabelBand0 = ThroughB1, LabelBand1 = ThroughB2, LabelBand2 = ThroughB3, LabelBand3 = ThroughB4
+    }
+
+    public enum RfPreselCalibratorType
+    {
+        Off = 0, DDS, NS, InternalNoise = NS
+    }
+
+    public enum FiltersTunedBand
+    {
+        AllFilters = 0, Filter0, Filter1, Filter2, Filter3, Filter4, Filter5
+    }
+
+    public enum RfPreselAlignRecurrence
+    {
+        Off = 0, Daily, NWeekly, OneOrMoreWeeks = NWeekly
+    }
+
+    public enum RfPreselAlignTask
+    {
+        AlignAt20Hz = 0, AlignAt30MHz, AlignAt3600MHz
+    }
+
+    public enum RfPreselDaySelection
+    {
+        AlignSunday = 0, AlignMonday, AlignTuesday, AlignWednesday, AlignThursday, AlignFriday, AlignSaturday
+    }
+
+    /// <summary>SCPI error numbers that the UI posts.</summary>
+    public enum ScpiStatusNumber
+    {
+        SETTINGS_CONFLICT = -221,
+        HARDWARE_MISSING = -241
+    }
+
+    public enum LowNoisePathLockEnum
+    {
+        Normal = 0, LockOn, LockOff, Off = LockOff, Band2, Band5
+    }
+
+    public enum FpgaLoadingChoices
+    {
+        None = 0, FastSweepEnabled, TimeDomainScanEnabled, Prompt, NoPreference, IDontKnow
+    }
+
+    public static class FpgaLoadingChoicesExtensions
+    {
+        public static string GetGuiAbbreviation(this FpgaLoadingChoices choice)
+        {
+            switch (choice)
+            {
+                case FpgaLoadingChoices.FastSweepEnabled: return "Fast Sweep";
+                case FpgaLoadingChoices.TimeDomainScanEnabled: return "TDS";
+                case FpgaLoadingChoices.Prompt: return "Prompt";
+                default: return choice.ToString();
+            }
+        }
+    }
+
+    public enum IdnResponseType
+    {
+        Factory = 0, Keysight, User
+    }
+
+    public enum PowerOnType
+    {
+        PresetMode = 0, UserPreset, LastState
+    }
+
+    public enum LxiLanSlope
+    {
+        Negative = 0, Positive
+    }
+
+    public enum LxiDrive
+    {
+        Off = 0, On, WaitOnReady
+    }
+
+    /// <summary>Screen themes, in the order the print page setup lists them.</summary>
+    public enum Themes
+    {
+        ThreeDColor = 0, FlatColor, ThreeDMono, FlatMono
+    }
+
+    public interface IUiThemeParameter : IParameter
+    {
+        new Themes Value { get; set; }
+    }
+
+    public class UiThemeParameter : EnumParameter<Themes>, IUiThemeParameter
+    {
+        public UiThemeParameter(string key, Themes defaultValue) : base(key, defaultValue) { }
+    }
+
+    /// <summary>Names of the LXI parameters and LAN event labels.</summary>
+    public static class LxiNames
+    {
+        public const string lxiDomainKey = "LXI Domain";
+        public const string eventLogCircularKey = "LXI Event Log Circular";
+        public const string eventLogStateKey = "LXI Event Log Enabled";
+        public const string eventLogSizeKey = "LXI Event Log Size";
+        public const string outputLanEventKey = "LXI Output LAN Events";
+        public const string outputLanEnabledKey = "LXI Output LAN Enabled";
+        public const string outputLanSourceKey = "LXI Output LAN Source";
+        public const string outputLanSlopeKey = "LXI Output LAN Slope";
+        public const string outputLanDrive = "LXI Output LAN Drive";
+        public const string slopeNegative = "Neg";
+        public const string slopePositive = "Pos";
+        public const string driveOff = "Off";
+        public const string driveOn = "On";
+        public const string driveWOR = "WOR";
+
+        /// <summary>The LAN events the instrument raises itself (their source is fixed).</summary>
+        public static readonly IEnumerable<string> instrumentEvents = new[] { "LAN0", "LAN1", "LAN2", "LAN3", "LAN4", "LAN5", "LAN6", "LAN7" };
+    }
+}
