@@ -26,6 +26,14 @@ namespace SystemPanelsHost
             Keys = new FrontPanelKeys(this);
             instrument.Register<Agilent.SA.Web.IFrontPanel>(Keys);
             Views = new SystemViews(MainForm);
+            LxiEventLogEvents.ClearEventLog += OnClearLxiEventLog;
+            MainForm.Disposed += (s, e) => LxiEventLogEvents.ClearEventLog -= OnClearLxiEventLog;
+        }
+
+        /// <summary>The event log panel's Clear empties the instrument's LXI event log.</summary>
+        private void OnClearLxiEventLog(object sender, EventArgs e)
+        {
+            Instrument.LxiEventLog.Clear();
         }
 
         /// <summary>Starts the instrument from a settings file (null: the default one) and builds the main window.</summary>

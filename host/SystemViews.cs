@@ -10,15 +10,24 @@ namespace SystemPanelsHost
 {
     /// <summary>
     /// Shows in the main window the information view that "Select System" names, and routes the
-    /// page requests to it. Selections without a view show the application's view again.
+    /// page requests to it. A key's selection and the selection its panel writes on connect name
+    /// the same view. Selections without a view show the application's view again.
     /// </summary>
     internal sealed class SystemViews
     {
         private readonly IACMainForm _mainForm;
         private readonly IEnumParameter<SystemSelections> _selectSystem;
-        private readonly Dictionary<SystemSelections, Func<Control>> _views = new Dictionary<SystemSelections, Func<Control>>
+        private readonly Dictionary<SystemSelections, Type> _views = new Dictionary<SystemSelections, Type>
         {
-            { SystemSelections.System, () => new ShowSystemControl() },
+            { SystemSelections.System, typeof(ShowSystemControl) },
+            { SystemSelections.Page, typeof(ShowSystemControl) },
+            { SystemSelections.Errors, typeof(ShowErrorsControl) },
+            { SystemSelections.SystemError, typeof(ShowErrorsControl) },
+            { SystemSelections.Hardware, typeof(ShowHardwareControl) },
+            { SystemSelections.Internal, typeof(ShowHardwareControl) },
+            { SystemSelections.LXI, typeof(ShowLxi) },
+            { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
         };
 
         public SystemViews(IACMainForm mainForm)
@@ -27,8 +36,44 @@ namespace SystemPanelsHost
             ISystemDataService data = InstrumentServiceProvider.GetService<ISystemDataService>();
             _selectSystem = data.DataDictionary.SafeGet<IEnumParameter<SystemSelections>>("Select System");
             _selectSystem.AfterValueChanged += OnSelectionChanged;
-            PageEvents.PageUp += (s, e) => Page(v => v.PageUp());
-            PageEvents.PageDown += (s, e) => Page(v => v.PageDown());
+            ShowEvents.ShowLxiView += OnShowLxi;
+            ShowEvents.ShowLxiEventLogView += OnShowLxiEventLog;
+            PageEvents.PageUp += OnPageUp;
+            PageEvents.PageDown += OnPageDown;
+            _mainForm.Disposed += OnMainFormDisposed;
+        }
+
+        private void OnMainFormDisposed(object sender, EventArgs e)
+        {
+            ShowEvents.ShowLxiView -= OnShowLxi;
+            ShowEvents.ShowLxiEventLogView -= OnShowLxiEventLog;
+            PageEvents.PageUp -= OnPageUp;
+            PageEvents.PageDown -= OnPageDown;
+        }
+
+        private void OnSelectionChanged(object sender, EventArgs e)
+        {
+            OnUiThread(() => Show(ViewFor(_selectSystem.Value)));
+        }
+
+        private void OnShowLxi(object sender, EventArgs e)
+        {
+            OnUiThread(() => Show(typeof(ShowLxi)));
+        }
+
+        private void OnShowLxiEventLog(object sender, EventArgs e)
+        {
+            OnUiThread(() => Show(typeof(ShowLxiEventLogControl)));
+        }
+
+        private void OnPageUp(object sender, EventArgs e)
+        {
+            OnUiThread(() => Page(v => v.PageUp()));
+        }
+
+        private void OnPageDown(object sender, EventArgs e)
+        {
+            OnUiThread(() => Page(v => v.PageDown()));
         }
 
         /// <summary>The information view shown now, or null.</summary>
@@ -37,27 +82,40 @@ namespace SystemPanelsHost
             get { return _mainForm.SystemView; }
         }
 
-        private void OnSelectionChanged(object sender, EventArgs e)
+        private Type ViewFor(SystemSelections selection)
+        {
+            Type view;
+            return _views.TryGetValue(selection, out view) ? view : null;
+        }
+
+        private void OnUiThread(MethodInvoker action)
         {
             if (_mainForm.IsHandleCreated && _mainForm.InvokeRequired)
             {
-                _mainForm.SafeBeginInvoke(Show);
+                _mainForm.SafeBeginInvoke(action);
             }
             else
             {
-                Show();
+                action();
             }
         }
 
-        private void Show()
+        /// <summary>Shows a view of the type, keeping the one shown when it is of that type already.</summary>
+        private void Show(Type view)
         {
-            Func<Control> create;
-            _mainForm.SystemView = _views.TryGetValue(_selectSystem.Value, out create) ? create() : null;
+            if (view == null)
+            {
+                _mainForm.SystemView = null;
+            }
+            else if (Current == null || Current.GetType() != view)
+            {
+                _mainForm.SystemView = (Control)Activator.CreateInstance(view);
+            }
         }
 
         private void Page(Action<ISystemView> page)
         {
-            ISystemView view = _mainForm.SystemView as ISystemView;
+            ISystemView view = Current as ISystemView;
             if (view != null)
             {
                 page(view);

@@ -57,7 +57,7 @@ namespace Agilent.SA.IACUI
             // The menu shows whichever weekday the day-selection parameter holds; each entry maps
             // one enum value to its label.
             _DaySelectionsInfo = SoftKeyInfoFactory.CreateInstance(_DaySelectionsInfo);
-            _DaySelectionsInfo.ButtonStyle = AppCommon.OneOfNBranchStyle.Normal;
+            _DaySelectionsInfo.ButtonStyle = OneOfNBranchStyle.Normal;
             _DaySelectionsInfo.Enabled = true;
             _DaySelectionsInfo.HelpContext = 3685;
             _DaySelectionsInfo.KeyState = AppCommon.SoftKeyStates.Unlocked;

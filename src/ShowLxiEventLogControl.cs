@@ -42,9 +42,8 @@ namespace Agilent.SA.IACUI
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
-			// Column widths are indexed in this order, which differs from the display order:
-			// source comes before identifier on screen.
-			_headerArray = new[] { _index, _date, _time, _type, _eventName, _edge, _identifier, _source, _srcAddress, _dstAddress };
+			// Column widths are indexed in the display order, so a field widens its own column.
+			_headerArray = new[] { _index, _date, _time, _type, _eventName, _edge, _source, _identifier, _srcAddress, _dstAddress };
 
 			Focus();
 		}
@@ -251,9 +250,9 @@ namespace Agilent.SA.IACUI
 		private void ShowLxiEventLogView()
 		{
 			ListViewItem item;
-			// With an empty record array the loop below only removes rows, so the view always ends
-			// up empty.
-			string[] logRecArray = new string[0];
+			// The records come from the instrument's LXI event log; without that service the loop
+			// below only removes rows, so the view ends up empty.
+			string[] logRecArray = InstrumentServiceProvider.GetService<ILxiEventLog>()?.GetRecords() ?? new string[0];
 
 			// The index column is about 10 pixels per digit of the record count; for example, 120
 			// records gives 3 digits and 30 pixels.

@@ -59,6 +59,7 @@ namespace Agilent.SA.IACUI
             _errors.SetMultilineLabels(SoftpanelResources.Errors);
             _errors.ButtonData = false;
             _errors.Click = OnErrors;
+            _errors.BranchContext = new SoftPanelActivationInfo(typeof(ErrorsPanelInfo));
             _errors.HelpContext = 3487;
 
             _system.ButtonStyle = AppCommon.BranchStyle.Regular;
@@ -71,6 +72,7 @@ namespace Agilent.SA.IACUI
             _system.SetMultilineLabels(SoftpanelResources.System);
             _system.ButtonData = false;
             _system.Click = OnSystem;
+            _system.BranchContext = new SoftPanelActivationInfo(typeof(PagePanelInfo));
             _system.HelpContext = 2676;
             
             _hardware.ButtonStyle = AppCommon.BranchStyle.Regular;
@@ -83,6 +85,7 @@ namespace Agilent.SA.IACUI
             _hardware.SetMultilineLabels(SoftpanelResources.Hardware);
             _hardware.ButtonData = false;
             _hardware.Click = OnHardware;
+            _hardware.BranchContext = new SoftPanelActivationInfo(typeof(HardwarePanelInfo));
             _hardware.HelpContext = 2677;
             
             _lxi.ButtonStyle = AppCommon.BranchStyle.Regular;
@@ -109,6 +112,7 @@ namespace Agilent.SA.IACUI
             _softwareSupport.SetMultilineLabels(SoftpanelResources.SoftwareSupportInformationSKL);
             _softwareSupport.ButtonData = false;
             _softwareSupport.Click = OnSoftwareSupport;
+            _softwareSupport.BranchContext = new SoftPanelActivationInfo(typeof(SwSupportPanelInfo));
             _softwareSupport.HelpContext = -1;
 
             Add(_errors);

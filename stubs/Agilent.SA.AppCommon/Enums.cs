@@ -70,11 +70,6 @@ namespace Agilent.SA.AppCommon
         Alert = 0, Sticky, Toggle
     }
 
-    public enum OneOfNBranchStyle
-    {
-        Normal = 0, BranchMultilineOneLineReadback, BranchOneOf2, MultilineMenuLabelOnly4Line
-    }
-
     public enum ActiveOneOfNSelectionStyle
     {
         ActiveKeyModify = 0, ActiveStringMultiline

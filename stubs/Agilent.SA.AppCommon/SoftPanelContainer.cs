@@ -199,6 +199,7 @@ namespace Agilent.SA.AppCommon
             SoftPanel panel = info != null ? info.Open(this) : (SoftPanel)context;
             _panelHost.Controls.Clear();
             panel.Location = new Point(0, 0);
+            panel.Height = Math.Max(panel.Height, SoftKey.KeyTop + SoftPanel.SlotCount * SoftKey.KeyPitch);
             _panelHost.Controls.Add(panel);
             if (info != null)
             {

@@ -3,8 +3,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
+using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Application
@@ -201,6 +204,24 @@ namespace Agilent.SA.Application
             ShowValue();
         }
 
+        /// <summary>The values the key steps through: those added, else On/Off (True/False) for a boolean.</summary>
+        private List<KeyValuePair<string, object>> Elements
+        {
+            get
+            {
+                if (_elements.Count > 0 || _bool == null)
+                {
+                    return _elements;
+                }
+                bool trueFalse = Style<RotaryStyle>() == RotaryStyle.TrueFalse;
+                return new List<KeyValuePair<string, object>>
+                {
+                    new KeyValuePair<string, object>(trueFalse ? "True" : "On", true),
+                    new KeyValuePair<string, object>(trueFalse ? "False" : "Off", false),
+                };
+            }
+        }
+
         private object BoundValue
         {
             get
@@ -239,10 +260,10 @@ namespace Agilent.SA.Application
                 return;
             }
             object value = BoundValue;
-            if (_elements.Count > 0)
+            if (Elements.Count > 0)
             {
                 List<string> parts = new List<string>();
-                foreach (KeyValuePair<string, object> e in _elements)
+                foreach (KeyValuePair<string, object> e in Elements)
                 {
                     parts.Add(SameValue(e.Value, value) ? "[" + e.Key + "]" : e.Key);
                 }
@@ -346,7 +367,7 @@ namespace Agilent.SA.Application
             {
                 Group.Choose(this);
             }
-            if (_elements.Count > 0 && (_bool != null || _enum != null))
+            if (Elements.Count > 0 && (_bool != null || _enum != null))
             {
                 Step();
             }
@@ -369,17 +390,29 @@ namespace Agilent.SA.Application
             }
         }
 
+        /// <summary>A press on a disabled key: its DisabledClick, else the settings-conflict error the instrument posts.</summary>
         public void PressDisabled(SoftKey key)
         {
-            DisabledClick?.Invoke(key, EventArgs.Empty);
+            if (DisabledClick != null)
+            {
+                DisabledClick(key, EventArgs.Empty);
+                return;
+            }
+            IMessageService messages = InstrumentServiceProvider.GetService<IMessageService>();
+            if (messages != null)
+            {
+                string label = string.Join(" ", new[] { _label1, _label2, _label3 }.Where(l => !string.IsNullOrEmpty(l)).ToArray());
+                messages.PostErrorMsg(ScpiStatusNumber.SETTINGS_CONFLICT, "Settings conflict;" + label + " is not available");
+            }
         }
 
         /// <summary>A rotary key steps its parameter to the element after the current one.</summary>
         private void Step()
         {
             object value = BoundValue;
-            int i = _elements.FindIndex(e => SameValue(e.Value, value));
-            object next = _elements[(i + 1) % _elements.Count].Value;
+            List<KeyValuePair<string, object>> elements = Elements;
+            int i = elements.FindIndex(e => SameValue(e.Value, value));
+            object next = elements[(i + 1) % elements.Count].Value;
             if (_bool != null)
             {
                 _bool.Value = next is OnOffValue ? (OnOffValue)next == OnOffValue.On : Convert.ToBoolean(next);

@@ -113,6 +113,11 @@ namespace Agilent.SA.Application
         void Add(object enumValue, string label, int helpContext);
     }
 
+    public enum OneOfNBranchStyle
+    {
+        Normal = 0, BranchMultilineOneLineReadback, BranchOneOf2, MultilineMenuLabelOnly4Line
+    }
+
     public class ActiveContextEventArgs : EventArgs
     {
         public ActiveContextEventArgs(bool isPrevious)

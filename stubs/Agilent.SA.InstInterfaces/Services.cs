@@ -70,17 +70,26 @@ namespace Agilent.SA.InstInterfaces
         void Preset(PresetType presetType);
     }
 
-    /// <summary>A line of the status line (advisories and conditions shown at the bottom of the screen).</summary>
+    /// <summary>An error of the error queue, or a condition of the status line.</summary>
     public class MessageOrStatusItem
     {
-        public MessageOrStatusItem(string message)
+        public MessageOrStatusItem(string message) : this(0, message, DateTime.Now)
         {
-            Message = message;
         }
 
+        public MessageOrStatusItem(int number, string message, DateTime time)
+        {
+            Number = number;
+            Message = message;
+            Time = time;
+        }
+
+        public int Number { get; set; }
         public string Message { get; set; }
+        public DateTime Time { get; set; }
     }
 
+    /// <summary>The instrument's messages: the error queue, advisories and the status line conditions.</summary>
     public interface IMessageService
     {
         void PostErrorMsg(ScpiStatusNumber number, string message);
@@ -89,6 +98,16 @@ namespace Agilent.SA.InstInterfaces
         void PostAdvisoryMsg(string message);
         void GetStatusLineItems(out object[] items);
         int GetStatusLineItemCount();
+        /// <summary>The errors posted since the queue was last cleared, oldest first.</summary>
+        MessageOrStatusItem[] GetErrorHistory();
+        void ClearErrorQueue();
+    }
+
+    /// <summary>The instrument's LXI event log: one comma-separated record per event.</summary>
+    public interface ILxiEventLog
+    {
+        string[] GetRecords();
+        void Clear();
     }
 
     public interface IPrintService

@@ -145,12 +145,16 @@ namespace Agilent.Sa.SystemApplication
             return string.Empty;
         }
 
-        /// <summary>One row per hardware assembly of the instrument, in the list view's column order.</summary>
+        /// <summary>
+        /// One row per hardware assembly of the instrument, in the list view's column order. Each
+        /// assembly is queried as the hardware is, which takes a while.
+        /// </summary>
         public ContentData GetHardwareInfo()
         {
             ContentData d = new ContentData();
             foreach (string assembly in Settings.All("Assembly"))
             {
+                global::System.Threading.Thread.Sleep(50);
                 d.Add(assembly.Split('|').Select(s => s.Trim()).ToArray());
             }
             return d;

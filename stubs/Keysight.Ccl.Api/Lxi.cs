@@ -1,6 +1,7 @@
 // Stand-in for the instrument's LXI/LAN library (Keysight.Ccl.Api.Lxi). The LAN configuration and the LXI
 // identify indicator belong to the instrument; here they are kept as state the UI can read back.
 using System;
+using StandIn;
 
 namespace Keysight.Ccl.Api.Lxi
 {
@@ -12,6 +13,7 @@ namespace Keysight.Ccl.Api.Lxi
         public static void LanConfigurationInitialize()
         {
             ResetCount++;
+            StandInInstrument.Current.LxiEventLog.Record("Status", "LANConfigReset", "Rise", "Instrument");
         }
     }
 
@@ -23,11 +25,13 @@ namespace Keysight.Ccl.Api.Lxi
         public static void BroadcastStartIdentify()
         {
             Identifying = true;
+            StandInInstrument.Current.LxiEventLog.Record("Status", "LXIIdentify", "Rise", "Instrument");
         }
 
         public static void BroadcastStopIdentify()
         {
             Identifying = false;
+            StandInInstrument.Current.LxiEventLog.Record("Status", "LXIIdentify", "Fall", "Instrument");
         }
     }
 }

@@ -107,7 +107,7 @@ namespace Keysight.SA.Data
     public interface IEnumParameter<T> : IEnumParameter
     {
         new T Value { get; set; }
-        T DefaultValue { get; }
+        T DefaultValue { get; set; }
     }
 
     public enum OnOffValue
@@ -414,6 +414,7 @@ namespace Keysight.SA.Data
         public T DefaultValue
         {
             get { return (T)DefaultObject; }
+            set { DefaultObject = value; }
         }
 
         public EnumMemberInfo GetEnumMemberInfo(object value)

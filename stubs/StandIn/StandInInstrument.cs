@@ -65,6 +65,10 @@ namespace StandIn
 
         public FpgaData Fpga { get; private set; }
 
+        public MessageService Messages { get; private set; }
+
+        public LxiEventLog LxiEventLog { get; private set; }
+
         public string Model
         {
             get { return Settings.Get("Model", string.Empty); }
@@ -130,6 +134,11 @@ namespace StandIn
         private void RegisterServices()
         {
             SystemApplication app = new SystemApplication(this);
+            Messages = new MessageService();
+            LxiEventLog = new LxiEventLog(this);
+            Register<IMessageService>(Messages);
+            Register<ILxiEventLog>(LxiEventLog);
+            LxiEventLog.Record("Status", "LANStatus", "Rise", "Instrument");
             Register<ISystemDataService>(new SystemDataService(this));
             Register<ISystemApplication>(app);
             Register<IxSAConfiguration>(app);

@@ -55,12 +55,49 @@ namespace SystemPanels.Tests
         /// <summary>Presses the visible soft key whose label starts with the text.</summary>
         public void Press(string label)
         {
-            SoftKey key = Panel.VisibleKeys.FirstOrDefault(k => k.DisplayText.Replace("\n", " ").StartsWith(label, StringComparison.Ordinal));
+            SoftKey key = KeyOf(label);
             if (key == null)
             {
                 throw new InvalidOperationException("No key '" + label + "' on " + Panel.Title + ": " + string.Join(" | ", Panel.VisibleKeys.Select(k => k.DisplayText)));
             }
             key.Press();
+            Pump();
+        }
+
+        /// <summary>The cells of each row of the view's list.</summary>
+        public static string[][] Rows(Control view)
+        {
+            ListView list = Find<ListView>(view);
+            return list.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray();
+        }
+
+        /// <summary>The first control of type T in the control's tree.</summary>
+        public static T Find<T>(Control root) where T : Control
+        {
+            T found = root as T;
+            foreach (Control c in root.Controls)
+            {
+                found = found ?? Find<T>(c);
+            }
+            return found;
+        }
+
+        /// <summary>The information view shown now.</summary>
+        public Control View
+        {
+            get { return Startup.Views.Current; }
+        }
+
+        /// <summary>The visible soft key whose label starts with the text.</summary>
+        public SoftKey KeyOf(string label)
+        {
+            return Panel.VisibleKeys.FirstOrDefault(k => k.DisplayText.Replace("\n", " ").StartsWith(label, StringComparison.Ordinal));
+        }
+
+        /// <summary>Types a value into the active function and enters it.</summary>
+        public void Enter(string value)
+        {
+            Startup.Container.EnterValue(value);
             Pump();
         }
 
