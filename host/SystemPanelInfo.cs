@@ -17,6 +17,7 @@ namespace SystemPanelsHost
             Title = "System";
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
+            AddBranch("Alignments", typeof(AlignmentPanelInfo));
         }
 
         private void AddBranch(string label, Type panel, params object[] args)

@@ -28,6 +28,8 @@ namespace SystemPanelsHost
             { SystemSelections.LXI, typeof(ShowLxi) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.DiagAlignStats, typeof(ShowAlignStatsControl) },
+            { SystemSelections.AlignStats, typeof(ShowAlignStatsControl) },
         };
 
         public SystemViews(IACMainForm mainForm)
@@ -36,6 +38,7 @@ namespace SystemPanelsHost
             ISystemDataService data = InstrumentServiceProvider.GetService<ISystemDataService>();
             _selectSystem = data.DataDictionary.SafeGet<IEnumParameter<SystemSelections>>("Select System");
             _selectSystem.AfterValueChanged += OnSelectionChanged;
+            InstrumentServiceProvider.GetService<IAlignmentService>().AlignmentActivityCompleted += OnAlignmentCompleted;
             ShowEvents.ShowLxiView += OnShowLxi;
             ShowEvents.ShowLxiEventLogView += OnShowLxiEventLog;
             PageEvents.PageUp += OnPageUp;
@@ -54,6 +57,21 @@ namespace SystemPanelsHost
         private void OnSelectionChanged(object sender, EventArgs e)
         {
             OnUiThread(() => Show(ViewFor(_selectSystem.Value)));
+        }
+
+        /// <summary>The alignment statistics view shows the alignments run so far.</summary>
+        private void OnAlignmentCompleted(object sender, EventArgs e)
+        {
+            OnUiThread(ShowAlignStats);
+        }
+
+        private void ShowAlignStats()
+        {
+            ShowAlignStatsControl stats = Current as ShowAlignStatsControl;
+            if (stats != null)
+            {
+                stats.ShowAlignStatsList();
+            }
         }
 
         private void OnShowLxi(object sender, EventArgs e)
@@ -110,6 +128,7 @@ namespace SystemPanelsHost
             else if (Current == null || Current.GetType() != view)
             {
                 _mainForm.SystemView = (Control)Activator.CreateInstance(view);
+                ShowAlignStats();
             }
         }
 

@@ -46,7 +46,7 @@ namespace Agilent.SA.IACUI
                 _nowAlignSourceType.AfterValueChanged += OnSourceTypeValueChanged;
                 // Refreshes the branch key text right away, since AfterValueChanged only reports
                 // later changes and the shown value could be stale when the panel reconnects.
-                UpdateSourceAlignType(_nowAlignSourceType.Value);
+                UpdateSourceAlignType((AlignSourceNowType)_nowAlignSourceType.Value);
             }
             if (_emLicensed)
             {

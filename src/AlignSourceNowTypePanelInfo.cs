@@ -86,9 +86,9 @@ namespace Agilent.SA.IACUI
 			Add(_fullButton);
 
 			OneOfNInfoList oneOfNInfoList = new OneOfNInfoList(new IOneOfNSelectionInfo[] { _dcButton, _userButton, _fullButton });
-			// This binds to the same "Align Source User" parameter as the User panel, even though
-			// these keys carry AlignSourceNowType values.
-			IEnumParameter align = systemDataService["Align Source User"] as IEnumParameter;
+			// The keys carry AlignSourceNowType values: the "Align Source Type" that the Align Now
+			// panel reads back.
+			IEnumParameter align = systemDataService["Align Source Type"] as IEnumParameter;
 			oneOfNInfoList.BindParameter = align;
 			this.OneOfNInfoListCollection.Add(oneOfNInfoList);
 		}

@@ -7,10 +7,10 @@ namespace Agilent.SA.AppCommon
     public enum SoftKeyStates
     {
         Normal = 0, None = 0, NoState = 0, Default = 0, StateBase = 0, AllUp = 0,
-        Enabled = 1, Visible = 1, Unlocked = 1, New = 1,
-        Selected = 2, SelectedActive = 2, On = 2,
+        Enabled = 1, Visible = 1, Unlocked = 1, New = 1, On = 1, Armed = 1,
+        Selected = 2, SelectedActive = 2,
         NotSelected = 3, UnSelected = 3, Unselected = 3, Inactive = 3,
-        Active = 4, Armed = 4,
+        Active = 4,
         Running = 5
     }
 

@@ -20,12 +20,12 @@ namespace Agilent.SA.Types
 
     public enum AutoAlignType
     {
-        Normal = 0, Light = 1, QuickFreq = 1, Partial = 2, Freq = 2, Off = 3
+        Normal = 0, Light = 1, QuickFreq = 1, Partial = 2, Off = 3, Freq = 4
     }
 
     public enum AutoAlignMode
     {
-        RF = 0, On = 0, NRF = 1, Off = 1
+        RF = 0, Off = 0, NRF = 1, On = 1
     }
 
     public enum AlignAlertMode

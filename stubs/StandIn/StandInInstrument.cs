@@ -31,7 +31,9 @@ namespace StandIn
                 bool b;
                 PlatformDatabase[e.Key] = bool.TryParse(e.Value, out b) ? (object)b : e.Value;
             }
-            PlatformDatabase["WBDIF Shifted IF BW Range"] = new double[0][];
+            // Rows of "low high" bandwidths (Hz), separated by ';'.
+            PlatformDatabase["WBDIF Shifted IF BW Range"] = Array.ConvertAll(settings.Get("Platform.WBDIF Shifted IF BW Range", string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries),
+                row => Array.ConvertAll(row.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), v => double.Parse(v, CultureInfo.InvariantCulture)));
             Data.Add("PlatformDatabase", PlatformDatabase);
             Fpga = new FpgaData(this);
         }
@@ -138,6 +140,14 @@ namespace StandIn
             LxiEventLog = new LxiEventLog(this);
             Register<IMessageService>(Messages);
             Register<ILxiEventLog>(LxiEventLog);
+            foreach (string condition in Settings.All("Condition"))
+            {
+                Messages.SetCondition(condition, true);
+            }
+            Register<IAlignmentService>(new AlignmentService(this));
+            Register<IMPAdapterAlignPopup>(new MPAdapterAlignPopup());
+            Register<IStateManager>(new StateManager(this));
+            Register<ISAResourceManagerFactory>(new ResourceManagerFactory());
             LxiEventLog.Record("Status", "LANStatus", "Rise", "Instrument");
             Register<ISystemDataService>(new SystemDataService(this));
             Register<ISystemApplication>(app);
