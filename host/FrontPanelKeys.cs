@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
+using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Web;
 
 namespace SystemPanelsHost
@@ -39,6 +41,11 @@ namespace SystemPanelsHost
                 SoftPanel panel = Container.CurrentContext;
                 if (panel != null)
                 {
+                    SoftKey softKey = panel[(SoftKeyPosition)(key - KeyType.SoftKey1)];
+                    if (softKey != null && Recorder != null)
+                    {
+                        Recorder.RecordSoftkey(Keys.F1 + (key - KeyType.SoftKey1), (softKey.LabelText1 + " " + softKey.LabelText2).Trim());
+                    }
                     panel.PerformClick((SoftKeyPosition)(key - KeyType.SoftKey1));
                 }
                 return;
@@ -54,8 +61,25 @@ namespace SystemPanelsHost
             }
         }
 
+        /// <summary>The key recorder the keys pressed are fed to, or null.</summary>
+        private static IKeyRecorderService Recorder
+        {
+            get { return InstrumentServiceProvider.GetService<IKeyRecorderService>(); }
+        }
+
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
+            if (Recorder != null && (e.KeyCode < Keys.F1 || e.KeyCode > Keys.F7))
+            {
+                if (e.KeyCode >= Keys.Left && e.KeyCode <= Keys.Down)
+                {
+                    Recorder.RecordArrowKey(e.KeyData);
+                }
+                else
+                {
+                    Recorder.RecordHardkey(e.KeyData);
+                }
+            }
             KeyType key;
             if (_shortcuts.TryGetValue(e.KeyData, out key))
             {

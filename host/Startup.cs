@@ -2,8 +2,10 @@ using System;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
+using Agilent.SA.Application.Controls;
 using Agilent.SA.IACUI;
 using Agilent.SA.InstInterfaces;
+using Keysight.SA.Data;
 using StandIn;
 
 namespace SystemPanelsHost
@@ -26,6 +28,11 @@ namespace SystemPanelsHost
             Keys = new FrontPanelKeys(this);
             instrument.Register<Agilent.SA.Web.IFrontPanel>(Keys);
             Views = new SystemViews(MainForm);
+            KeyRecorder = new KeyRecorderService();
+            instrument.Register<IKeyRecorderService>(KeyRecorder);
+            ((IBooleanParameter)instrument.Parameter("KeyRecorderState")).AfterValueChanged += OnKeyRecorderStateChanged;
+            MainForm.Disposed += (s, e) => { if (KeyRecorder.Enabled) KeyRecorder.StopRecorder(); };
+            instrument.Register<Agilent.SA.Web.IHelpDiagnostics>(new HelpDiagnostics());
             LxiEventLogEvents.ClearEventLog += OnClearLxiEventLog;
             MainForm.Disposed += (s, e) => LxiEventLogEvents.ClearEventLog -= OnClearLxiEventLog;
         }
@@ -36,9 +43,30 @@ namespace SystemPanelsHost
             Instrument.LxiEventLog.Clear();
         }
 
+        /// <summary>"KeyRecorderState" starts and stops the key recorder.</summary>
+        private void OnKeyRecorderStateChanged(object sender, EventArgs e)
+        {
+            if (((IBooleanParameter)sender).Value)
+            {
+                KeyRecorder.StartRecorder();
+            }
+            else
+            {
+                KeyRecorder.StopRecorder();
+            }
+        }
+
         /// <summary>Starts the instrument from a settings file (null: the default one) and builds the main window.</summary>
         public static Startup Start(string settingsPath)
         {
+            // The outside programs the menus start by name are found in the tools folder: notepad,
+            // and in tools/editor the same editor as "Notepad" (names here differ in case).
+            string tools = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "tools");
+            string path = Environment.GetEnvironmentVariable("PATH") ?? string.Empty;
+            if (!path.Contains(tools))
+            {
+                Environment.SetEnvironmentVariable("PATH", tools + System.IO.Path.PathSeparator + System.IO.Path.Combine(tools, "editor") + System.IO.Path.PathSeparator + path);
+            }
             return new Startup(StandInInstrument.Start(settingsPath));
         }
 
@@ -46,6 +74,7 @@ namespace SystemPanelsHost
         public IACMainForm MainForm { get; private set; }
         public FrontPanelKeys Keys { get; private set; }
         public SystemViews Views { get; private set; }
+        public KeyRecorderService KeyRecorder { get; private set; }
 
         public SoftPanelContainer Container
         {

@@ -2,6 +2,7 @@ using System;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application;
 using Agilent.SA.IACUI;
+using Agilent.SA.IACUI.Service;
 using Agilent.SA.InstInterfaces;
 
 namespace SystemPanelsHost
@@ -17,6 +18,7 @@ namespace SystemPanelsHost
             Title = "System";
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
+            AddBranch("Diagnostics", typeof(DiagnosticsPanelInfo));
         }
 
         private void AddBranch(string label, Type panel, params object[] args)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.IACUI;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
@@ -28,7 +29,17 @@ namespace SystemPanelsHost
             { SystemSelections.LXI, typeof(ShowLxi) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.HDWR_STATUS, typeof(ShowHwStatsControl) },
         };
+
+        /// <summary>The test whose results view each "Select System SelfTest Results" value shows.</summary>
+        private readonly Dictionary<SystemSelfTestRetsSelections, string> _selfTests = new Dictionary<SystemSelfTestRetsSelections, string>
+        {
+            { SystemSelfTestRetsSelections.Source, SoftpanelResources.SourceSelfTestRetsPageTitle },
+            { SystemSelfTestRetsSelections.RfioConv, SoftpanelResources.RFIOSelfTestRetsPageTitle },
+            { SystemSelfTestRetsSelections.FecConv, SoftpanelResources.FECSelfTestRetsPageTitle },
+        };
+        private readonly IEnumParameter<SystemSelfTestRetsSelections> _selectSelfTest;
 
         public SystemViews(IACMainForm mainForm)
         {
@@ -36,6 +47,8 @@ namespace SystemPanelsHost
             ISystemDataService data = InstrumentServiceProvider.GetService<ISystemDataService>();
             _selectSystem = data.DataDictionary.SafeGet<IEnumParameter<SystemSelections>>("Select System");
             _selectSystem.AfterValueChanged += OnSelectionChanged;
+            _selectSelfTest = data.DataDictionary.SafeGet<IEnumParameter<SystemSelfTestRetsSelections>>("Select System SelfTest Results");
+            _selectSelfTest.AfterValueChanged += OnSelfTestChanged;
             ShowEvents.ShowLxiView += OnShowLxi;
             ShowEvents.ShowLxiEventLogView += OnShowLxiEventLog;
             PageEvents.PageUp += OnPageUp;
@@ -54,6 +67,23 @@ namespace SystemPanelsHost
         private void OnSelectionChanged(object sender, EventArgs e)
         {
             OnUiThread(() => Show(ViewFor(_selectSystem.Value)));
+        }
+
+        /// <summary>A test's results show its results view; none shows what "Select System" names again.</summary>
+        private void OnSelfTestChanged(object sender, EventArgs e)
+        {
+            OnUiThread(() =>
+            {
+                string test;
+                if (_selfTests.TryGetValue(_selectSelfTest.Value, out test))
+                {
+                    _mainForm.SystemView = new ShowWctSTestRetsControl(test);
+                }
+                else
+                {
+                    Show(ViewFor(_selectSystem.Value));
+                }
+            });
         }
 
         private void OnShowLxi(object sender, EventArgs e)

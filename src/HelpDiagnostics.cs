@@ -488,10 +488,19 @@ namespace Agilent.SA.IACUI
 		public int KeyHelpIdByName(string nameofKey)
 		{
 			StringCollection keyNames = CurrentSoftKeyNames();
-			// IndexOf needs an exact match of the whole descriptor string, not just a label. A
-			// miss gives -1, which GetKey rejects, so the method returns -1. The list index is
+			// Same substring match on the full descriptor as the other by-name calls. A miss
+			// gives -1, which GetKey rejects, so the method returns -1. The list index is
 			// passed directly to GetKey as a position.
-			SoftKey softKey = GetKey(keyNames.IndexOf(nameofKey));
+			int pos = -1;
+			for (int i = 0; i < keyNames.Count; i++)
+			{
+				if (keyNames[i].Contains(nameofKey))
+				{
+					pos = i;
+					break;
+				}
+			}
+			SoftKey softKey = GetKey(pos);
             if (softKey != null)
 			{   
 				return softKey.HelpContext;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
+using Agilent.SA.Application;
 using Agilent.SA.InstInterfaces;
 
 namespace Agilent.SA.IACUI
@@ -18,6 +19,7 @@ namespace Agilent.SA.IACUI
         private Panel _viewArea;
         private Control _appView;
         private Control _systemView;
+        private bool _remote;
 
         #endregion
 
@@ -74,6 +76,47 @@ namespace Agilent.SA.IACUI
                     old.Dispose();
                 }
             }
+        }
+
+        /// <summary>
+        /// True while the instrument is under remote control; the title shows it.
+        /// </summary>
+        public bool Remote
+        {
+            get { return _remote; }
+            set
+            {
+                _remote = value;
+                this.SafeBeginInvoke(() => Text = ControlsHelper.AddConfigNameToTitle("Signal Analyzer") + (_remote ? " (Remote)" : string.Empty));
+            }
+        }
+
+        #endregion
+
+        #region Public methods
+
+        /// <summary>
+        /// Turns the help mode on: keys then show their help topic instead of acting.
+        /// </summary>
+        public void ShowHelp()
+        {
+            AppHelpProvider.State = true;
+        }
+
+        /// <summary>
+        /// Turns the help mode off.
+        /// </summary>
+        public void CloseHelp()
+        {
+            AppHelpProvider.State = false;
+        }
+
+        /// <summary>
+        /// Returns the instrument from remote to local control.
+        /// </summary>
+        public void Local()
+        {
+            Remote = false;
         }
 
         #endregion

@@ -15,7 +15,7 @@ namespace Agilent.SA.IACUI
 	/// <summary>
 	/// Shows the self test results of a test module.
 	/// </summary>
-	public class ShowWctSTestRetsControl : Agilent.Sa.SystemApplication.ShowContentControl, ISystemView
+	public class ShowWctSTestRetsControl : Agilent.SA.IACUI.ShowContentControl, ISystemView
 	{
 		#region Private Field
         private ColumnHeader _date;
@@ -169,7 +169,7 @@ namespace Agilent.SA.IACUI
             // the updated open test will return a file without header
             // thus, the self test results column will be 4\
             // just combine "Date", "Time" with "MeasValue" (overwrite the content in first line)
-            for (int lineCount = 0; (lineCount < itemsCount) || (lineCount < lines.Length-1); lineCount++)
+            for (int lineCount = 0; (lineCount < itemsCount + SELFT_TEST_FILE_HEADER_LINES) || (lineCount < lines.Length-1); lineCount++)
             {
                 // item index
                 var itemsIndex = lineCount - SELFT_TEST_FILE_HEADER_LINES;
@@ -193,7 +193,7 @@ namespace Agilent.SA.IACUI
 
                 // The line parsed is lines[lineCount + 1], one ahead of lineCount, because
                 // lines[0] holds the overall result.
-                if (lineCount < lines.Length)
+                if (lineCount < lines.Length - 1)
                 {
                     //lines[0] is overall test result
                     var str = (string)lines.GetValue(lineCount + 1); 
@@ -349,9 +349,10 @@ namespace Agilent.SA.IACUI
                 }
                 else
                 {
-                    // Rows left over from a longer earlier file are removed one at a time from the
-                    // same index.
-                    items.RemoveAt(lines.Length);
+                    // Rows left over from a longer earlier file are removed from the end, down to
+                    // the rows of the new file.
+                    while (items.Count > Math.Max(0, lines.Length - 1 - SELFT_TEST_FILE_HEADER_LINES))
+                        items.RemoveAt(items.Count - 1);
                 }
             }
         }

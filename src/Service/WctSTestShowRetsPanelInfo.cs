@@ -55,6 +55,7 @@ namespace Agilent.SA.IACUI.Service
       _showSourceSelfTestRets.UserEnabled = false;
       _showSourceSelfTestRets.ButtonData = false;
       _showSourceSelfTestRets.Click = OnShowSourceSelfTestRets;
+      _showSourceSelfTestRets.BranchContext = new SoftPanelActivationInfo(typeof(SourceSelfTestPanelInfo));
       // Hidden keys stay in the panel and are only not shown.
       _showSourceSelfTestRets.Visible = m_SourceSelfTestAvailable;
       _showSourceSelfTestRets.HelpContext = 50015;
@@ -69,6 +70,7 @@ namespace Agilent.SA.IACUI.Service
       _showRFIOSelfTestRets.UserEnabled = false;
       _showRFIOSelfTestRets.ButtonData = false;
       _showRFIOSelfTestRets.Click = OnShowRFIOSelfTestRets;
+      _showRFIOSelfTestRets.BranchContext = new SoftPanelActivationInfo(typeof(RFIOSelfTestPanelInfo));
       _showRFIOSelfTestRets.Visible = m_RFIOSelfTestAvailable;
       _showRFIOSelfTestRets.HelpContext = 50016;
       Add(_showRFIOSelfTestRets);
@@ -82,6 +84,7 @@ namespace Agilent.SA.IACUI.Service
       _showFECSelfTestRets.UserEnabled = false;
       _showFECSelfTestRets.ButtonData = false;
       _showFECSelfTestRets.Click = OnShowFECSelfTestRets;
+      _showFECSelfTestRets.BranchContext = new SoftPanelActivationInfo(typeof(FECSelfTestPanelInfo));
       _showFECSelfTestRets.Visible = m_FECSelfTestAvailable;
       _showFECSelfTestRets.HelpContext = 50017;
       Add(_showFECSelfTestRets);

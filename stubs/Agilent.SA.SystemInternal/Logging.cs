@@ -43,7 +43,7 @@ namespace Agilent.SA.SystemInternal
         }
     }
 
-    /// <summary>One line of the key-stroke history: "seq#, keycode, keyname".</summary>
+    /// <summary>One line of the key-stroke history: "seq#, keycode, keyname", the keycode as e.g. "Ctrl+Shift+F".</summary>
     public class FPKeystroke
     {
         public FPKeystroke(int sequence, Keys key, string name)
@@ -59,7 +59,7 @@ namespace Agilent.SA.SystemInternal
 
         public override string ToString()
         {
-            return Sequence + ", " + Key + ", " + Name;
+            return Sequence + ", " + new KeysConverter().ConvertToInvariantString(Key) + ", " + Name;
         }
     }
 }

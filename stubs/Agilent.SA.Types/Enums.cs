@@ -13,9 +13,10 @@ namespace Agilent.SA.Types
         RemoteConfig
     }
 
+    /// <summary>The self-test result shown; the panels name each value two or three ways.</summary>
     public enum SystemSelfTestRetsSelections
     {
-        None = 0, Off, Disabled, System, Source, Rfio, RfioConv, RFFECSelfTestRets, FecConv
+        None = 0, Off = 0, Disabled = 0, System = 1, Source = 1, Rfio = 2, RfioConv = 2, RFFECSelfTestRets = 3, FecConv = 3
     }
 
     public enum AutoAlignType

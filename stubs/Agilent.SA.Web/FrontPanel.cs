@@ -52,5 +52,12 @@ namespace Agilent.SA.Web
         void Activate(string name);
         void Enable(int position, bool enable);
         void ActivateHardkey(KeyType key);
+        StringCollection KeyScpiCommand(int position);
+        StringCollection KeyScpiCommand(string name);
+        StringCollection KeyScpiQuery(int position);
+        StringCollection KeyScpiQuery(string name);
+        void InitiateHelp();
+        void CloseHelp();
+        void Local();
     }
 }

@@ -142,6 +142,9 @@ namespace StandIn
             Register<ISystemDataService>(new SystemDataService(this));
             Register<ISystemApplication>(app);
             Register<IxSAConfiguration>(app);
+            SelfTestService selfTests = new SelfTestService(this);
+            Register<IWctSTestService>(selfTests);
+            Register<IInternalSourceCtrl>(selfTests);
         }
 
         private class SystemDataService : ISystemDataService

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Web;
@@ -92,6 +93,13 @@ namespace SystemPanels.Tests
         public SoftKey KeyOf(string label)
         {
             return Panel.VisibleKeys.FirstOrDefault(k => k.DisplayText.Replace("\n", " ").StartsWith(label, StringComparison.Ordinal));
+        }
+
+        /// <summary>Presses a key of the main window's keyboard, as the front panel's key map sends it.</summary>
+        public void KeyDown(Keys keys)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Startup.MainForm, new object[] { new KeyEventArgs(keys) });
+            Pump(20);
         }
 
         /// <summary>Types a value into the active function and enters it.</summary>
