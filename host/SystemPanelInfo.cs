@@ -17,6 +17,15 @@ namespace SystemPanelsHost
             Title = "System";
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
+            AddBranch("I/O Config", typeof(ConfigIOPanelInfo), AppView());
+            AddBranch("Select Analyzer", typeof(RemoteConfigPanelInfo));
+        }
+
+        /// <summary>The application view over the main window's measurement view.</summary>
+        private static ApplicationView AppView()
+        {
+            IACMainForm form = InstrumentServiceProvider.GetService<IContainerForm>() as IACMainForm;
+            return new ApplicationView(form.CurrentAppView as MeasurementViewContainer);
         }
 
         private void AddBranch(string label, Type panel, params object[] args)

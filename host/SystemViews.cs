@@ -28,6 +28,7 @@ namespace SystemPanelsHost
             { SystemSelections.LXI, typeof(ShowLxi) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.RemoteConfig, typeof(RemoteConfigControl) },
         };
 
         public SystemViews(IACMainForm mainForm)

@@ -157,9 +157,10 @@ namespace Agilent.SA.IACUI
         protected override void ConnectEvents()
         {
             base.ConnectEvents();
-            // The same handler instance is removed in DisconnectEvents, so the readback only
-            // follows the parameter while the panel is connected.
+            // The same handler instance is removed in DisconnectEvents; a change made meanwhile
+            // (e.g. in the IDN response panel) is read back on connect.
             _idnType.AfterValueChanged += OnIdnTypeChanged;
+            OnIdnTypeChanged(null, null);
         }
         protected override void DisconnectEvents()
         {

@@ -41,6 +41,11 @@ namespace Agilent.SA.AppCommon
         private bool _enabled = true;
         private string _elementsText;
 
+        public SoftKey()
+        {
+            UpdateLook();
+        }
+
         public ISoftKeyOwner Owner { get; set; }
 
         public string LabelText1 { get { return _label1; } set { _label1 = value; UpdateText(); } }
@@ -53,6 +58,9 @@ namespace Agilent.SA.AppCommon
         public string IndirectText2 { get { return _indirect2; } set { _indirect2 = value; UpdateText(); } }
         public string Readback1 { get { return _readback1; } set { _readback1 = value; UpdateText(); } }
         public string Readback2 { get { return _readback2; } set { _readback2 = value; UpdateText(); } }
+
+        /// <summary>A key shows its labels; a text set from outside (designer code) is not shown.</summary>
+        public override string Text { get { return base.Text; } set { } }
 
         /// <summary>The values a rotary key steps through, the current one in brackets.</summary>
         public string ElementsText { get { return _elementsText; } set { _elementsText = value; UpdateText(); } }
@@ -126,8 +134,14 @@ namespace Agilent.SA.AppCommon
             }
             else
             {
+                OnPress();
                 base.OnClick(EventArgs.Empty);
             }
+        }
+
+        /// <summary>What a hand-built key of this kind does when pressed, before its Click.</summary>
+        protected virtual void OnPress()
+        {
         }
 
         protected override void OnClick(EventArgs e)
@@ -158,7 +172,7 @@ namespace Agilent.SA.AppCommon
 
         private void UpdateText()
         {
-            Run(() => Text = DisplayText.Replace("&", "&&"));
+            Run(() => { base.Text = DisplayText.Replace("&", "&&"); Invalidate(); });
         }
 
         private void UpdateLook()
@@ -227,6 +241,32 @@ namespace Agilent.SA.AppCommon
         public void AddElement(string label, Enum value)
         {
             _elements.Add(new DictionaryEntry(label, value));
+            ShowElements();
+        }
+
+        /// <summary>Steps the enum parameter to the next element.</summary>
+        protected override void OnPress()
+        {
+            if (SelectedEnumParameter != null && _elements.Count > 0)
+            {
+                int i = 0;
+                while (i < _elements.Count && !Equals(((DictionaryEntry)_elements[i]).Value, SelectedEnumParameter.Value))
+                {
+                    i++;
+                }
+                SelectedEnumParameter.Value = ((DictionaryEntry)_elements[(i + 1) % _elements.Count]).Value;
+                ShowElements();
+            }
+        }
+
+        private void ShowElements()
+        {
+            ArrayList parts = new ArrayList();
+            foreach (DictionaryEntry e in _elements)
+            {
+                parts.Add(SelectedEnumParameter != null && Equals(e.Value, SelectedEnumParameter.Value) ? "[" + e.Key + "]" : e.Key);
+            }
+            ElementsText = string.Join(" ", (string[])parts.ToArray(typeof(string)));
         }
 
         public ArrayList Elements

@@ -48,10 +48,18 @@ namespace Agilent.SA.AppCommon
         /// <summary>The container that shows this panel.</summary>
         public Control ParentControl
         {
-            get { return Parent; }
+            get
+            {
+                Control c = Parent;
+                while (c != null && !(c is SoftPanelContainer))
+                {
+                    c = c.Parent;
+                }
+                return c ?? Parent;
+            }
         }
 
-        public OneOfNButtonCollection OneOfNButtonList { get; private set; }
+        public OneOfNButtonCollection OneOfNButtonList { get; set; }
 
         public ActiveFunctionButton CurrentActiveFunction { get; set; }
 
@@ -185,7 +193,34 @@ namespace Agilent.SA.AppCommon
 
     public class OneOfNButtonCollection : ArrayList
     {
-        public IStringParameter SelectedStringParameter { get; set; }
+        private IStringParameter _string;
+
+        /// <summary>The text the keys choose: the key whose ButtonData it equals shows as selected.</summary>
+        public IStringParameter SelectedStringParameter
+        {
+            get { return _string; }
+            set
+            {
+                if (_string != null)
+                {
+                    _string.AfterValueChanged -= OnStringChanged;
+                }
+                _string = value;
+                if (_string != null)
+                {
+                    _string.AfterValueChanged += OnStringChanged;
+                }
+            }
+        }
+
+        private void OnStringChanged(object sender, EventArgs e)
+        {
+            foreach (SoftKey key in this)
+            {
+                key.KeyState = Equals(key.ButtonData, _string.Value) ? SoftKeyStates.Selected : SoftKeyStates.NotSelected;
+            }
+        }
+
         public IBooleanParameter SelectedBooleanParameter { get; set; }
 
         public void SetOrder(ValueType[] values)

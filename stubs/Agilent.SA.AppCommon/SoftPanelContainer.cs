@@ -100,7 +100,7 @@ namespace Agilent.SA.AppCommon
             SetContext((object)panel);
         }
 
-        /// <summary>Opens a panel: a SoftPanelActivationInfo, a panel type, a SoftPanelInfo or a SoftPanel.</summary>
+        /// <summary>Opens a panel: a SoftPanelActivationInfo, a panel type, a SoftPanelInfo or a SoftPanel (one in the history: back to it).</summary>
         public void SetContext(object context)
         {
             if (context == null)
@@ -115,6 +115,15 @@ namespace Agilent.SA.AppCommon
             object next = Create(context);
             if (next == _current)
             {
+                return;
+            }
+            if (_history.Contains(next))
+            {
+                // A panel opened again from deeper in its menu: go back to it.
+                while (_current != next)
+                {
+                    Previous();
+                }
                 return;
             }
             if (_current != null)

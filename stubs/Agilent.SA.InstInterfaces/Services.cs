@@ -194,6 +194,18 @@ namespace Agilent.SA.InstInterfaces
         void DeleteAllRemote();
         void VerifyRemote(string ip, int index);
         void InsertRemoteIp(string ip, bool select);
+        RemoteConnectionInfo[] RemoteConnections { get; }
+        /// <summary>The entry highlighted in the list, which the calls with no address act on (-1: none).</summary>
+        int HighlightedIndex { get; set; }
+        event EventHandler RemoteConnectionsChanged;
+    }
+
+    /// <summary>A remote analyzer in the list: its address, whether it is selected, and what Verify found (null: not tried).</summary>
+    public class RemoteConnectionInfo
+    {
+        public string IpAddress { get; set; }
+        public bool Selected { get; set; }
+        public bool? Reachable { get; set; }
     }
 
     public interface IScpiServer

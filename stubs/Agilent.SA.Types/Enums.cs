@@ -181,6 +181,6 @@ namespace Agilent.SA.Types
         public const string driveWOR = "WOR";
 
         /// <summary>The LAN events the instrument raises itself (their source is fixed).</summary>
-        public static readonly IEnumerable<string> instrumentEvents = new[] { "LAN0", "LAN1", "LAN2", "LAN3", "LAN4", "LAN5", "LAN6", "LAN7" };
+        public static readonly IEnumerable<string> instrumentEvents = new[] { "LXIError" };
     }
 }

@@ -13,8 +13,16 @@ namespace Keysight.Ccl.Api.Lxi
         public static void LanConfigurationInitialize()
         {
             ResetCount++;
+            StandInInstrument.Current.Lan.Reset();
             StandInInstrument.Current.LxiEventLog.Record("Status", "LANConfigReset", "Rise", "Instrument");
         }
+    }
+
+    /// <summary>The instrument's LAN settings (host name, DHCP, the LXI web password, ...).</summary>
+    public interface ILanSettings
+    {
+        /// <summary>Sets the LXI web password back to its default.</summary>
+        void ResetWebPassword();
     }
 
     public static class LanStatusManager

@@ -236,6 +236,10 @@ namespace Keysight.SA.Data
     {
         public IntParameter(string key = null, int defaultValue = 0) : base(key, defaultValue) { }
 
+        /// <summary>The limits a typed value must keep; a value outside is refused.</summary>
+        public int Min { get; set; } = int.MinValue;
+        public int Max { get; set; } = int.MaxValue;
+
         public new int Value
         {
             get { return (int)base.Value; }
@@ -250,7 +254,7 @@ namespace Keysight.SA.Data
         public override bool SetFromText(string text)
         {
             int i;
-            if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i))
+            if (!int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) || i < Min || i > Max)
             {
                 return false;
             }

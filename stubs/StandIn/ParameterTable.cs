@@ -107,7 +107,7 @@ namespace StandIn
                 B("KeyRecorderState", false),
 
                 // I/O configuration
-                I("GPIB Address", 18),
+                new IntParameter("GPIB Address", 18) { Min = 0, Max = 30 },
                 B("GPIB Controller Enabled", false),
                 B("ScpiTelnet", true),
                 B("ScpiSocket", true),
@@ -118,6 +118,11 @@ namespace StandIn
                 S("SystemDataKeys.CustomIdn", string.Empty),
                 S("RemoteIPAddress", string.Empty),
                 I(LxiNames.lxiDomainKey, 0),
+                new StringArrayParameter(LxiNames.outputLanEventKey, new[] { "LAN0", "LAN1", "LAN2", "LAN3", "LAN4", "LAN5", "LAN6", "LAN7", "LXIError" }),
+                new KeyedBooleanParameter(LxiNames.outputLanEnabledKey, false),
+                new KeyedStringParameter(LxiNames.outputLanSourceKey, "OperationComplete"),
+                new KeyedEnumParameter<LxiLanSlope>(LxiNames.outputLanSlopeKey, LxiLanSlope.Positive),
+                new KeyedEnumParameter<LxiDrive>(LxiNames.outputLanDrive, LxiDrive.Off),
                 B(LxiNames.eventLogCircularKey, true),
                 I(LxiNames.eventLogSizeKey, 1000),
                 O(LxiNames.eventLogStateKey, OnOffValue.On),

@@ -69,6 +69,8 @@ namespace StandIn
 
         public LxiEventLog LxiEventLog { get; private set; }
 
+        public LanSettings Lan { get; private set; }
+
         public string Model
         {
             get { return Settings.Get("Model", string.Empty); }
@@ -142,6 +144,11 @@ namespace StandIn
             Register<ISystemDataService>(new SystemDataService(this));
             Register<ISystemApplication>(app);
             Register<IxSAConfiguration>(app);
+            Lan = new LanSettings(Settings);
+            Register<Keysight.Ccl.Api.Lxi.ILanSettings>(Lan);
+            ScpiServer scpi = new ScpiServer(Settings);
+            Register<IScpiServer>(scpi);
+            Register<IRemoteConnectionInfoManager>(new RemoteConnectionManager(scpi));
         }
 
         private class SystemDataService : ISystemDataService

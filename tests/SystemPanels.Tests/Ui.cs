@@ -101,6 +101,22 @@ namespace SystemPanels.Tests
             Pump();
         }
 
+        /// <summary>Answers the next modal dialog (a message box or a form) with the result, as a click on that button does.</summary>
+        public static void Answer(DialogResult result)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    dialog.DialogResult = result;
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>Lets the window handle its queued work for a while.</summary>
         public void Pump(int ms = 200)
         {
