@@ -19,7 +19,16 @@ namespace SystemPanelsHost
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
             AddBranch("Alignments", typeof(AlignmentPanelInfo));
+            AddBranch("I/O Config", typeof(ConfigIOPanelInfo), AppView());
             AddBranch("Diagnostics", typeof(DiagnosticsPanelInfo));
+            AddBranch("Select Analyzer", typeof(RemoteConfigPanelInfo));
+        }
+
+        /// <summary>The application view over the main window's measurement view.</summary>
+        private static ApplicationView AppView()
+        {
+            IACMainForm form = InstrumentServiceProvider.GetService<IContainerForm>() as IACMainForm;
+            return new ApplicationView(form.CurrentAppView as MeasurementViewContainer);
         }
 
         private void AddBranch(string label, Type panel, params object[] args)

@@ -32,6 +32,7 @@ namespace SystemPanelsHost
             { SystemSelections.DiagAlignStats, typeof(ShowAlignStatsControl) },
             { SystemSelections.AlignStats, typeof(ShowAlignStatsControl) },
             { SystemSelections.HDWR_STATUS, typeof(ShowHwStatsControl) },
+            { SystemSelections.RemoteConfig, typeof(RemoteConfigControl) },
         };
 
         /// <summary>The test whose results view each "Select System SelfTest Results" value shows.</summary>

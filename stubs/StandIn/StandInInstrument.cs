@@ -71,6 +71,8 @@ namespace StandIn
 
         public LxiEventLog LxiEventLog { get; private set; }
 
+        public LanSettings Lan { get; private set; }
+
         public string Model
         {
             get { return Settings.Get("Model", string.Empty); }
@@ -155,6 +157,11 @@ namespace StandIn
             SelfTestService selfTests = new SelfTestService(this);
             Register<IWctSTestService>(selfTests);
             Register<IInternalSourceCtrl>(selfTests);
+            Lan = new LanSettings(Settings);
+            Register<Keysight.Ccl.Api.Lxi.ILanSettings>(Lan);
+            ScpiServer scpi = new ScpiServer(Settings);
+            Register<IScpiServer>(scpi);
+            Register<IRemoteConnectionInfoManager>(new RemoteConnectionManager(scpi));
         }
 
         private class SystemDataService : ISystemDataService
