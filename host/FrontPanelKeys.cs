@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
+using Agilent.SA.IACUI;
 using Agilent.SA.Web;
 
 namespace SystemPanelsHost
@@ -47,6 +48,9 @@ namespace SystemPanelsHost
             {
                 case KeyType.System:
                     Container.SetRoot(typeof(SystemPanelInfo));
+                    break;
+                case KeyType.Mode:
+                    Container.SetRoot(typeof(ModePanelInfo));
                     break;
                 case KeyType.ReturnMenu:
                     Container.Previous();

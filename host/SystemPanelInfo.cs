@@ -17,6 +17,10 @@ namespace SystemPanelsHost
             Title = "System";
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
+            AddBranch("Power On", typeof(PowerOnPanelInfo));
+            AddBranch("Restore\nDefaults", typeof(RestoreDefaultsPanelInfo));
+            AddBranch("Language", typeof(LanguagePanelInfo));
+            AddBranch("Security", typeof(SecurityPanelInfo));
         }
 
         private void AddBranch(string label, Type panel, params object[] args)

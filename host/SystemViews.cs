@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.SA.IACUI;
+using Agilent.SA.IACUI.SystemControls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -28,6 +31,8 @@ namespace SystemPanelsHost
             { SystemSelections.LXI, typeof(ShowLxi) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.Applications, typeof(ConfigModesControl) },
+            { SystemSelections.Fpga, typeof(FpgaConfigurationControl) },
         };
 
         public SystemViews(IACMainForm mainForm)
@@ -100,7 +105,7 @@ namespace SystemPanelsHost
             }
         }
 
-        /// <summary>Shows a view of the type, keeping the one shown when it is of that type already.</summary>
+        /// <summary>Shows a view of the type (made with its constructor that needs no arguments), keeping the one shown when it is of that type already.</summary>
         private void Show(Type view)
         {
             if (view == null)
@@ -109,7 +114,8 @@ namespace SystemPanelsHost
             }
             else if (Current == null || Current.GetType() != view)
             {
-                _mainForm.SystemView = (Control)Activator.CreateInstance(view);
+                ConstructorInfo ctor = view.GetConstructors().First(c => c.GetParameters().All(p => p.IsOptional));
+                _mainForm.SystemView = (Control)ctor.Invoke(ctor.GetParameters().Select(p => p.DefaultValue).ToArray());
             }
         }
 

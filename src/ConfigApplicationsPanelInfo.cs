@@ -9,6 +9,7 @@ using WinForms = System.Windows.Forms;
 
 namespace Agilent.SA.IACUI
 {
+    using WinForms = System.Windows.Forms;
     /// <summary>
     /// Summary description for ConfigApplicationsPanelInfo.
     /// </summary>

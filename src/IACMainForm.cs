@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Types;
+using Keysight.SA.Data;
 
 namespace Agilent.SA.IACUI
 {
@@ -78,7 +80,57 @@ namespace Agilent.SA.IACUI
 
         #endregion
 
+        #region Public methods
+
+        /// <summary>
+        /// Offers the insufficient-resources dialog for an application that does not fit in
+        /// memory, with its soft keys, and acts on the choice: restart the instrument software,
+        /// clear the preloads and restart, or open Configure Applications. Cancel does nothing.
+        /// </summary>
+        public InsufficientResourcesDialog.ActionType ShowInsufficientResourcesDialogAndRestartXSA(string scpiLongName)
+        {
+            InsufficientResourcesDialog.ActionType action;
+            using (InsufficientResourcesDialog dialog = new InsufficientResourcesDialog(scpiLongName, _panelContainer))
+            {
+                dialog.ShowDialog(this);
+                action = dialog.SelectedAction;
+            }
+
+            switch (action)
+            {
+                case InsufficientResourcesDialog.ActionType.ClearPreloadsAndRestart:
+                    IApplicationPreloadConfig preloadConfig = InstrumentServiceProvider.GetService<IApplicationPreloadConfig>();
+                    preloadConfig.PreloadApps.Clear();
+                    preloadConfig.WriteToRegistry();
+                    Restart();
+                    break;
+                case InsufficientResourcesDialog.ActionType.ShutDownAndRestart:
+                    Restart();
+                    break;
+                case InsufficientResourcesDialog.ActionType.ConfigureApplications:
+                    ISystemDataService systemDataService = InstrumentServiceProvider.GetService<ISystemDataService>();
+                    ((IEnumParameter)systemDataService["Select System"]).Value = SystemSelections.Applications;
+                    ShowEvents.RaiseConfigModesView();
+                    _panelContainer.SetContext(typeof(ConfigApplicationsPanelInfo));
+                    break;
+            }
+            return action;
+        }
+
+        #endregion
+
         #region Private methods
+
+        /// <summary>
+        /// Asks the host to exit and start the instrument software again, without asking first.
+        /// </summary>
+        private void Restart()
+        {
+            IHostLifeCycle hostLifeCycle = InstrumentServiceProvider.GetService<IHostLifeCycle>();
+            hostLifeCycle.XSARestart = true;
+            hostLifeCycle.IsConfirmationMessageNeeded = false;
+            hostLifeCycle.Exit();
+        }
 
         private void ShowCurrentView()
         {

@@ -118,6 +118,7 @@ namespace Agilent.SA.AppCommon
                     if (slots[i] != null)
                     {
                         slots[i].Location = new Point(1, SoftKey.KeyTop + i * SoftKey.KeyPitch);
+                        slots[i].Position = (SoftKeyPosition)i;
                         Controls.Add(slots[i]);
                     }
                 }

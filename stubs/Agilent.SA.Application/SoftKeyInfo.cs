@@ -21,7 +21,7 @@ namespace Agilent.SA.Application
         private SoftKey _softKey;
         private string _name, _label1, _label2, _label3, _supp, _supp2, _indirect, _readback1, _readback2;
         private bool _enabled = true, _visible = true, _selected;
-        private int _help = -1;
+        private int _help = -1, _position = -1;
         private SoftKeyStates _keyState;
         private object _buttonData;
         private object _style;
@@ -59,7 +59,9 @@ namespace Agilent.SA.Application
         public SoftKeyStates KeyState { get { return _keyState; } set { _keyState = value; if (_softKey != null) _softKey.KeyState = value; } }
         public bool SelectedKeyState { get { return _selected; } set { _selected = value; if (_softKey != null) _softKey.SelectedKeyState = value; } }
         public object ButtonData { get { return _buttonData; } set { _buttonData = value; if (_softKey != null) _softKey.ButtonData = value; } }
-        public int Position { get; set; }
+        /// <summary>The slot the panel asked for (-1: after the previous key); once shown, the slot the key took.</summary>
+        public int Position { get { return _position >= 0 || _softKey == null ? _position : SoftKey.SlotOf(_softKey.Position); } set { _position = value; } }
+        internal int AskedPosition { get { return _position; } }
         public string LabelText1 { get { return _label1; } set { _label1 = value; if (_softKey != null) _softKey.LabelText1 = value; } }
         public string LabelText2 { get { return _label2; } set { _label2 = value; if (_softKey != null) _softKey.LabelText2 = value; } }
         public string LabelText3 { get { return _label3; } set { _label3 = value; if (_softKey != null) _softKey.LabelText3 = value; } }

@@ -329,13 +329,13 @@ namespace Agilent.SA.Application
                     continue;
                 }
                 SoftKeyInfo key = item as SoftKeyInfo;
-                int slot = key.Position >= 0 ? key.Position : next;
+                int slot = key.AskedPosition >= 0 ? key.AskedPosition : next;
                 bool taken = slot < capacity && page[slot] != null && page[slot].Visible;
                 if (slot >= capacity || (taken && key.Visible))
                 {
                     pages.Add(page);
                     page = new SoftKeyInfo[SoftPanel.SlotCount];
-                    slot = key.Position >= 0 && key.Position < capacity ? key.Position : 0;
+                    slot = key.AskedPosition >= 0 && key.AskedPosition < capacity ? key.AskedPosition : 0;
                 }
                 if (page[slot] == null || !page[slot].Visible)
                 {

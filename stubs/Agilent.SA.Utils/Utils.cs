@@ -159,6 +159,16 @@ namespace Agilent.SA.Utils
         }
     }
 
+    public static class SystemUtils
+    {
+        /// <summary>The SCPI long name (else the short one) of the catalog's application of that name.</summary>
+        public static string GetScpiLongNameByAppName(string appName)
+        {
+            ApplicationInfo app = StandInInstrument.Current.Applications.Find(appName);
+            return app != null ? app.SelectName : string.Empty;
+        }
+    }
+
     public class DiagTraceSwitch : TraceSwitch
     {
         public DiagTraceSwitch(string name, string description) : base(name, description) { }

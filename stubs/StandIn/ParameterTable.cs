@@ -124,7 +124,7 @@ namespace StandIn
 
                 // Power on, security, language, printing
                 E("PowerOn Type", PowerOnType.PresetMode),
-                S("PowerOn Mode", "SA"),
+                new ApplicationNameParameter("PowerOn Mode", "SA"),
                 E("PowerOnFpgaPreference", FpgaLoadingChoices.NoPreference),
                 E("PonFpgaCurrentRequest", FpgaLoadingChoices.FastSweepEnabled),
                 E("PowerOnFpgaLastRequested", FpgaLoadingChoices.FastSweepEnabled),
@@ -133,6 +133,28 @@ namespace StandIn
                 new UiThemeParameter("Themes", Themes.ThreeDColor),
                 new UiThemeParameter("PrintTheme", Themes.FlatColor),
             };
+        }
+    }
+
+    /// <summary>The SCPI name of an application: the instrument's enum of its applications, read as that name.</summary>
+    internal class ApplicationNameParameter : StringParameter, IEnumParameter
+    {
+        public ApplicationNameParameter(string key, string value) : base(key, value) { }
+
+        public Type EnumType
+        {
+            get { return typeof(string); }
+        }
+
+        /// <summary>The applications are the catalog's, not members of a .NET enum.</summary>
+        public EnumMembers Members
+        {
+            get { return null; }
+        }
+
+        public EnumMemberInfo GetEnumMemberInfo(object value)
+        {
+            return null;
         }
     }
 }

@@ -69,6 +69,12 @@ namespace StandIn
 
         public LxiEventLog LxiEventLog { get; private set; }
 
+        public ApplicationContainer Applications { get; private set; }
+
+        public ApplicationPreloadConfig PreloadConfig { get; private set; }
+
+        public HostLifeCycle LifeCycle { get; private set; }
+
         public string Model
         {
             get { return Settings.Get("Model", string.Empty); }
@@ -142,6 +148,18 @@ namespace StandIn
             Register<ISystemDataService>(new SystemDataService(this));
             Register<ISystemApplication>(app);
             Register<IxSAConfiguration>(app);
+            Register<IStateManager>(new StateManager(this));
+            Register<ISAResourceManagerFactory>(new ResourceManagerFactory());
+            Applications = new ApplicationContainer(this);
+            PreloadConfig = new ApplicationPreloadConfig(this, Applications);
+            LifeCycle = new HostLifeCycle();
+            Register<IApplicationContainer>(Applications);
+            Register<IApplicationPreloadConfig>(PreloadConfig);
+            Register<IHostLifeCycle>(LifeCycle);
+            if (Settings["FpgaImages"] != null)
+            {
+                Register<IFpgaData>(Fpga);
+            }
         }
 
         private class SystemDataService : ISystemDataService
@@ -211,7 +229,10 @@ namespace StandIn
         }
     }
 
-    /// <summary>The FPGA image the instrument has loaded.</summary>
+    /// <summary>
+    /// The FPGA images the instrument has (the setting FpgaImages, the first one loaded): a request may name only
+    /// these; a new "PowerOnFpgaLastRequested" starts the FPGA update, which is recorded.
+    /// </summary>
     public class FpgaData : IFpgaData
     {
         private readonly StandInInstrument _instrument;
@@ -219,11 +240,26 @@ namespace StandIn
         public FpgaData(StandInInstrument instrument)
         {
             _instrument = instrument;
+            List<FpgaLoadingChoices> images = new List<FpgaLoadingChoices>();
+            foreach (string name in instrument.Settings.Get("FpgaImages", string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                images.Add((FpgaLoadingChoices)Enum.Parse(typeof(FpgaLoadingChoices), name.Trim()));
+            }
+            CurrentlyLoaded = images.Count > 0 ? images[0] : FpgaLoadingChoices.None;
+            foreach (EnumMemberInfo member in ((IEnumParameter)instrument.Parameter("PonFpgaCurrentRequest")).Members.GetEnumMemberInfo())
+            {
+                member.Enabled = images.Contains((FpgaLoadingChoices)member.EnumValue);
+            }
+            IParameter requested = instrument.Parameter("PowerOnFpgaLastRequested");
+            requested.AfterValueChanged += (s, e) => UpdatesStarted.Add((FpgaLoadingChoices)requested.Value);
         }
+
+        /// <summary>The images the FPGA update was started for.</summary>
+        public List<FpgaLoadingChoices> UpdatesStarted { get; } = new List<FpgaLoadingChoices>();
 
         public event FpgaDataChangedDelegate FpgaCapabilitiesAvailableChanged;
 
-        public FpgaLoadingChoices CurrentlyLoaded { get; set; } = FpgaLoadingChoices.FastSweepEnabled;
+        public FpgaLoadingChoices CurrentlyLoaded { get; set; }
 
         public bool FpgaFastSweepIsLicensed { get { return false; } }
         public bool TimeDomainScanIsLicensed { get { return false; } }
@@ -238,6 +274,7 @@ namespace StandIn
         {
             IParameter request = _instrument.Parameter("PonFpgaCurrentRequest");
             CurrentlyLoaded = (FpgaLoadingChoices)request.Value;
+            UpdatesStarted.Add(CurrentlyLoaded);
             FpgaCapabilitiesAvailableChanged?.Invoke();
         }
     }

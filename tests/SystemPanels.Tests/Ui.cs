@@ -101,6 +101,30 @@ namespace SystemPanels.Tests
             Pump();
         }
 
+        /// <summary>Answers the next modal window (message box or dialog) once it shows; closes it if that answer does not.</summary>
+        public void OnModal(Action<Form> answer)
+        {
+            Form answered = null;
+            int ticks = 0;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += (s, e) =>
+            {
+                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (answered == null && modal != null)
+                {
+                    answered = modal;
+                    answer(modal);
+                }
+                else if (answered != null && (modal != answered || ++ticks > 20))
+                {
+                    timer.Dispose();
+                    answered.Close();
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>Lets the window handle its queued work for a while.</summary>
         public void Pump(int ms = 200)
         {
