@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application.Controls;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.IACUI;
 using Agilent.SA.Web;
 
 namespace SystemPanelsHost
@@ -54,6 +55,9 @@ namespace SystemPanelsHost
             {
                 case KeyType.System:
                     Container.SetRoot(typeof(SystemPanelInfo));
+                    break;
+                case KeyType.Mode:
+                    Container.SetRoot(typeof(ModePanelInfo));
                     break;
                 case KeyType.ReturnMenu:
                     Container.Previous();

@@ -18,8 +18,12 @@ namespace SystemPanelsHost
             Title = "System";
             Name = typeof(SystemPanelInfo).Name;
             AddBranch("Show", typeof(ShowPanelInfo));
+            AddBranch("Power On", typeof(PowerOnPanelInfo));
             AddBranch("Alignments", typeof(AlignmentPanelInfo));
             AddBranch("I/O Config", typeof(ConfigIOPanelInfo), AppView());
+            AddBranch("Restore\nDefaults", typeof(RestoreDefaultsPanelInfo));
+            AddBranch("Language", typeof(LanguagePanelInfo));
+            AddBranch("Security", typeof(SecurityPanelInfo));
             AddBranch("Diagnostics", typeof(DiagnosticsPanelInfo));
             AddBranch("Select Analyzer", typeof(RemoteConfigPanelInfo));
         }

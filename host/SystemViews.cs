@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.IACUI;
+using Agilent.SA.IACUI.SystemControls;
 using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
@@ -33,6 +36,8 @@ namespace SystemPanelsHost
             { SystemSelections.AlignStats, typeof(ShowAlignStatsControl) },
             { SystemSelections.HDWR_STATUS, typeof(ShowHwStatsControl) },
             { SystemSelections.RemoteConfig, typeof(RemoteConfigControl) },
+            { SystemSelections.Applications, typeof(ConfigModesControl) },
+            { SystemSelections.Fpga, typeof(FpgaConfigurationControl) },
         };
 
         /// <summary>The test whose results view each "Select System SelfTest Results" value shows.</summary>
@@ -149,7 +154,7 @@ namespace SystemPanelsHost
             }
         }
 
-        /// <summary>Shows a view of the type, keeping the one shown when it is of that type already.</summary>
+        /// <summary>Shows a view of the type (made with its constructor that needs no arguments), keeping the one shown when it is of that type already.</summary>
         private void Show(Type view)
         {
             if (view == null)
@@ -158,7 +163,8 @@ namespace SystemPanelsHost
             }
             else if (Current == null || Current.GetType() != view)
             {
-                _mainForm.SystemView = (Control)Activator.CreateInstance(view);
+                ConstructorInfo ctor = view.GetConstructors().First(c => c.GetParameters().All(p => p.IsOptional));
+                _mainForm.SystemView = (Control)ctor.Invoke(ctor.GetParameters().Select(p => p.DefaultValue).ToArray());
                 ShowAlignStats();
             }
         }

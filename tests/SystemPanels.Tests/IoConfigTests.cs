@@ -159,7 +159,7 @@ namespace SystemPanels.Tests
             using (Ui ui = IoConfig())
             {
                 ui.Startup.Instrument.Lan[LanSettings.WebPassword] = "secret";
-                Ui.Answer(answer);
+                Ui.OnModal(f => f.DialogResult = answer);
                 ui.Press("Reset Web");
                 Assert.Equal(password, ui.Startup.Instrument.Lan[LanSettings.WebPassword]);
             }
@@ -174,10 +174,10 @@ namespace SystemPanels.Tests
                 lan["HostName"] = "renamed";
                 lan[LanSettings.WebPassword] = "secret";
                 ui.Press("LXI");
-                Ui.Answer(DialogResult.Cancel);
+                Ui.OnModal(f => f.DialogResult = DialogResult.Cancel);
                 ui.Press("LAN Reset");
                 Assert.Equal("renamed", lan["HostName"]);
-                Ui.Answer(DialogResult.OK);
+                Ui.OnModal(f => f.DialogResult = DialogResult.OK);
                 ui.Press("LAN Reset");
                 Assert.Equal("A-N9020B-70123", lan["HostName"]);
                 Assert.Equal("lxi", lan[LanSettings.WebPassword]);

@@ -53,10 +53,15 @@ namespace SystemPanels.Tests
             Pump();
         }
 
-        /// <summary>Presses the visible soft key whose label starts with the text.</summary>
+        /// <summary>Presses the soft key whose label starts with the text, paging with More to find it.</summary>
         public void Press(string label)
         {
             SoftKey key = KeyOf(label);
+            for (int page = 1; key == null && page < Panel.PageCount; page++)
+            {
+                Press("More");
+                key = KeyOf(label);
+            }
             if (key == null)
             {
                 throw new InvalidOperationException("No key '" + label + "' on " + Panel.Title + ": " + string.Join(" | ", Panel.VisibleKeys.Select(k => k.DisplayText)));
@@ -109,17 +114,25 @@ namespace SystemPanels.Tests
             Pump();
         }
 
-        /// <summary>Answers the next modal dialog (a message box or a form) with the result, as a click on that button does.</summary>
-        public static void Answer(DialogResult result)
+        /// <summary>Answers the next modal window (message box or dialog) once it shows; closes it if that answer does not.</summary>
+        public static void OnModal(Action<Form> answer)
         {
-            Timer timer = new Timer { Interval = 50 };
+            Form answered = null;
+            int ticks = 0;
+            Timer timer = new Timer();
+            timer.Interval = 100;
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog != null)
+                Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (answered == null && modal != null)
+                {
+                    answered = modal;
+                    answer(modal);
+                }
+                else if (answered != null && (modal != answered || ++ticks > 20))
                 {
                     timer.Dispose();
-                    dialog.DialogResult = result;
+                    answered.Close();
                 }
             };
             timer.Start();
