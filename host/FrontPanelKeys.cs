@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
+using Agilent.SA.Application.Controls;
+using Agilent.SA.InstInterfaces;
 using Agilent.SA.Web;
 
 namespace SystemPanelsHost
@@ -9,15 +12,30 @@ namespace SystemPanelsHost
     /// <summary>
     /// The front panel's keys: the hardkeys arrive as the keyboard shortcuts the front panel's key
     /// map sends (System = Ctrl+Shift+Y, ...), the soft keys as F1..F7 or as presses of the keys on
-    /// screen. Remote key entries (IFrontPanel) take the same paths.
+    /// screen. Remote key entries (IFrontPanel) and the missing-keys strip (IFrontPanelInputXA) take
+    /// the same paths. Keys without a menu here go to the key recorder.
     /// </summary>
-    internal sealed class FrontPanelKeys : IFrontPanel
+    internal sealed class FrontPanelKeys : IFrontPanel, IFrontPanelInputXA
     {
+        private const Keys CS = Keys.Control | Keys.Shift;
+        private const Keys CA = Keys.Control | Keys.Alt;
         private readonly Startup _startup;
         private readonly Dictionary<Keys, KeyType> _shortcuts = new Dictionary<Keys, KeyType>
         {
-            { Keys.Control | Keys.Shift | Keys.Y, KeyType.System },
-            { Keys.Control | Keys.Shift | Keys.M, KeyType.Mode },
+            // the touch front panel's key map (TouchFPUtil)
+            { CS | Keys.F, KeyType.Frequency }, { CA | Keys.K, KeyType.Marker }, { CA | Keys.P, KeyType.PeakSearch },
+            { Keys.Control | Keys.M, KeyType.ModePreset }, { CS | Keys.A, KeyType.Amplitude }, { CA | Keys.B, KeyType.Bw },
+            { CA | Keys.T, KeyType.TraceDetector }, { Keys.Control | Keys.R, KeyType.Recall },
+            { Keys.Control | Keys.U, KeyType.UserPreset }, { CS | Keys.W, KeyType.ControlSweep },
+            { CS | Keys.T, KeyType.Trigger }, { CS | Keys.O, KeyType.InputOutput }, { Keys.Control | Keys.S, KeyType.Save },
+            { CS | Keys.M, KeyType.Mode }, { CA | Keys.E, KeyType.MeasSetup }, { CS | Keys.V, KeyType.ViewDisplay },
+            { Keys.Control | Keys.Q, KeyType.QuickSave }, { CA | Keys.R, KeyType.Restart }, { CS | Keys.Y, KeyType.System },
+            // the keys of the missing-keys strip
+            { CS | Keys.E, KeyType.ModeSetup }, { CA | Keys.M, KeyType.Meas }, { CA | Keys.N, KeyType.MarkerTo },
+            { CA | Keys.F, KeyType.MarkerFunction }, { CA | Keys.S, KeyType.Single }, { CA | Keys.C, KeyType.Continuous },
+            { CS | Keys.S, KeyType.Span }, { CS | Keys.C, KeyType.AutoCouple }, { CA | Keys.U, KeyType.Source },
+            { CS | Keys.L, KeyType.File }, { Keys.Control | Keys.P, KeyType.Print }, { CS | Keys.B, KeyType.FullWindow },
+            { CS | Keys.R, KeyType.ReturnMenu },
         };
 
         public FrontPanelKeys(Startup startup)
@@ -51,22 +69,49 @@ namespace SystemPanelsHost
                 case KeyType.ReturnMenu:
                     Container.Previous();
                     break;
+                default:
+                    IKeyRecorderService recorder = InstrumentServiceProvider.GetService<IKeyRecorderService>();
+                    if (recorder != null)
+                    {
+                        recorder.RecordHardkey(_shortcuts.FirstOrDefault(s => s.Value == key).Key);
+                    }
+                    break;
             }
+        }
+
+        /// <summary>A key of the missing-keys strip: code = (HOTKEYF modifiers &lt;&lt; 16) | virtual key.</summary>
+        public void KeyInput(int code)
+        {
+            int hotkey = code >> 16;
+            Keys keys = (Keys)(code & 0xFFFF);
+            keys |= ((hotkey & 1) != 0 ? Keys.Shift : 0) | ((hotkey & 2) != 0 ? Keys.Control : 0) | ((hotkey & 4) != 0 ? Keys.Alt : 0);
+            Shortcut(keys);
         }
 
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
+            if (Shortcut(e.KeyData))
+            {
+                e.Handled = true;
+            }
+        }
+
+        private bool Shortcut(Keys keys)
+        {
             KeyType key;
-            if (_shortcuts.TryGetValue(e.KeyData, out key))
+            if (_shortcuts.TryGetValue(keys, out key))
             {
                 KeyEntry(key);
-                e.Handled = true;
             }
-            else if (e.KeyData >= Keys.F1 && e.KeyData <= Keys.F7)
+            else if (keys >= Keys.F1 && keys <= Keys.F7)
             {
-                KeyEntry(KeyType.SoftKey1 + (e.KeyData - Keys.F1));
-                e.Handled = true;
+                KeyEntry(KeyType.SoftKey1 + (keys - Keys.F1));
             }
+            else
+            {
+                return false;
+            }
+            return true;
         }
     }
 }

@@ -26,6 +26,7 @@ namespace SystemPanelsHost
             Keys = new FrontPanelKeys(this);
             instrument.Register<Agilent.SA.Web.IFrontPanel>(Keys);
             Views = new SystemViews(MainForm);
+            FrontPanels = new FrontPanels(this);
             LxiEventLogEvents.ClearEventLog += OnClearLxiEventLog;
             MainForm.Disposed += (s, e) => LxiEventLogEvents.ClearEventLog -= OnClearLxiEventLog;
         }
@@ -46,6 +47,7 @@ namespace SystemPanelsHost
         public IACMainForm MainForm { get; private set; }
         public FrontPanelKeys Keys { get; private set; }
         public SystemViews Views { get; private set; }
+        public FrontPanels FrontPanels { get; private set; }
 
         public SoftPanelContainer Container
         {

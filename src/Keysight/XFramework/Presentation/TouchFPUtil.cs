@@ -38,7 +38,7 @@ namespace Keysight.XFramework.Presentation
             if (layout == KeyboardLayout.U4)
             {
                 // A position missing from the table yields the default FPKey, the enum's zero
-                // value, not NA.
+                // value, NA.
                 return FPKeyToRowCol4u.FirstOrDefault(kvp => kvp.Value.Equals(rowcol)).Key;
             }
             else if (layout == KeyboardLayout.U6)
