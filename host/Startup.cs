@@ -33,6 +33,7 @@ namespace SystemPanelsHost
             ((IBooleanParameter)instrument.Parameter("KeyRecorderState")).AfterValueChanged += OnKeyRecorderStateChanged;
             MainForm.Disposed += (s, e) => { if (KeyRecorder.Enabled) KeyRecorder.StopRecorder(); };
             instrument.Register<Agilent.SA.Web.IHelpDiagnostics>(new HelpDiagnostics());
+            FrontPanels = new FrontPanels(this);
             LxiEventLogEvents.ClearEventLog += OnClearLxiEventLog;
             MainForm.Disposed += (s, e) => LxiEventLogEvents.ClearEventLog -= OnClearLxiEventLog;
         }
@@ -75,6 +76,7 @@ namespace SystemPanelsHost
         public FrontPanelKeys Keys { get; private set; }
         public SystemViews Views { get; private set; }
         public KeyRecorderService KeyRecorder { get; private set; }
+        public FrontPanels FrontPanels { get; private set; }
 
         public SoftPanelContainer Container
         {
