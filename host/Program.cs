@@ -12,9 +12,12 @@ namespace SystemPanelsHost
         [STAThread]
         private static void Main(string[] args)
         {
+            // The instrument's host program runs in its install folder, where the menus find the programs they start.
+            string settings = System.IO.Path.GetFullPath(args.Length > 0 ? args[0] : StandIn.Settings.DefaultPath);
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Startup startup = Startup.Start(args.Length > 0 ? args[0] : null);
+            Startup startup = Startup.Start(settings);
             Application.Run(startup.MainForm);
         }
     }

@@ -24,6 +24,7 @@ namespace SystemPanelsHost
             AddBranch("Restore\nDefaults", typeof(RestoreDefaultsPanelInfo));
             AddBranch("Language", typeof(LanguagePanelInfo));
             AddBranch("Security", typeof(SecurityPanelInfo));
+            AddBranch("Service", typeof(ServicePanelInfo));
             AddBranch("Diagnostics", typeof(DiagnosticsPanelInfo));
             AddBranch("Select Analyzer", typeof(RemoteConfigPanelInfo));
         }

@@ -32,6 +32,8 @@ namespace SystemPanelsHost
             { SystemSelections.LXI, typeof(ShowLxi) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
+            { SystemSelections.Software, typeof(ShowSoftwareForm) },
+            { SystemSelections.Diagnostics, typeof(ShowSoftwareForm) },
             { SystemSelections.DiagAlignStats, typeof(ShowAlignStatsControl) },
             { SystemSelections.AlignStats, typeof(ShowAlignStatsControl) },
             { SystemSelections.HDWR_STATUS, typeof(ShowHwStatsControl) },

@@ -36,7 +36,7 @@ namespace Agilent.SA.IACUI
     }
 
     /// <summary>
-    /// Help topics of the RF preselector alignment panels and keys.
+    /// Help topics of the RF preselector alignment and service panels and keys.
     /// </summary>
     public enum HelpContextIDs
     {
@@ -46,6 +46,9 @@ namespace Agilent.SA.IACUI
         rfPreselScheduleSetupInfo,
         rfPreselSchedulerOnOffInfo,
         rfPreselRecurrencePanelInfo,
-        rfPreselWeeksInfo
+        rfPreselWeeksInfo,
+        rfPreselBandLockInfo,
+        rfPreselCharacterizeInfo,
+        rfPreselCalibratorInfo
     }
 }

@@ -142,7 +142,7 @@ namespace Agilent.SA.IACUI.Service
             Title = "Diagnostics";
             // The panel is named after AdvancedPanelInfo, not after this class. Anything that
             // looks this panel up by name must use that name.
-            Name = "AdvancedPanelInfo";
+            Name = typeof(AdvancedPanelInfo).Name;
             HelpContext = 2445;
 
             _showHwStatsKey = SoftKeyInfoFactory.CreateInstance<IImmediateActionSoftKeyInfo>(_showHwStatsKey);

@@ -434,18 +434,18 @@ namespace Agilent.SA.IACUI.Service
         {
             if (null != _lowNoisePathLockParam && _lowNoisePathLockParam.Enabled)
             {
-                // Any value other than Band2 or Band5 is shown as Off.
+                // Any value other than Normal or LockOn is shown as Off.
                 switch ((Int32)_lowNoisePathLockParam.Value)
                 {
-                    case (Int32)LowNoisePathLockEnum.Band2:
-                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.Band2).DisplayName;
+                    case (Int32)LowNoisePathLockEnum.Normal:
+                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.Normal).DisplayName;
                         break;
-                    case (Int32)LowNoisePathLockEnum.Band5:
-                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.Band5).DisplayName;
+                    case (Int32)LowNoisePathLockEnum.LockOn:
+                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.LockOn).DisplayName;
                         break;
-                    case (Int32)LowNoisePathLockEnum.Off:
+                    case (Int32)LowNoisePathLockEnum.LockOff:
                     default:
-                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.Off).DisplayName;
+                        _lowNoisePathLock.Readback1 = _lowNoisePathLockParam.GetEnumMemberInfo(LowNoisePathLockEnum.LockOff).DisplayName;
                         break;
                 }
             }

@@ -78,16 +78,6 @@ namespace Agilent.SA.IACUI.Service
             _frontEndSignalKey.Click += OnSignalClick;
             this.Add(_frontEndSignalKey);
 
-            _frontEndSignalKey = SoftKeyInfoFactory.CreateInstance(_frontEndSignalKey);
-            _frontEndSignalKey.Name = "_frontEndSignalKey";
-            _frontEndSignalKey.ButtonStyle = ImmediateActionStyle.BlankTwoLine;
-            _frontEndSignalKey.Position = 3;
-            _frontEndSignalKey.LabelText1 = "Front End";
-            _frontEndSignalKey.LabelText2 = "Signal...";
-            _frontEndSignalKey.HelpContext = -1;
-            _frontEndSignalKey.Click += OnSignalClick;
-            this.Add(_frontEndSignalKey);
-
             _ytf = SoftKeyInfoFactory.CreateInstance(_ytf);
             _ytf.Name = "_ytf";
             _ytf.ButtonStyle = ImmediateActionStyle.Blank;

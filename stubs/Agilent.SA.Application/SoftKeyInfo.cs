@@ -60,7 +60,7 @@ namespace Agilent.SA.Application
         public bool SelectedKeyState { get { return _selected; } set { _selected = value; if (_softKey != null) _softKey.SelectedKeyState = value; } }
         public object ButtonData { get { return _buttonData; } set { _buttonData = value; if (_softKey != null) _softKey.ButtonData = value; } }
         /// <summary>The slot the panel asked for (-1: after the previous key); once shown, the slot the key took.</summary>
-        public int Position { get { return _position >= 0 || _softKey == null ? _position : SoftKey.SlotOf(_softKey.Position); } set { _position = value; } }
+        public KeyPosition Position { get { return _position >= 0 || _softKey == null ? _position : SoftKey.SlotOf(_softKey.Position); } set { _position = value; } }
         internal int AskedPosition { get { return _position; } }
         public string LabelText1 { get { return _label1; } set { _label1 = value; if (_softKey != null) _softKey.LabelText1 = value; } }
         public string LabelText2 { get { return _label2; } set { _label2 = value; if (_softKey != null) _softKey.LabelText2 = value; } }
@@ -68,7 +68,7 @@ namespace Agilent.SA.Application
         public string SupplementalText { get { return _supp; } set { _supp = value; if (_softKey != null) _softKey.SupplementalText = value; } }
         public string SupplementalText2 { get { return _supp2; } set { _supp2 = value; if (_softKey != null) _softKey.SupplementalText2 = value; } }
         public string IndirectText { get { return _indirect; } set { _indirect = value; if (_softKey != null) _softKey.IndirectText = value; } }
-        public string Readback1 { get { return _readback1; } set { _readback1 = value; if (_softKey != null) _softKey.Readback1 = value; } }
+        public string Readback1 { get { return _readback1; } set { _readback1 = value; if (_softKey != null) _softKey.Readback1 = value; ShowValue(); } }
         public string Readback2 { get { return _readback2; } set { _readback2 = value; if (_softKey != null) _softKey.Readback2 = value; } }
         public string DataText { get; set; }
         public SoftPanelActivationInfo BranchContext { get; set; }
@@ -276,10 +276,11 @@ namespace Agilent.SA.Application
                 KeyValuePair<string, object> chosen = _menu.Find(m => SameValue(m.Value, value));
                 _softKey.ElementsText = chosen.Key == null ? null : chosen.Key.Replace("\\r\\n", " ").Replace("\r\n", " ");
             }
-            else if (_enum != null && _kind == typeof(IOneOfNBranchSoftKeyInfo) && Readback1 == null)
+            else if (_enum != null && _kind == typeof(IOneOfNBranchSoftKeyInfo))
             {
+                // The panel's own readback, once it sets one, takes the place of the value's name.
                 EnumMemberInfo m = _enum.GetEnumMemberInfo(_enum.Value);
-                _softKey.ElementsText = m != null ? m.DisplayName : _enum.FormattedValue;
+                _softKey.ElementsText = Readback1 != null ? null : m != null ? m.DisplayName : _enum.FormattedValue;
             }
         }
 

@@ -19,7 +19,7 @@ namespace Agilent.SA.Application
         bool SelectedKeyState { get; set; }
         object ButtonData { get; set; }
         /// <summary>The slot (0..6) the key takes on its page; -1 places it after the previous key.</summary>
-        int Position { get; set; }
+        KeyPosition Position { get; set; }
         string LabelText1 { get; set; }
         string LabelText2 { get; set; }
         string LabelText3 { get; set; }
@@ -37,6 +37,21 @@ namespace Agilent.SA.Application
         void SetMultilineLabels(string labels);
         void SetMultilineSupplemental(string text);
         void SetMultilineReadback(string text);
+    }
+
+    /// <summary>A key info's slot: set as a number or as a SoftKeyPosition (its slot), read as a number.</summary>
+    public struct KeyPosition
+    {
+        private readonly int _slot;
+
+        private KeyPosition(int slot)
+        {
+            _slot = slot;
+        }
+
+        public static implicit operator KeyPosition(int slot) { return new KeyPosition(slot); }
+        public static implicit operator KeyPosition(SoftKeyPosition position) { return new KeyPosition(SoftKey.SlotOf(position)); }
+        public static implicit operator int(KeyPosition position) { return position._slot; }
     }
 
     public interface IOneOfNSelectionInfo : ISoftKeyInfo { }

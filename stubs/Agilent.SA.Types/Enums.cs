@@ -1,6 +1,7 @@
 // Stand-in for the instrument framework's value types (Agilent.SA.Types). Where the project's files name one
-// value two ways, both names share one value.
+// value two ways, both names share one value; a Description attribute gives a value its display name.
 using System.Collections.Generic;
+using System.ComponentModel;
 using Keysight.SA.Data;
 
 namespace Agilent.SA.Types
@@ -105,7 +106,7 @@ namespace Agilent.SA.Types
 
     public enum LowNoisePathLockEnum
     {
-        Normal = 0, LockOn, LockOff, Off = LockOff, Band2, Band5
+        Normal = 0, [Description("On")] LockOn, [Description("Off")] LockOff
     }
 
     public enum FpgaLoadingChoices

@@ -180,7 +180,7 @@ namespace Agilent.Sa.SystemApplication
             return d;
         }
 
-        /// <summary>One row per loaded assembly: name and version.</summary>
+        /// <summary>One row per loaded assembly: name and version; then the loaded FPGA image.</summary>
         public ContentData GetSoftwareInfo()
         {
             ContentData d = new ContentData();
@@ -188,6 +188,11 @@ namespace Agilent.Sa.SystemApplication
             {
                 AssemblyName n = a.GetName();
                 d.Add(n.Name, n.Version.ToString());
+            }
+            // The FPGA image loaded now, which comes with the firmware.
+            if (Settings["FpgaImages"] != null)
+            {
+                d.Add("FPGA " + StandInInstrument.Current.Fpga.CurrentlyLoaded, Settings.Get("FirmwareLevel", string.Empty));
             }
             return d;
         }

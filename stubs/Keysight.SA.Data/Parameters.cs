@@ -1,7 +1,9 @@
 // Stand-in for the instrument framework's parameter model (Keysight.SA.Data): typed parameters that keep
-// their value, default and enabled state and raise ValueChanged and AfterValueChanged after a change.
+// their value, default and enabled state and raise ValueChanged and AfterValueChanged after a change; an enum
+// value shows its Description, else its name.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 
 namespace Keysight.SA.Data
@@ -81,7 +83,8 @@ namespace Keysight.SA.Data
             {
                 if (_members.Find(m => m.EnumValue.Equals(v)) == null)
                 {
-                    _members.Add(new EnumMemberInfo(v, Enum.GetName(enumType, v), true));
+                    DescriptionAttribute display = (DescriptionAttribute)Attribute.GetCustomAttribute(enumType.GetField(Enum.GetName(enumType, v)), typeof(DescriptionAttribute));
+                    _members.Add(new EnumMemberInfo(v, display != null ? display.Description : Enum.GetName(enumType, v), true));
                 }
             }
         }

@@ -1,7 +1,9 @@
 // Stand-in for the instrument's alignment service (IAlignmentService) and the multiport adapter alignment
 // popup (IMPAdapterAlignPopup): each alignment runs under the state lock for the time the settings give
-// ("AlignmentMilliseconds"), counts in the alignment statistics, then reports its completion.
+// ("AlignmentMilliseconds"), counts in the alignment statistics, is written to the alignment history file that the
+// registry names (cleared first in "Align Log Mode" Clear), then reports its completion.
 using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Agilent.SA.Application;
@@ -71,9 +73,27 @@ namespace StandIn
                 Running = alignment;
                 Thread.Sleep(int.Parse(_instrument.Settings.Get("AlignmentMilliseconds", "0")));
                 _instrument.CountAlignment(alignment);
+                WriteHistory(alignment);
                 Running = null;
             }
             AlignmentActivityCompleted?.Invoke(this, EventArgs.Empty);
+        }
+
+        private void WriteHistory(string alignment)
+        {
+            string file = _instrument.Settings["Registry.ProgramAlignHistory.AlignHistoryFile"];
+            if (!string.IsNullOrEmpty(file))
+            {
+                string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + alignment + Environment.NewLine;
+                if ((bool)_instrument.Parameter("Align Log Mode").Value)
+                {
+                    File.WriteAllText(file, line);
+                }
+                else
+                {
+                    File.AppendAllText(file, line);
+                }
+            }
         }
     }
 

@@ -1,6 +1,8 @@
-// Stand-in for the instrument's application container and catalog (IApplicationContainer, IApplicationInfo): the
-// applications (modes) the instrument has, from the settings' "Application" lines, which of them are loaded, and
-// the current one. A built-in application runs only with its licence, which the licence handler refuses.
+// Stand-in for the instrument's application container and catalog (IApplicationContainer, IApplicationInfo,
+// IModeMeasSwitchNotifier) and the running application (IApplication, IMeasurement): the applications (modes) the
+// instrument has, from the settings' "Application" lines, which of them are loaded, and the current one. A built-in
+// application runs only with its licence, which the licence handler refuses. A built-in application runs in the
+// instrument, its measurement on the instrument's one parameter store; an external one runs in its own program.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -68,16 +70,55 @@ namespace StandIn
         }
     }
 
-    public class ApplicationContainer : IApplicationContainer
+    /// <summary>The running application and its current measurement, whose data is the instrument's one store.</summary>
+    public class RunningApplication : IApplication, IMeasurement
+    {
+        private readonly StandInInstrument _instrument;
+
+        public RunningApplication(StandInInstrument instrument)
+        {
+            _instrument = instrument;
+        }
+
+        public IMeasurement CurrentMeasurement
+        {
+            get { return this; }
+        }
+
+        /// <summary>The stand-in has one measurement a mode: it is never swapped.</summary>
+        public event EventHandler MeasurementSwappedEvent;
+
+        public IDataDictionary DataDictionary
+        {
+            get { return _instrument.Data; }
+        }
+
+        public bool Paused { get; private set; }
+
+        public void Pause()
+        {
+            Paused = true;
+        }
+
+        public void Resume()
+        {
+            Paused = false;
+        }
+    }
+
+    public class ApplicationContainer : IApplicationContainer, IModeMeasSwitchNotifier
     {
         private readonly StandInInstrument _instrument;
         private readonly List<IApplicationContainerEvents> _sinks = new List<IApplicationContainerEvents>();
         private readonly List<string> _loaded = new List<string>();
+        private readonly List<Action> _modeListeners = new List<Action>();
+        private readonly RunningApplication _application;
 
         /// <summary>Starts in the power-on application, else the first one.</summary>
         public ApplicationContainer(StandInInstrument instrument)
         {
             _instrument = instrument;
+            _application = new RunningApplication(instrument);
             SortedCatalog = new SortedList<int, IApplicationInfo>();
             foreach (string line in instrument.Settings.All("Application"))
             {
@@ -105,10 +146,16 @@ namespace StandIn
 
         public IApplicationInfo CurrentApplicationInfo { get; private set; }
 
-        /// <summary>The stand-in has no running application object.</summary>
+        /// <summary>The running application of a built-in mode; none for an external one, which runs in its own program.</summary>
         public object CurrentApplication
         {
-            get { return null; }
+            get { return CurrentApplicationInfo != null && CurrentApplicationInfo.BuiltIn ? _application : null; }
+        }
+
+        /// <summary>The current measurement's data, null without a running application.</summary>
+        public IDataDictionary ActiveMeasData
+        {
+            get { return CurrentApplication != null ? _application.DataDictionary : null; }
         }
 
         /// <summary>The applications loaded now, by name.</summary>
@@ -174,6 +221,31 @@ namespace StandIn
             foreach (IApplicationContainerEvents sink in Sinks())
             {
                 sink.PostApplicationSwitched(this, e);
+            }
+            Action[] listeners;
+            lock (_modeListeners)
+            {
+                listeners = _modeListeners.ToArray();
+            }
+            foreach (Action listener in listeners)
+            {
+                listener();
+            }
+        }
+
+        public void AddListener(NotificationCategory category, Action listener)
+        {
+            lock (_modeListeners)
+            {
+                _modeListeners.Add(listener);
+            }
+        }
+
+        public void RemoveListener(NotificationCategory category, Action listener)
+        {
+            lock (_modeListeners)
+            {
+                _modeListeners.Remove(listener);
             }
         }
 

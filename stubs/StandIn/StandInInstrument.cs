@@ -173,6 +173,7 @@ namespace StandIn
             PreloadConfig = new ApplicationPreloadConfig(this, Applications);
             LifeCycle = new HostLifeCycle();
             Register<IApplicationContainer>(Applications);
+            Register<IModeMeasSwitchNotifier>(Applications);
             Register<IApplicationPreloadConfig>(PreloadConfig);
             Register<IHostLifeCycle>(LifeCycle);
             if (Settings["FpgaImages"] != null)
