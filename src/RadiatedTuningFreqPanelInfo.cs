@@ -72,10 +72,9 @@ namespace Agilent.SA.IACUI {
             _RadiatedBandSelectionInfo.SelectedKeyState = false;
             _RadiatedBandSelectionInfo.UserEnabled = false;
             _RadiatedBandSelectionInfo.Position = 1;
-            // The text is set once at construction and this panel subscribes to no change event,
-            // so it shows the band held when the panel was created; the digits after the first
-            // non-digit run give the number, e.g. "Band2" gives "Band 2".
-            _RadiatedBandSelectionInfo.IndirectText = "Band " + Regex.Split(_RadiatedBandLock.Value.ToString(),@"\D+")[1];
+            // The text is set each time the panel becomes current, so it shows the band picked in
+            // the band selection on the return; Band n is the radiated band n+1, e.g. "Band 2".
+            ActiveContext += (s, e) => _RadiatedBandSelectionInfo.IndirectText = "Band " + ((int)(RFPreselBandLock)_RadiatedBandLock.Value - (int)RFPreselBandLock.BAND_P18);
             _RadiatedBandSelectionInfo.BranchContext = new SoftPanelActivationInfo(typeof(RadiatedBandSelectionPanelInfo));
             Add(_RadiatedBandSelectionInfo);
 

@@ -150,9 +150,6 @@ namespace Agilent.SA.IACUI
             _OffBandLockInfo.LabelText1 = "Off";
             _OffBandLockInfo.ButtonData = FilterBand.TunedUnlock;
 
-            // _OffBandLockInfo is added here and again after the three band keys, so the panel
-            // receives it twice.
-            Add(_OffBandLockInfo);
             Add(_ConductedBandInfo);
             Add(_RadiatedBandInfo);
             Add(_ThroughBandInfo);
@@ -211,7 +208,7 @@ namespace Agilent.SA.IACUI
                         }
                         else
                         {
-                            indirect = "[B" + Regex.Split(_RadiatedBandLock.Value.ToString(), @"\D+")[1] + ", " + _TunedFrequency.FormattedValue + "]";
+                            indirect = "[B" + ((int)(RFPreselBandLock)_RadiatedBandLock.Value - (int)RFPreselBandLock.BAND_P18) + ", " + _TunedFrequency.FormattedValue + "]";
                         }
 
                         _RadiatedBandInfo.IndirectText = indirect;

@@ -215,7 +215,7 @@ namespace Agilent.SA.IACUI
                     case RFPreselBandLock.RadiatedB5:
                     case RFPreselBandLock.RadiatedB6:
                     case RFPreselBandLock.RadiatedB7:
-                        indirectText = "[Radiated, B" + System.Text.RegularExpressions.Regex.Split(_RFPreselBandLock.Value.ToString(), @"\D+")[1] + "]";
+                        indirectText = "[Radiated, B" + ((int)(RFPreselBandLock)_RFPreselBandLock.Value - (int)RFPreselBandLock.RadiatedB1) + "]";
                         break;
                     case RFPreselBandLock.ThroughB1:
                     case RFPreselBandLock.ThroughB2:

@@ -18,6 +18,7 @@ namespace Agilent.SA.AppCommon
         private List<SoftKey[]> _pages;
         private int _page;
         private MoreButton _more;
+        private ActiveFunctionButton _activeFunction;
 
         public SoftPanel()
         {
@@ -61,7 +62,20 @@ namespace Agilent.SA.AppCommon
 
         public OneOfNButtonCollection OneOfNButtonList { get; set; }
 
-        public ActiveFunctionButton CurrentActiveFunction { get; set; }
+        /// <summary>The active key: numeric entry edits its parameter (null: none).</summary>
+        public ActiveFunctionButton CurrentActiveFunction
+        {
+            get { return _activeFunction; }
+            set
+            {
+                _activeFunction = value;
+                SoftPanelContainer container = ParentControl as SoftPanelContainer;
+                if (container != null)
+                {
+                    container.Activate(value == null ? null : value.LabelText1, value == null ? null : value.SelectedDataParameter);
+                }
+            }
+        }
 
         public event EventHandler ActiveContext;
         public event EventHandler InActivePreviousContext;

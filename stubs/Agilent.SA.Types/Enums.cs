@@ -55,21 +55,25 @@ namespace Agilent.SA.Types
         TunedUnlock = 0, ConductedBand, RadiatedBand, ThroughBand
     }
 
-    /// <summary>The RF preselector band lock. Band n (0-based, as the selection keys name it) is band n+1 of its group.</summary>
+    /// <summary>
+    /// The RF preselector band lock. Band n (0-based, as the selection keys name it) is band n+1 of its group. The
+    /// labels cut the band number from the name ToString gives: the names are declared in value order, and where the
+    /// runtime's binary search over the values meets the second of a pair, the pair is written the other way round,
+    /// so that ToString gives Band0..Band12 and LabelBand0..LabelBand3 (the radiated labels count from BAND_P18).
+    /// </summary>
     public enum RFPreselBandLock
     {
         Off = 0,
-        ConductedB1, ConductedB2, ConductedB3, ConductedB4, ConductedB5, ConductedB6, ConductedB7, ConductedB8, ConductedB9,
-        ConductedB10, ConductedB11, ConductedB12, ConductedB13,
-        RadiatedB1, RadiatedB2, RadiatedB3, RadiatedB4, RadiatedB5, RadiatedB6, RadiatedB7,
-        ThroughB1, ThroughB2, ThroughB3, ThroughB4,
-        Unlocked,
-        Band0 = ConductedB1, Band1 = ConductedB2, Band2 = ConductedB3, Band3 = ConductedB4, Band4 = ConductedB5,
-        Band5 = ConductedB6, Band6 = ConductedB7, Band7 = ConductedB8, Band8 = ConductedB9, Band9 = ConductedB10,
-        Band10 = ConductedB11, Band11 = ConductedB12, Band12 = ConductedB13,
-        BAND_P18 = RadiatedB1, BAND_P8 = RadiatedB2, BAND_P6 = RadiatedB3, BAND_P2C11 = RadiatedB4, BAND_P1C17 = RadiatedB5,
-        BAND_P1C5 = RadiatedB6, BAND_P1C2 = RadiatedB7,
-        LabelBand0 = ThroughB1, LabelBand1 = ThroughB2, LabelBand2 = ThroughB3, LabelBand3 = ThroughB4
+        ConductedB1, Band0 = ConductedB1, Band1, ConductedB2 = Band1, Band2, ConductedB3 = Band2, ConductedB4, Band3 = ConductedB4,
+        Band4, ConductedB5 = Band4, Band5, ConductedB6 = Band5, ConductedB7, Band6 = ConductedB7, Band7, ConductedB8 = Band7,
+        Band8, ConductedB9 = Band8, ConductedB10, Band9 = ConductedB10, ConductedB11, Band10 = ConductedB11,
+        ConductedB12, Band11 = ConductedB12, Band12, ConductedB13 = Band12,
+        RadiatedB1, BAND_P18 = RadiatedB1, RadiatedB2, BAND_P8 = RadiatedB2, RadiatedB3, BAND_P6 = RadiatedB3,
+        RadiatedB4, BAND_P2C11 = RadiatedB4, RadiatedB5, BAND_P1C17 = RadiatedB5, RadiatedB6, BAND_P1C5 = RadiatedB6,
+        RadiatedB7, BAND_P1C2 = RadiatedB7,
+        LabelBand0, ThroughB1 = LabelBand0, LabelBand1, ThroughB2 = LabelBand1, ThroughB3, LabelBand2 = ThroughB3,
+        ThroughB4, LabelBand3 = ThroughB4,
+        Unlocked
     }
 
     public enum RfPreselCalibratorType
@@ -79,7 +83,8 @@ namespace Agilent.SA.Types
 
     public enum FiltersTunedBand
     {
-        AllFilters = 0, Filter0, Filter1, Filter2, Filter3, Filter4, Filter5
+        [Description("All Bands")] AllFilters = 0, [Description("Band 0")] Filter0, [Description("Band 1")] Filter1,
+        [Description("Band 2")] Filter2, [Description("Band 3")] Filter3, [Description("Band 4")] Filter4, [Description("Band 5")] Filter5
     }
 
     public enum RfPreselAlignRecurrence
@@ -89,12 +94,15 @@ namespace Agilent.SA.Types
 
     public enum RfPreselAlignTask
     {
-        AlignAt20Hz = 0, AlignAt30MHz, AlignAt3600MHz
+        [Description("20 Hz to 30 MHz")] AlignAt20Hz = 0, [Description("30 MHz to 3.6 GHz")] AlignAt30MHz,
+        [Description("20 Hz to 3.6 GHz")] AlignAt3600MHz
     }
 
     public enum RfPreselDaySelection
     {
-        AlignSunday = 0, AlignMonday, AlignTuesday, AlignWednesday, AlignThursday, AlignFriday, AlignSaturday
+        [Description("Sunday")] AlignSunday = 0, [Description("Monday")] AlignMonday, [Description("Tuesday")] AlignTuesday,
+        [Description("Wednesday")] AlignWednesday, [Description("Thursday")] AlignThursday, [Description("Friday")] AlignFriday,
+        [Description("Saturday")] AlignSaturday
     }
 
     /// <summary>SCPI error numbers that the UI posts.</summary>

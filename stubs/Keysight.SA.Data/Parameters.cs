@@ -429,6 +429,15 @@ namespace Keysight.SA.Data
             return Members.Find(Coerce(value));
         }
 
+        public override string FormattedValue
+        {
+            get
+            {
+                EnumMemberInfo m = Members.Find(base.Value);
+                return m != null ? m.DisplayName : base.FormattedValue;
+            }
+        }
+
         protected override object Coerce(object value)
         {
             if (value is string)

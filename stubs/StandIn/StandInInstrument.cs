@@ -1,10 +1,12 @@
 // The stand-in instrument: one parameter store, the platform database and the instrument's services,
 // registered with InstrumentServiceProvider as the instrument's host program does.
+// Its store also holds the RF preselector filter characterization ("Filter Characterize").
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Agilent.SA.InstInterfaces;
+using Agilent.SA.Instrument.Shared.Utils;
 using Agilent.SA.Types;
 using Keysight.SA.Data;
 using Keysight.SA.InstConfInterfaces;
@@ -35,6 +37,7 @@ namespace StandIn
             PlatformDatabase["WBDIF Shifted IF BW Range"] = Array.ConvertAll(settings.Get("Platform.WBDIF Shifted IF BW Range", string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries),
                 row => Array.ConvertAll(row.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries), v => double.Parse(v, CultureInfo.InvariantCulture)));
             Data.Add("PlatformDatabase", PlatformDatabase);
+            Data.Add("Filter Characterize", new HppCclUtil.Delegate(CharacterizeFilter));
             Fpga = new FpgaData(this);
         }
 
@@ -107,6 +110,12 @@ namespace StandIn
                 _alignmentCounts.TryGetValue(name, out n);
                 _alignmentCounts[name] = n + 1;
             }
+        }
+
+        /// <summary>Characterizes the RF preselector filter band that "Rf Presel Tuning Band" selects.</summary>
+        private void CharacterizeFilter()
+        {
+            CountAlignment("Characterize RF Presel " + Parameter("Rf Presel Tuning Band").FormattedValue);
         }
 
         /// <summary>Rows of (alignment, times run).</summary>
