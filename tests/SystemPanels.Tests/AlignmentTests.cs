@@ -161,7 +161,7 @@ namespace SystemPanels.Tests
                 {
                     ui.Press("All");
                     Assert.Equal(SoftKeyStates.Running, ui.KeyOf("All").KeyState);
-                    Assert.Equal(0, ui.Startup.Instrument.AlignmentStatistics().Count());
+                    Assert.Empty(ui.Startup.Instrument.AlignmentStatistics());
                 }
                 finally
                 {
@@ -188,7 +188,7 @@ namespace SystemPanels.Tests
                 string[] captions = Answering(DialogResult.OK, () => ui.Press(key));
 
                 Assert.Equal(1, Runs(ui, alignment));
-                Assert.Equal(1, ui.Startup.Instrument.AlignmentStatistics().Count());
+                Assert.Single(ui.Startup.Instrument.AlignmentStatistics());
                 Assert.Equal(caption == null ? new string[0] : new[] { caption }, captions);
             }
         }
@@ -322,7 +322,7 @@ namespace SystemPanels.Tests
             using (Ui ui = Open("More", flag))
             {
                 ui.Press("Advanced");
-                Assert.Equal(1, ui.Panel.VisibleKeys.Count);
+                Assert.Single(ui.Panel.VisibleKeys);
                 bool dialog = false;
                 using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
                 {

@@ -312,21 +312,9 @@ namespace SystemPanels.Tests
             }
             using (Ui ui = LoggedIn("Registry.HKEY_LOCAL_MACHINE.FaultDetective ="))
             {
-                List<string> shown = new List<string>();
-                using (Timer timer = new Timer())
-                {
-                    timer.Interval = 100;
-                    timer.Tick += (s, e) =>
-                    {
-                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f != ui.Startup.MainForm).ToArray())
-                        {
-                            shown.Add(box.GetType().Name);
-                            box.Close();
-                        }
-                    };
-                    timer.Start();
-                    ui.Press("Fault Detective");
-                }
+                List<Form> shown = new List<Form>();
+                Ui.OnModal(f => { shown.Add(f); f.DialogResult = DialogResult.OK; });
+                ui.Press("Fault Detective");
                 Assert.Single(shown);
                 Assert.Equal("Fault Detective", ui.Panel.Title);
             }
