@@ -82,6 +82,9 @@ namespace SystemPanelsHost
                 case KeyType.ReturnMenu:
                     Container.Previous();
                     break;
+                case KeyType.Print:
+                    _startup.Views.Print();
+                    break;
             }
         }
 

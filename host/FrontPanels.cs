@@ -36,6 +36,12 @@ namespace SystemPanelsHost
             bar.Dock = DockStyle.Bottom;
             bar.GripStyle = ToolStripGripStyle.Hidden;
             bar.Items.Add("Front Panel", null, (s, e) => ShowVirtualPanel());
+            // the host's print commands beside it
+            ToolStripDropDownButton print = new ToolStripDropDownButton("Print");
+            print.DropDownItems.Add("Page Setup...", null, (s, e) => startup.Printer.PageSetup());
+            print.DropDownItems.Add("Print...", null, (s, e) => startup.Printer.PrintWithDialog());
+            print.DropDownItems.Add("Print Window", null, (s, e) => startup.Printer.PrintWindow());
+            bar.Items.Add(print);
             mainForm.Controls.Add(bar);
             // docked after the soft panel column, so the bar lies under the view only
             mainForm.Controls.SetChildIndex(bar, 1);

@@ -28,6 +28,8 @@ namespace SystemPanelsHost
             Keys = new FrontPanelKeys(this);
             instrument.Register<Agilent.SA.Web.IFrontPanel>(Keys);
             Views = new SystemViews(MainForm);
+            Printer = new Agilent.SA.Printing.PrintService(MainForm);
+            instrument.Register<IPrintService>(Printer);
             KeyRecorder = new KeyRecorderService();
             instrument.Register<IKeyRecorderService>(KeyRecorder);
             ((IBooleanParameter)instrument.Parameter("KeyRecorderState")).AfterValueChanged += OnKeyRecorderStateChanged;
@@ -75,6 +77,7 @@ namespace SystemPanelsHost
         public IACMainForm MainForm { get; private set; }
         public FrontPanelKeys Keys { get; private set; }
         public SystemViews Views { get; private set; }
+        public IPrintService Printer { get; private set; }
         public KeyRecorderService KeyRecorder { get; private set; }
         public FrontPanels FrontPanels { get; private set; }
 
@@ -84,18 +87,34 @@ namespace SystemPanelsHost
         }
     }
 
-    /// <summary>The application's measurement view: the stand-in shows the mode's name.</summary>
+    /// <summary>The application's measurement view: the stand-in shows the mode's name, in the colours of the "Themes" theme.</summary>
     internal sealed class MeasurementView : MeasurementViewContainer
     {
+        private readonly IParameter _theme = StandInInstrument.Current.Parameter("Themes");
+
         public MeasurementView()
         {
-            BackColor = System.Drawing.Color.Black;
             Label label = new Label();
             label.Text = "Spectrum Analyzer - Swept SA";
-            label.ForeColor = System.Drawing.Color.Yellow;
             label.AutoSize = true;
             label.Location = new System.Drawing.Point(10, 10);
             Controls.Add(label);
+            ShowTheme();
+            _theme.AfterValueChanged += OnThemeChanged;
+            Disposed += (s, e) => _theme.AfterValueChanged -= OnThemeChanged;
+        }
+
+        private void OnThemeChanged(object sender, EventArgs e)
+        {
+            this.SafeBeginInvoke(ShowTheme);
+        }
+
+        /// <summary>Colour themes: yellow on black; monochrome themes: black on white.</summary>
+        private void ShowTheme()
+        {
+            bool mono = (Agilent.SA.Types.Themes)_theme.Value >= Agilent.SA.Types.Themes.ThreeDMono;
+            BackColor = mono ? System.Drawing.Color.White : System.Drawing.Color.Black;
+            Controls[0].ForeColor = mono ? System.Drawing.Color.Black : System.Drawing.Color.Yellow;
         }
     }
 }

@@ -30,6 +30,7 @@ namespace SystemPanelsHost
             { SystemSelections.Hardware, typeof(ShowHardwareControl) },
             { SystemSelections.Internal, typeof(ShowHardwareControl) },
             { SystemSelections.LXI, typeof(ShowLxi) },
+            { SystemSelections.Software, typeof(ShowSoftwareForm) },
             { SystemSelections.SoftwareSupport, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.Firmware, typeof(ShowSoftwareSupportControl) },
             { SystemSelections.DiagAlignStats, typeof(ShowAlignStatsControl) },
@@ -166,6 +167,20 @@ namespace SystemPanelsHost
                 ConstructorInfo ctor = view.GetConstructors().First(c => c.GetParameters().All(p => p.IsOptional));
                 _mainForm.SystemView = (Control)ctor.Invoke(ctor.GetParameters().Select(p => p.DefaultValue).ToArray());
                 ShowAlignStats();
+            }
+        }
+
+        /// <summary>The Print key: the view shown prints its page if it can, else the screen is printed.</summary>
+        public void Print()
+        {
+            MethodInfo print = Current == null ? null : Current.GetType().GetMethod("Print", Type.EmptyTypes);
+            if (print != null)
+            {
+                print.Invoke(Current, null);
+            }
+            else
+            {
+                InstrumentServiceProvider.GetService<IPrintService>().PrintScreen();
             }
         }
 

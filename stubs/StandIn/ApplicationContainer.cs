@@ -99,17 +99,15 @@ namespace StandIn
             {
                 _loaded.Add(CurrentApplicationInfo.Name);
             }
+            CurrentApplication = new ModeApplication(instrument.Data);
         }
 
         public SortedList<int, IApplicationInfo> SortedCatalog { get; private set; }
 
         public IApplicationInfo CurrentApplicationInfo { get; private set; }
 
-        /// <summary>The stand-in has no running application object.</summary>
-        public object CurrentApplication
-        {
-            get { return null; }
-        }
+        /// <summary>The running application: one for the instrument, whichever mode is current.</summary>
+        public object CurrentApplication { get; private set; }
 
         /// <summary>The applications loaded now, by name.</summary>
         public IList<string> Loaded

@@ -43,6 +43,10 @@ namespace StandIn
                     { "SystemApp.InsufficientResources_OptionAlt1", "Shut down and restart the instrument software." },
                     { "SystemApp.InsufficientResources_OptionAlt2", "Cancel, and keep the current application." },
                     { "SystemApp.InsufficientResources_Title", "Insufficient Resources" },
+                    { "IACUI.ThreeDColor", "3D Color" },
+                    { "IACUI.FlatColor", "Flat Color" },
+                    { "IACUI.ThreeDMono", "3D Monochrome" },
+                    { "IACUI.FlatMono", "Flat Monochrome" },
                 }
             },
         };

@@ -366,14 +366,14 @@ namespace Agilent.SA.Printing
         #endregion
 
         /// <summary>
-        /// Prints one page: the owner window captured and stretched to the printable area. Requires
+        /// Prints one page: the owner window captured and stretched to the page. Requires
         /// a non-null owner.
         /// </summary>
         private void OnPrintPage(Object sender, PrintPageEventArgs e)
         {
             ScreenCapture cap = new ScreenCapture();
             System.Drawing.Image image = cap.CaptureWindow(this._theOwner.Handle, false /* full window*/);
-            e.Graphics.DrawImage(image, e.Graphics.VisibleClipBounds);
+            e.Graphics.DrawImage(image, e.PageBounds);
             e.HasMorePages = false;
             image.Dispose();
         }
