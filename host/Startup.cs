@@ -87,8 +87,11 @@ namespace SystemPanelsHost
         }
     }
 
-    /// <summary>The application's measurement view: the stand-in shows the mode's name, in the colours of the "Themes" theme.</summary>
-    internal sealed class MeasurementView : MeasurementViewContainer
+    /// <summary>
+    /// The application's measurement view: the stand-in shows the mode's name, in the colours of the "Themes" theme;
+    /// it is its own application view and answers the help ids of the hardkeys the application handles.
+    /// </summary>
+    internal sealed class MeasurementView : MeasurementViewContainer, IApplicationView, IApplicationViewHelpContext, IMeasurementViewHelpContext
     {
         private readonly IParameter _theme = StandInInstrument.Current.Parameter("Themes");
 
@@ -103,6 +106,14 @@ namespace SystemPanelsHost
             _theme.AfterValueChanged += OnThemeChanged;
             Disposed += (s, e) => _theme.AfterValueChanged -= OnThemeChanged;
         }
+
+        public object ActiveMeasurementView { get { return this; } }
+        public int RestartHelpContext { get { return 1001; } }
+        public int SingleHelpContext { get { return 1002; } }
+        public int ContinuousHelpContext { get { return 1003; } }
+        public int QuickSaveHelpContext { get { return 1004; } }
+        public int ModePresetHelpContext { get { return 1005; } }
+        public int AutoCoupleHelpContext { get { return 1006; } }
 
         private void OnThemeChanged(object sender, EventArgs e)
         {

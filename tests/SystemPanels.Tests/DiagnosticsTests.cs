@@ -340,6 +340,8 @@ namespace SystemPanels.Tests
                 Assert.Equal(-1, help.KeyHelpIdByName("No Such Key"));
                 Assert.Empty(help.KeyScpiQuery("Self Test"));
                 Assert.Null(help.KeyScpiCommand(7));
+                Assert.Equal(1002, help.HardKeyHelpId(HardKeysWithoutSoftPanels.SingleKey));
+                Assert.Equal(1006, help.HardKeyHelpId(HardKeysWithoutSoftPanels.AutoKey));
 
                 help.Activate("Self Test");
                 Assert.Equal("Self Test", help.CurrentPanelName);
