@@ -1,7 +1,6 @@
 // Stand-in: namespaces of the instrument framework that the project's files import but take no type from.
 
 namespace Agilent.Cdf.Api { internal static class NamespaceMarker { } }
-namespace Agilent.Cdf.Api.Hardware.FrontPanel { internal static class NamespaceMarker { } }
 namespace Agilent.Cdf.Api.Input { internal static class NamespaceMarker { } }
 namespace Agilent.Dac.Api { internal static class NamespaceMarker { } }
 namespace Agilent.SA { internal static class NamespaceMarker { } }
@@ -57,8 +56,6 @@ namespace Agilent.SA.WinForms.MultiThread { internal static class NamespaceMarke
 namespace Agilent.Sa.System { internal static class NamespaceMarker { } }
 namespace InstConfInterfaces { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api { internal static class NamespaceMarker { } }
-namespace Keysight.Ccl.Api.UI { internal static class NamespaceMarker { } }
-namespace Keysight.Ccl.Api.UI.Gui.Dialogs { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.Api.UI.Scpi { internal static class NamespaceMarker { } }
 namespace Keysight.Ccl.UI.Cti { internal static class NamespaceMarker { } }
 namespace Keysight.SA.Data.Utilities { internal static class NamespaceMarker { } }
