@@ -102,7 +102,7 @@ namespace Agilent.SA.Application
         public event EventHandler DoneEvent;
         public event EventHandler CancelEvent;
 
-        public string Text
+        public override string Text
         {
             get { return _editBox.Text; }
             set { _editBox.Text = value; }

@@ -19,7 +19,6 @@ namespace SystemPanels.Tests
     {
         private const string ServiceMode = "Registry.HKEY_LOCAL_MACHINE.ServiceMode = 1";
         private const string ServicePassword = "Registry.HKEY_LOCAL_MACHINE.ServicePassword = 7s3cret";
-        private static readonly string ProgramLog = Path.Combine(Path.GetTempPath(), "standin-programs.log");
         private readonly Func<string> _askPassword = Account.AskPassword;
         private readonly Func<InstrumentSaveFileDialog, DialogResult> _askFile = InstrumentSaveFileDialog.Ask;
 
@@ -61,7 +60,7 @@ namespace SystemPanels.Tests
                 ui.Press("Self Test");
                 Assert.Equal(new[] { "All", "Source Self Test", "RFIO Self Test", "FEC Self Test", "Show Results" }, ui.Panel.VisibleKeys.Select(k => k.DisplayText.Replace("\n", " ")));
                 ui.Press("RFIO");
-                Until(ui, () => Text(tests.GetRFIOSelfTestResult()) != "Not Run");
+                Assert.True(ui.Until(() => Text(tests.GetRFIOSelfTestResult()) != "Not Run"));
                 Assert.Equal("Not Run", Text(tests.GetFECSelfTestResult()));
 
                 ui.Press("Show Results");
@@ -148,7 +147,7 @@ namespace SystemPanels.Tests
                 ready.Value = true;
                 ui.Pump();
                 ui.Press("Multiport Adapter Cables Test");
-                Until(ui, () => ui.Startup.Instrument.Messages.Advisories.Contains("Multiport Adapter Cables Test: Pass"));
+                Assert.True(ui.Until(() => ui.Startup.Instrument.Messages.Advisories.Contains("Multiport Adapter Cables Test: Pass")));
                 ready.Value = false;
                 ui.Pump();
                 Assert.Null(ui.KeyOf("Multiport"));
@@ -204,10 +203,10 @@ namespace SystemPanels.Tests
                 Assert.Null(ui.KeyOf("Quick Test"));
                 Assert.Null(ui.KeyOf("Front Panel"));
 
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 ProcessProvider.Instance.ShowQuickTestProcess();
                 ProcessProvider.Instance.ShowFPTestProcess();
-                Until(ui, () => NewLog(mark).Contains("EXTQuickTest.exe \n") && NewLog(mark).Contains("FrontPanelTest.exe \n"));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Contains("EXTQuickTest.exe \n") && Ui.ProgramLogSince(mark).Contains("FrontPanelTest.exe \n")));
             }
         }
 
@@ -288,9 +287,9 @@ namespace SystemPanels.Tests
                     "StartRecording", "Format:", "1, Ctrl+Alt+S, Single", "StopRecording"
                 }, lines);
 
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 ui.Press("Show Keystroke");
-                Until(ui, () => NewLog(mark).Contains("notepad " + file + "\n"));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Contains("notepad " + file + "\n")));
             }
         }
 
@@ -300,14 +299,14 @@ namespace SystemPanels.Tests
             using (Ui ui = LoggedIn())
             {
                 string folder = ProcessProvider.GetRegValue("FaultDetective");
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 ui.Press("Fault Detective");
                 ui.Press("Fault Detective...");
                 ui.Press("Fault Detective DEV");
                 ui.Press("Diagnostic Report");
-                Until(ui, () => NewLog(mark).Contains("SystemApp.exe <FAULT_DETECTIVE_ARGUMENT>\n")
-                    && NewLog(mark).Contains("SystemAppDev.exe <FAULT_DETECTIVE_ARGUMENT>\n")
-                    && NewLog(mark).Contains("Notepad " + folder + "Dut\\report.txt\n"));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Contains("SystemApp.exe <FAULT_DETECTIVE_ARGUMENT>\n")
+                    && Ui.ProgramLogSince(mark).Contains("SystemAppDev.exe <FAULT_DETECTIVE_ARGUMENT>\n")
+                    && Ui.ProgramLogSince(mark).Contains("Notepad " + folder + "Dut\\report.txt\n")));
                 Assert.True(Path.IsPathRooted(folder));
             }
             using (Ui ui = LoggedIn("Registry.HKEY_LOCAL_MACHINE.FaultDetective ="))
@@ -374,30 +373,6 @@ namespace SystemPanels.Tests
         private static string Text(ListValue result)
         {
             return new string(result.ToArray());
-        }
-
-        private static void Until(Ui ui, Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++)
-            {
-                ui.Pump(50);
-            }
-            Assert.True(done());
-        }
-
-        private static long LogLength()
-        {
-            return File.Exists(ProgramLog) ? new FileInfo(ProgramLog).Length : 0;
-        }
-
-        /// <summary>The lines the stand-in programs recorded since the mark.</summary>
-        private static string NewLog(long mark)
-        {
-            using (FileStream s = new FileStream(ProgramLog, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
-            {
-                s.Seek(mark, SeekOrigin.Begin);
-                return new StreamReader(s).ReadToEnd();
-            }
         }
     }
 }

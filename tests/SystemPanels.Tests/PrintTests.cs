@@ -34,7 +34,7 @@ namespace SystemPanels.Tests
                 string pdf = Printed(ui, () =>
                 {
                     ui.KeyDown(Keys.Control | Keys.P);
-                    Assert.True(Until(ui, () => measurement.Paused));
+                    Assert.True(ui.Until(() => measurement.Paused));
                     Assert.Equal(Themes.FlatMono, theme.Value);
                 });
 
@@ -238,15 +238,6 @@ namespace SystemPanels.Tests
                 p.WaitForExit();
                 return output;
             }
-        }
-
-        private static bool Until(Ui ui, Func<bool> condition)
-        {
-            for (int i = 0; i < 50 && !condition(); i++)
-            {
-                ui.Pump(100);
-            }
-            return condition();
         }
     }
 }

@@ -15,7 +15,6 @@ namespace SystemPanels.Tests
 {
     public class ServiceTests
     {
-        private static readonly string ProgramLog = Path.Combine(Path.GetTempPath(), "standin-programs.log");
 
         [Fact]
         public void ServiceMenuOpensEachPanelHidesNullingBehindTheLicenceAndStartsTheMeasurementRecorder()
@@ -38,9 +37,9 @@ namespace SystemPanels.Tests
                 Assert.Empty(ui.Panel.VisibleKeys);
                 ui.Key(KeyType.ReturnMenu);
 
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 ui.Press("Measurement Recorder");
-                Until(ui, () => NewLog(mark).Contains("XRayRecorder.exe \n"));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Contains("XRayRecorder.exe \n")));
             }
         }
 
@@ -191,7 +190,7 @@ namespace SystemPanels.Tests
             {
                 ui.Press("Align");
                 ui.Press("Diagnostics");
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 ui.Press("Align Log");
                 ui.Press("Visible Align");
                 ui.Press("Align Log Mode");
@@ -214,8 +213,8 @@ namespace SystemPanels.Tests
                 ui.Key(KeyType.ReturnMenu);
                 ui.Press("Diagnostics");
                 ui.Press("Align Log");
-                Until(ui, () => NewLog(mark).Contains("notepad.exe AlignHistory.txt\n"));
-                Assert.Equal(1, NewLog(mark).Split('\n').Count(l => l.StartsWith("notepad.exe")));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Contains("notepad.exe AlignHistory.txt\n")));
+                Assert.Equal(1, Ui.ProgramLogSince(mark).Split('\n').Count(l => l.StartsWith("notepad.exe")));
             }
         }
 
@@ -256,7 +255,7 @@ namespace SystemPanels.Tests
             {
                 ui.Press("Diagnostics");
                 ui.Press("Advanced");
-                long mark = LogLength();
+                long mark = Ui.ProgramLogLength();
                 List<string> programs = new List<string>();
                 foreach (string panel in new[] { "Sliders", "Tests", "Tools" })
                 {
@@ -280,8 +279,8 @@ namespace SystemPanels.Tests
                     "AIFTest", "FrontEndVoltageTest", "FrontEndAlignmentTest", "FrontEndSignalTest", "YTFTest",
                     "AIFPrefilterTool", "FlatnessDataTool", "YTFTool",
                 };
-                Until(ui, () => NewLog(mark).Split('\n').Count(l => l.Length > 0) == started.Length);
-                Assert.Equal(started.OrderBy(s => s), NewLog(mark).Split('\n').Where(l => l.Length > 0).Select(l => l.Replace(".exe ", string.Empty)).OrderBy(s => s));
+                Assert.True(ui.Until(() => Ui.ProgramLogSince(mark).Split('\n').Count(l => l.Length > 0) == started.Length));
+                Assert.Equal(started.OrderBy(s => s), Ui.ProgramLogSince(mark).Split('\n').Where(l => l.Length > 0).Select(l => l.Replace(".exe ", string.Empty)).OrderBy(s => s));
             }
         }
 
@@ -313,30 +312,6 @@ namespace SystemPanels.Tests
                 }
             }
             return labels;
-        }
-
-        private static void Until(Ui ui, Func<bool> done)
-        {
-            for (int i = 0; i < 100 && !done(); i++)
-            {
-                ui.Pump(50);
-            }
-            Assert.True(done());
-        }
-
-        private static long LogLength()
-        {
-            return File.Exists(ProgramLog) ? new FileInfo(ProgramLog).Length : 0;
-        }
-
-        /// <summary>The lines the stand-in programs recorded since the mark.</summary>
-        private static string NewLog(long mark)
-        {
-            using (FileStream s = new FileStream(ProgramLog, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
-            {
-                s.Seek(mark, SeekOrigin.Begin);
-                return new StreamReader(s).ReadToEnd();
-            }
         }
     }
 }

@@ -138,6 +138,34 @@ namespace SystemPanels.Tests
             timer.Start();
         }
 
+        /// <summary>Lets the window work until the condition holds (at most about 5 s); returns the condition.</summary>
+        public bool Until(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+            {
+                Pump(50);
+            }
+            return condition();
+        }
+
+        /// <summary>The log the stand-in programs write their starts to.</summary>
+        public static readonly string ProgramLog = Path.Combine(Path.GetTempPath(), "standin-programs.log");
+
+        public static long ProgramLogLength()
+        {
+            return File.Exists(ProgramLog) ? new FileInfo(ProgramLog).Length : 0;
+        }
+
+        /// <summary>The lines the stand-in programs recorded since the mark.</summary>
+        public static string ProgramLogSince(long mark)
+        {
+            using (FileStream s = new FileStream(ProgramLog, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            {
+                s.Seek(mark, SeekOrigin.Begin);
+                return new StreamReader(s).ReadToEnd();
+            }
+        }
+
         /// <summary>Lets the window handle its queued work for a while.</summary>
         public void Pump(int ms = 200)
         {
