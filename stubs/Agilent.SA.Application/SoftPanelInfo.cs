@@ -226,25 +226,22 @@ namespace Agilent.SA.Application
 
         public IImmediateActionSoftKeyInfo AddImmediateActionKey(ImmediateActionStyle style, string label)
         {
-            IImmediateActionSoftKeyInfo key = SoftKeyInfoFactory.CreateInstance<IImmediateActionSoftKeyInfo>(null);
-            key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddKey<IImmediateActionSoftKeyInfo>(style, label);
         }
 
         public IAlertImmediateActionSoftKeyInfo AddAlertImmediateActionKey(ImmediateActionStyle style, string label)
         {
-            IAlertImmediateActionSoftKeyInfo key = SoftKeyInfoFactory.CreateInstance<IAlertImmediateActionSoftKeyInfo>(null);
-            key.ButtonStyle = style;
-            key.SetMultilineLabels(label);
-            Add(key);
-            return key;
+            return AddKey<IAlertImmediateActionSoftKeyInfo>(style, label);
         }
 
         public IOneOfNSelectionSoftKeyInfo AddOneOfnSelectionKey(ImmediateActionStyle style, string label)
         {
-            IOneOfNSelectionSoftKeyInfo key = SoftKeyInfoFactory.CreateInstance<IOneOfNSelectionSoftKeyInfo>(null);
+            return AddKey<IOneOfNSelectionSoftKeyInfo>(style, label);
+        }
+
+        private T AddKey<T>(ImmediateActionStyle style, string label) where T : class, IImmediateActionSoftKeyInfo
+        {
+            T key = SoftKeyInfoFactory.CreateInstance<T>(null);
             key.ButtonStyle = style;
             key.SetMultilineLabels(label);
             Add(key);
