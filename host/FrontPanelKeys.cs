@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Agilent.SA.AppCommon;
 using Agilent.SA.Application.Controls;
@@ -13,8 +14,8 @@ namespace SystemPanelsHost
     /// <summary>
     /// The front panel's keys: the hardkeys arrive as the keyboard shortcuts the front panel's key
     /// map sends (System = Ctrl+Shift+Y, ...), the soft keys as F1..F7 or as presses of the keys on
-    /// screen. Remote key entries (IFrontPanel) and the missing-keys strip (IFrontPanelInputXA) take
-    /// the same paths. Every key pressed goes to the key recorder.
+    /// screen. Remote key entries (IFrontPanel) and the missing-keys strip (IFrontPanelInputXA) reach the
+    /// main window as those keystrokes, as typed keys do. Every key pressed goes to the key recorder.
     /// </summary>
     internal sealed class FrontPanelKeys : IFrontPanel, IFrontPanelInputXA
     {
@@ -39,6 +40,18 @@ namespace SystemPanelsHost
             { CS | Keys.R, KeyType.ReturnMenu },
         };
 
+        /// <summary>The keys the front panel sends as the keyboard's own keys.</summary>
+        private readonly Dictionary<KeyType, Keys> _keystrokes = new Dictionary<KeyType, Keys>
+        {
+            { KeyType.Enter, Keys.Enter }, { KeyType.Cancel, Keys.Escape }, { KeyType.Backspace, Keys.Back },
+            { KeyType.Delete, Keys.Delete }, { KeyType.Help, Keys.Help }, { KeyType.Decimal, Keys.Decimal },
+            { KeyType.Minus, Keys.OemMinus }, { KeyType.Left, Keys.Left }, { KeyType.Right, Keys.Right },
+            { KeyType.Up, Keys.Up }, { KeyType.Down, Keys.Down }, { KeyType.Tab, Keys.Tab },
+            { KeyType.TabBack, Keys.Shift | Keys.Tab }, { KeyType.VolumeUp, Keys.VolumeUp },
+            { KeyType.VolumeDown, Keys.VolumeDown }, { KeyType.Mute, Keys.VolumeMute },
+        };
+        private static readonly MethodInfo _onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
+
         public FrontPanelKeys(Startup startup)
         {
             _startup = startup;
@@ -50,27 +63,49 @@ namespace SystemPanelsHost
             get { return _startup.Container; }
         }
 
-        /// <summary>A key pressed on the front panel.</summary>
+        /// <summary>A key pressed on the front panel: it reaches the main window as the keystroke the key map sends for it.</summary>
         public void KeyEntry(KeyType key)
         {
+            Keys keys;
             if (key >= KeyType.SoftKey1 && key <= KeyType.SoftKey7)
             {
-                SoftPanel panel = Container.CurrentContext;
-                if (panel != null)
-                {
-                    SoftKey softKey = panel[(SoftKeyPosition)(key - KeyType.SoftKey1)];
-                    if (softKey != null && Recorder != null)
-                    {
-                        Recorder.RecordSoftkey(Keys.F1 + (key - KeyType.SoftKey1), (softKey.LabelText1 + " " + softKey.LabelText2).Trim());
-                    }
-                    panel.PerformClick((SoftKeyPosition)(key - KeyType.SoftKey1));
-                }
-                return;
+                keys = Keys.F1 + (key - KeyType.SoftKey1);
             }
-            if (Recorder != null)
+            else if (key >= KeyType.Number0 && key <= KeyType.Number9)
             {
-                Recorder.RecordHardkey(_shortcuts.FirstOrDefault(s => s.Value == key).Key);
+                keys = Keys.D0 + (key - KeyType.Number0);
             }
+            else if (!_keystrokes.TryGetValue(key, out keys))
+            {
+                keys = _shortcuts.FirstOrDefault(s => s.Value == key).Key;
+            }
+            SendKeystroke(keys);
+        }
+
+        /// <summary>A keystroke that reaches the main window's KeyDown, as a key typed there does.</summary>
+        private void SendKeystroke(Keys keys)
+        {
+            _onKeyDown.Invoke(_startup.MainForm, new object[] { new KeyEventArgs(keys) });
+        }
+
+        /// <summary>A soft key: the key at that position on screen is recorded with its label and pressed.</summary>
+        private void PressSoftKey(Keys keys)
+        {
+            SoftPanel panel = Container.CurrentContext;
+            if (panel != null)
+            {
+                SoftKey softKey = panel[(SoftKeyPosition)(keys - Keys.F1)];
+                if (softKey != null && Recorder != null)
+                {
+                    Recorder.RecordSoftkey(keys, (softKey.LabelText1 + " " + softKey.LabelText2).Trim());
+                }
+                panel.PerformClick((SoftKeyPosition)(keys - Keys.F1));
+            }
+        }
+
+        /// <summary>A hardkey's action.</summary>
+        private void Press(KeyType key)
+        {
             switch (key)
             {
                 case KeyType.System:
@@ -100,14 +135,25 @@ namespace SystemPanelsHost
             int hotkey = code >> 16;
             Keys keys = (Keys)(code & 0xFFFF);
             keys |= ((hotkey & 1) != 0 ? Keys.Shift : 0) | ((hotkey & 2) != 0 ? Keys.Control : 0) | ((hotkey & 4) != 0 ? Keys.Alt : 0);
-            Shortcut(keys);
+            SendKeystroke(keys);
         }
 
-        /// <summary>A key typed: a front-panel shortcut, else a key (digit, arrow, ...) only recorded.</summary>
+        /// <summary>A key typed or sent by a front panel: every key is recorded; a soft key or a front-panel shortcut acts.</summary>
         private void OnKeyDown(object sender, KeyEventArgs e)
         {
-            if (Shortcut(e.KeyData))
+            KeyType key;
+            if (e.KeyData >= Keys.F1 && e.KeyData <= Keys.F7)
             {
+                PressSoftKey(e.KeyData);
+                e.Handled = true;
+            }
+            else if (_shortcuts.TryGetValue(e.KeyData, out key))
+            {
+                if (Recorder != null)
+                {
+                    Recorder.RecordHardkey(e.KeyData);
+                }
+                Press(key);
                 e.Handled = true;
             }
             else if (Recorder != null && e.KeyCode >= Keys.Left && e.KeyCode <= Keys.Down)
@@ -118,24 +164,6 @@ namespace SystemPanelsHost
             {
                 Recorder.RecordHardkey(e.KeyData);
             }
-        }
-
-        private bool Shortcut(Keys keys)
-        {
-            KeyType key;
-            if (_shortcuts.TryGetValue(keys, out key))
-            {
-                KeyEntry(key);
-            }
-            else if (keys >= Keys.F1 && keys <= Keys.F7)
-            {
-                KeyEntry(KeyType.SoftKey1 + (keys - Keys.F1));
-            }
-            else
-            {
-                return false;
-            }
-            return true;
         }
     }
 }

@@ -13,7 +13,8 @@ namespace SystemPanelsHost
     /// <summary>
     /// The front panels as the host program has them: the USB front-panel service (the touch panel's
     /// when it opens, else the older panel's), the strip of the keys a panel lacks beside the view,
-    /// and the virtual front panel that the main window's "Front Panel" button opens.
+    /// the virtual front panel that the main window's "Front Panel" button opens, and the bar under
+    /// the view that shows the messages posted.
     /// </summary>
     internal sealed class FrontPanels
     {
@@ -42,6 +43,12 @@ namespace SystemPanelsHost
             print.DropDownItems.Add("Print...", null, (s, e) => startup.Printer.PrintWithDialog());
             print.DropDownItems.Add("Print Window", null, (s, e) => startup.Printer.PrintWindow());
             bar.Items.Add(print);
+            // and the latest error or advisory posted
+            ToolStripLabel message = new ToolStripLabel();
+            bar.Items.Add(message);
+            Action<string> show = text => mainForm.SafeBeginInvoke(() => message.Text = text);
+            startup.Instrument.Messages.Posted += show;
+            mainForm.Disposed += (s, e) => startup.Instrument.Messages.Posted -= show;
             mainForm.Controls.Add(bar);
             // docked after the soft panel column, so the bar lies under the view only
             mainForm.Controls.SetChildIndex(bar, 1);

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Agilent.SA.Application;
 using Agilent.SA.Application.ResourceCatalog;
 using Agilent.SA.IACUI;
 using Agilent.SA.IACUI.SystemControls;
@@ -62,6 +63,7 @@ namespace SystemPanelsHost
             _selectSelfTest.AfterValueChanged += OnSelfTestChanged;
             ShowEvents.ShowLxiView += OnShowLxi;
             ShowEvents.ShowLxiEventLogView += OnShowLxiEventLog;
+            _mainForm.ActivePanelContainer.ContextChanged += OnMenuChanged;
             PageEvents.PageUp += OnPageUp;
             PageEvents.PageDown += OnPageDown;
             _mainForm.Disposed += OnMainFormDisposed;
@@ -120,6 +122,30 @@ namespace SystemPanelsHost
         private void OnShowLxiEventLog(object sender, EventArgs e)
         {
             OnUiThread(() => Show(typeof(ShowLxiEventLogControl)));
+        }
+
+        /// <summary>
+        /// The LXI pages leave with their menus, as the other pages do: back on the LXI menu the LXI page shows
+        /// again; on any other menu "Select System" goes back to Spectrum.
+        /// </summary>
+        private void OnMenuChanged(object sender, EventArgs e)
+        {
+            SoftPanelInfo menu = _mainForm.ActivePanelContainer.CurrentContextInfo;
+            if (menu is LxiPanelInfo)
+            {
+                if (Current is ShowLxiEventLogControl)
+                {
+                    Show(typeof(ShowLxi));
+                }
+            }
+            else if (!(menu is LxiEventLogPanelInfo) && (Current is ShowLxi || Current is ShowLxiEventLogControl))
+            {
+                if (_selectSystem.Value == SystemSelections.LXI)
+                {
+                    _selectSystem.Value = SystemSelections.Spectrum;
+                }
+                Show(ViewFor(_selectSystem.Value));
+            }
         }
 
         private void OnPageUp(object sender, EventArgs e)

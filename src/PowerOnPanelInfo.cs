@@ -161,8 +161,7 @@ namespace Agilent.SA.IACUI
             #endregion
 
             // The FPGA key is created only when the FPGA service exists, and added to the panel
-            // only when some FPGA is loaded. The later handlers dereference _fpgaConfiguration
-            // without a null check.
+            // only when some FPGA is loaded. Without it the preference handler has no key to update.
             IFpgaData fpgaData = InstrumentServiceProvider.GetService<IFpgaData>();
 			if (fpgaData != null)
 			{
@@ -241,7 +240,7 @@ namespace Agilent.SA.IACUI
         {
             IStateManager stateManager = InstrumentServiceProvider.GetService<IStateManager>();
             if (stateManager != null)
-                stateManager.Preset(PresetType.AllReset);
+                stateManager.Preset(PresetType.PowerOn);
         }
 
         /// <summary>
@@ -289,6 +288,8 @@ namespace Agilent.SA.IACUI
 
 		private void OnFpgaPreferenceValueChanged(object sender, EventArgs e)
 		{
+		    if (_fpgaConfiguration == null)
+		        return;
 		    var pref = (FpgaLoadingChoices)_fpgaPreference.Value;
 		    var loaded = FpgaUtil.CurrentlyLoaded;
             // The supplemental text shows the preferred choice, then the loaded one, as GUI

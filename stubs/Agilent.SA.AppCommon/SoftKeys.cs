@@ -279,7 +279,7 @@ namespace Agilent.SA.AppCommon
 
     public class OneOfNBranchButton : SoftKey { }
 
-    public class OneOfNSelectionBranchButton : SoftKey { }
+    public class OneOfNSelectionBranchButton : BranchButton { }
 
     public class BranchButton : SoftKey
     {

@@ -66,7 +66,8 @@ namespace StandIn
         public void CharacterizeReferenceClock() { Run("Characterize Reference Clock"); }
         public void CharacterizeNoiseFloor() { Run("Characterize Noise Floor"); }
 
-        private void Run(string alignment)
+        /// <summary>Runs an alignment: it counts, is written to the history, and reports its completion.</summary>
+        public void Run(string alignment)
         {
             lock (_stateLock)
             {

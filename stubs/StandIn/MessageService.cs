@@ -21,6 +21,9 @@ namespace StandIn
             get { lock (_advisories) { return _advisories.ToArray(); } }
         }
 
+        /// <summary>Raised with the text of each error or advisory as it is posted; the start shows it.</summary>
+        public event Action<string> Posted;
+
         public void PostErrorMsg(ScpiStatusNumber number, string message)
         {
             PostErrorMsg((int)number, message);
@@ -36,6 +39,7 @@ namespace StandIn
                     _errors.RemoveAt(0);
                 }
             }
+            Posted?.Invoke(message);
         }
 
         public void PostErrorMsgGuiOnly(ScpiStatusNumber number, string message)
@@ -49,6 +53,7 @@ namespace StandIn
             {
                 _advisories.Add(message);
             }
+            Posted?.Invoke(message);
         }
 
         public MessageOrStatusItem[] GetErrorHistory()

@@ -27,6 +27,7 @@ namespace StandIn
             {
                 Data.Add(p.Key, p);
             }
+            Parameter("Multiport Adapter Ready").Value = settings.Flag("MultiportAdapterReady");
             PlatformDatabase = new Hashtable();
             foreach (KeyValuePair<string, string> e in settings.WithPrefix("Platform."))
             {
@@ -115,7 +116,7 @@ namespace StandIn
         /// <summary>Characterizes the RF preselector filter band that "Rf Presel Tuning Band" selects.</summary>
         private void CharacterizeFilter()
         {
-            CountAlignment("Characterize RF Presel " + Parameter("Rf Presel Tuning Band").FormattedValue);
+            ((AlignmentService)InstrumentServiceProvider.GetService<IAlignmentService>()).Run("Characterize RF Presel " + Parameter("Rf Presel Tuning Band").FormattedValue);
         }
 
         /// <summary>Rows of (alignment, times run).</summary>

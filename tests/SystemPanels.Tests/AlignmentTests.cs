@@ -237,6 +237,9 @@ namespace SystemPanels.Tests
                 Assert.Equal(AlignSourceNowType.User, Value(ui, "Align Source Type"));
                 ui.Press("Frequency Sequence");
                 Assert.Equal(AlignSourceUserType.FrequencySequence, Value(ui, "Align Source User"));
+                ui.Key(KeyType.ReturnMenu);
+                Assert.Equal("[Freq Seq]", ui.KeyOf("User").IndirectText);
+                ui.Press("User");
                 ui.Press("Frequency Range");
                 Assert.Equal(AlignSourceUserType.FrequencyRange, Value(ui, "Align Source User"));
                 ui.Press("Start Frequency");

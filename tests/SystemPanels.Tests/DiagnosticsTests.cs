@@ -138,23 +138,19 @@ namespace SystemPanels.Tests
         [Fact]
         public void MultiportAdapterCablesTestShowsWhileTheAdapterIsReadyAndRunsTheCableTest()
         {
-            using (Ui ui = Ui.Start())
+            using (Ui ui = Ui.Start("MultiportAdapterReady = true"))
             {
                 IBooleanParameter ready = (IBooleanParameter)ui.Startup.Instrument.Parameter("Multiport Adapter Ready");
                 ui.Key(KeyType.System);
                 ui.Press("Diagnostics");
-                Assert.Null(ui.KeyOf("Multiport"));
-                ready.Value = true;
-                ui.Pump();
                 ui.Press("Multiport Adapter Cables Test");
                 Assert.True(ui.Until(() => ui.Startup.Instrument.Messages.Advisories.Contains("Multiport Adapter Cables Test: Pass")));
                 ready.Value = false;
                 ui.Pump();
                 Assert.Null(ui.KeyOf("Multiport"));
             }
-            using (Ui ui = Ui.Start("Platform.MPAdapterCablesTestAvailable = false"))
+            using (Ui ui = Ui.Start("Platform.MPAdapterCablesTestAvailable = false", "MultiportAdapterReady = true"))
             {
-                ((IBooleanParameter)ui.Startup.Instrument.Parameter("Multiport Adapter Ready")).Value = true;
                 ui.Key(KeyType.System);
                 ui.Press("Diagnostics");
                 Assert.Null(ui.KeyOf("Multiport"));
@@ -179,17 +175,19 @@ namespace SystemPanels.Tests
                 ui.Press("FP State Logger");
                 ui.Press("Log File");
                 ui.Press("Start Logging");
-                Assert.Contains("Now key press logging... Press Mute button to stop", ui.Startup.Instrument.Messages.Advisories);
+                Assert.True(ui.Until(() => ui.Message == "Now key press logging... Press Mute button to stop"));
                 ui.KeyDown(Keys.Control | Keys.Shift | Keys.F);
                 ui.KeyDown(Keys.D5);
-                ui.KeyDown(Keys.VolumeMute);
+                ui.Key(KeyType.Number7);
+                ((Button)ui.Startup.FrontPanels.MissingKeys.Controls.Find("_single", true)[0]).PerformClick();
+                ui.Key(KeyType.Mute);
                 ui.KeyDown(Keys.D6);
 
                 string[] lines = File.ReadAllLines(file);
-                Assert.Equal(new[] { "1, Ctrl+Shift+F, F", "2, D5, D5" }, lines.Skip(1).Take(2));
+                Assert.Equal(new[] { "1, Ctrl+Shift+F, F", "2, D5, D5", "3, D7, D7", "4, Ctrl+Alt+S, S" }, lines.Skip(1).Take(4));
                 Assert.StartsWith("StartLogging ", lines[0]);
-                Assert.StartsWith("StopLogging ", lines[3]);
-                Assert.Equal(4, lines.Length);
+                Assert.StartsWith("StopLogging ", lines[5]);
+                Assert.Equal(6, lines.Length);
             }
         }
 
@@ -271,6 +269,9 @@ namespace SystemPanels.Tests
                 ui.KeyDown(Keys.Control | Keys.Shift | Keys.D);
                 ui.KeyDown(Keys.Control | Keys.Shift | Keys.Up);
                 ui.KeyDown(Keys.S);
+                ui.Key(KeyType.Number7);
+                ui.Key(KeyType.Enter);
+                ui.Key(KeyType.Up);
                 ui.Key(KeyType.SoftKey1);
                 Assert.False(ui.Startup.KeyRecorder.Enabled);
                 state.Value = true;
@@ -283,7 +284,7 @@ namespace SystemPanels.Tests
                 string[] lines = File.ReadAllLines(file).Select(l => char.IsDigit(l[0]) ? l : l.Split(' ')[0]).ToArray();
                 Assert.Equal(new[]
                 {
-                    "File", "StartRecording", "Format:", "1, Ctrl+Shift+F, Frequency", "2, NumPad5, 5", "3, Ctrl+Shift+Up, Right", "4, F1, Key Recorder", "StopRecording",
+                    "File", "StartRecording", "Format:", "1, Ctrl+Shift+F, Frequency", "2, NumPad5, 5", "3, Ctrl+Shift+Up, Right", "4, D7, 7", "5, Return, Enter", "6, Up, Up", "7, F1, Key Recorder", "StopRecording",
                     "StartRecording", "Format:", "1, Ctrl+Alt+S, Single", "StopRecording"
                 }, lines);
 

@@ -63,9 +63,11 @@ namespace SystemPanels.Tests
                 Assert.Equal("Power On", ui.Panel.Title);
                 Assert.Equal(scpiName, ui.KeyOf("Power On Application").SupplementalText);
 
+                ui.Startup.Instrument.Parameter("GPIB Address").Value = 9;
                 ui.Press("Restore Power On");
                 Assert.Equal(PowerOnType.PresetMode, Value(ui, "PowerOn Type"));
                 Assert.Equal("SA", Value(ui, "PowerOn Mode"));
+                Assert.Equal(9, Value(ui, "GPIB Address"));
             }
         }
 
@@ -277,6 +279,13 @@ namespace SystemPanels.Tests
 
                 ui.Key(KeyType.System);
                 Assert.Null(ui.View);
+            }
+            using (Ui ui = Ui.Start("FpgaImages"))
+            {
+                ui.Key(KeyType.System);
+                ui.Press("Power On");
+                Assert.Equal("Power On", ui.Panel.Title);
+                Assert.Null(ui.KeyOf("FPGA"));
             }
         }
 

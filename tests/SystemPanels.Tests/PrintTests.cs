@@ -172,18 +172,21 @@ namespace SystemPanels.Tests
                 Environment.SetEnvironmentVariable("CUPS_SERVER", null);
                 AppDomain.Unload(domain);
             }
-            Assert.Equal("Printer not installed.", message);
+            Assert.Equal("Printer not installed.|Printer not installed.", message);
         }
 
         public class NoPrinter : MarshalByRefObject
         {
-            /// <summary>Presses Print and returns the last error posted.</summary>
+            /// <summary>Presses Print on the screen, then on a shown page, and returns the errors posted.</summary>
             public string Print()
             {
                 using (Ui ui = Ui.Start())
                 {
                     Assert.Null(Printed(ui, () => ui.Key(KeyType.Print), 3));
-                    return ui.Startup.Instrument.Messages.GetErrorHistory().Last().Message;
+                    ((IEnumParameter)ui.Startup.Instrument.Parameter("Select System")).Value = SystemSelections.Hardware;
+                    ui.Pump(1000);
+                    ui.Key(KeyType.Print);
+                    return string.Join("|", ui.Startup.Instrument.Messages.GetErrorHistory().Select(m => m.Message));
                 }
             }
         }

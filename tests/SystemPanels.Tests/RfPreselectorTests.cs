@@ -175,6 +175,7 @@ namespace SystemPanels.Tests
         {
             using (Ui ui = Open("Service"))
             {
+                ui.Startup.Instrument.Parameter("Select System").Value = SystemSelections.AlignStats;
                 ui.Press("Characterize");
                 var ask = Confirmation.Ask;
                 Confirmation.Ask = (owner, text, caption, buttons, icon) => answer;
@@ -192,6 +193,7 @@ namespace SystemPanels.Tests
                 }
                 Assert.Equal(band, Value(ui, "Rf Presel Tuning Band"));
                 Assert.Equal(runs, Runs(ui, "Characterize RF Presel " + key));
+                Assert.Equal(runs, Ui.Rows(ui.View).Count(r => r[0] == "Characterize RF Presel " + key));
             }
         }
 

@@ -48,6 +48,7 @@ namespace SystemPanels.Tests
                 ui.Press("Hardware");
                 ui.Startup.Instrument.Messages.PostErrorMsg(-113, "Undefined header");
                 ui.Press("Errors");
+                Assert.Equal("Undefined header", ui.Message);
 
                 Assert.IsType<ShowErrorsControl>(ui.View);
                 string[][] rows = Ui.Rows(ui.View);
@@ -123,6 +124,10 @@ namespace SystemPanels.Tests
                     .Select(n => string.Join("-", n.GetPhysicalAddress().GetAddressBytes().Select(b => b.ToString("X2")))).ToArray();
                 Assert.Contains(mac, macs);
                 Assert.Matches("^([0-9A-F]{2}-){5}[0-9A-F]{2}$", mac);
+
+                ui.Key(KeyType.System);
+                Assert.Null(ui.View);
+                Assert.Equal(SystemSelections.Spectrum, ((IEnumParameter)ui.Startup.Instrument.Parameter("Select System")).Value);
             }
             using (Ui ui = Ui.Start("LxiCompliant = false"))
             {
@@ -162,6 +167,11 @@ namespace SystemPanels.Tests
                 ui.Press("Clear");
                 Assert.Empty(ui.Startup.Instrument.LxiEventLog.GetRecords());
                 Assert.Empty(Ui.Rows(ui.View));
+
+                ui.Key(KeyType.ReturnMenu);
+                Assert.IsType<ShowLxi>(ui.View);
+                ui.Key(KeyType.ReturnMenu);
+                Assert.Null(ui.View);
             }
         }
 

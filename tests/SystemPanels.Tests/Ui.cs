@@ -94,6 +94,12 @@ namespace SystemPanels.Tests
             get { return Startup.Views.Current; }
         }
 
+        /// <summary>The message the bar under the view shows: the error or advisory posted last.</summary>
+        public string Message
+        {
+            get { return Startup.MainForm.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Last().Text; }
+        }
+
         /// <summary>The visible soft key whose label starts with the text.</summary>
         public SoftKey KeyOf(string label)
         {

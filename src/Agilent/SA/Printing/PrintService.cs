@@ -348,7 +348,10 @@ namespace Agilent.SA.Printing
             }
             // This appears to be a blocking call - possibly 'Control.Invoke', but this seems to limit the entire system response
             // to a screenshot - nothing else is entirely updated; no other GUI events are processed.
-            pd.Print();
+            if (pd.PrinterSettings.IsValid)
+                pd.Print();
+            else if (_msgServc != null)
+                _msgServc.PostErrorMsgGuiOnly(ScpiStatusNumber.HARDWARE_MISSING, "Printer not installed.");
         }
         #endregion
 
