@@ -142,9 +142,13 @@ namespace SystemPanelsHost
             {
                 if (_selectSystem.Value == SystemSelections.LXI)
                 {
+                    // its change shows the view that Spectrum names
                     _selectSystem.Value = SystemSelections.Spectrum;
                 }
-                Show(ViewFor(_selectSystem.Value));
+                else
+                {
+                    Show(ViewFor(_selectSystem.Value));
+                }
             }
         }
 

@@ -73,6 +73,8 @@ namespace StandIn
 
         public MessageService Messages { get; private set; }
 
+        public AlignmentService Alignments { get; private set; }
+
         public LxiEventLog LxiEventLog { get; private set; }
 
         public LanSettings Lan { get; private set; }
@@ -116,7 +118,7 @@ namespace StandIn
         /// <summary>Characterizes the RF preselector filter band that "Rf Presel Tuning Band" selects.</summary>
         private void CharacterizeFilter()
         {
-            ((AlignmentService)InstrumentServiceProvider.GetService<IAlignmentService>()).Run("Characterize RF Presel " + Parameter("Rf Presel Tuning Band").FormattedValue);
+            Alignments.Run("Characterize RF Presel " + Parameter("Rf Presel Tuning Band").FormattedValue);
         }
 
         /// <summary>Rows of (alignment, times run).</summary>
@@ -161,7 +163,8 @@ namespace StandIn
             {
                 Messages.SetCondition(condition, true);
             }
-            Register<IAlignmentService>(new AlignmentService(this));
+            Alignments = new AlignmentService(this);
+            Register<IAlignmentService>(Alignments);
             Register<IMPAdapterAlignPopup>(new MPAdapterAlignPopup());
             Register<IStateManager>(new StateManager(this));
             Register<ISAResourceManagerFactory>(new ResourceManagerFactory());
