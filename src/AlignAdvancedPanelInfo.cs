@@ -146,6 +146,7 @@ namespace Agilent.SA.IACUI
             // The dialog result is not used, so closing the dialog has the same effect whatever
             // button is pressed.
             System.Windows.Forms.DialogResult charClockResult = charClock.ShowDialog();
+            charClock.Dispose();
         }
         #endregion
 

@@ -209,13 +209,17 @@ namespace Agilent.SA.IACUI
         /// </summary>
         private void OnCalibratedValueChanged(object sender, EventArgs e)
         {
-            // Unlike the mode handler, this writes the key text directly instead of marshalling it
-            // to the UI thread.
-            ImmediateActionButton calAction = _calibratedButton.SoftKey as ImmediateActionButton;
-            if (calAction != null)
+            // Like the mode handler, the value is read here and the key text is written on the
+            // UI thread.
+            string calibrated = _calibratedVal.Value.ToString();
+            ControlsHelper.SafeBeginInvoke(ParentControl, (delegate
             {
-                calAction.SupplementalText = _calibratedVal.Value.ToString();
-            }
+                ImmediateActionButton calAction = _calibratedButton.SoftKey as ImmediateActionButton;
+                if (calAction != null)
+                {
+                    calAction.SupplementalText = calibrated;
+                }
+            }));
         }
         #endregion
     }

@@ -320,6 +320,7 @@ namespace Agilent.SA.IACUI
 
 			p.StartInfo.UseShellExecute = false;
 			p.Start();
+			p.Dispose();
 		}
 
 		private void OnShowAlignStatistics(object sender, EventArgs e)

@@ -54,8 +54,8 @@ namespace Agilent.SA.IACUI
 
             if (systemApplication != null)
             {
-                if (systemApplication.ProductFamily != ProductFamilyEnum.X_Series
-                     || systemApplication.ProductFamily != ProductFamilyEnum.MXA
+                if (systemApplication.ProductFamily == ProductFamilyEnum.X_Series
+                     || systemApplication.ProductFamily == ProductFamilyEnum.MXA
                      || systemApplication.ProductFamily == ProductFamilyEnum.EXA)
                 {
                     // The resource text gets Environment.NewLine as argument {0}, so the message
@@ -69,13 +69,14 @@ namespace Agilent.SA.IACUI
                 }
                 else
                 {
-                    // This branch shows only two options. The third and fourth labels and their
-                    // buttons are hidden.
+                    // Other families get only two options. The third and fourth labels, their
+                    // numbers and their buttons are hidden.
                     _msg1Lbl.Text = string.Format(resourceManager.GetMessage("SystemApp.InsufficientResources_MsgAlt1"), Environment.NewLine);
                     _option1Lbl.Text = resourceManager.GetMessage("SystemApp.InsufficientResources_OptionAlt1");
                     _option2Lbl.Text = resourceManager.GetMessage("SystemApp.InsufficientResources_OptionAlt2");
                     _option3Lbl.Visible = false;
                     _option4Lbl.Visible = false;
+                    label3.Visible = label4.Visible = false;
                     _clearPreloadsAndRestartBtn.Visible = false;
                     _configAppsBtn.Visible = false;
                     // With the middle buttons hidden, this moves Shut Down and Restart to just
@@ -186,7 +187,7 @@ namespace Agilent.SA.IACUI
 	    /// <param name="position">Represents the position of the soft key being clicked</param>
         protected override void ProcessSoftKeys(SoftKeyPosition position)
         {
-            ((InsufficientResourcesPanelInfo)this._associatedPanelInfo).ProcessSoftKeys(position);
+            ((InsufficientResourcesPanelInfo)this._associatedPanelInfo)?.ProcessSoftKeys(position);
 
             // The panel info handles the key first. The base handling runs after it.
             base.ProcessSoftKeys(position);
@@ -222,25 +223,25 @@ namespace Agilent.SA.IACUI
         {
             // The panel info steps back before the dialog closes, so the softkeys leave this
             // dialog's panel before the caller acts on the choice.
-            _associatedPanelInfo.Previous();
+            _associatedPanelInfo?.Previous();
             ShutDownAndRestart();
         }
 
         private void _clearPreloadsAndRestartBtn_Click(object sender, EventArgs e)
         {
-            _associatedPanelInfo.Previous();
+            _associatedPanelInfo?.Previous();
             ClearPreloadsAndRestart();
         }
 
         private void _configAppsBtn_Click(object sender, EventArgs e)
         {
-            _associatedPanelInfo.Previous();
+            _associatedPanelInfo?.Previous();
             ConfigApp();
         }
 
         private void _cancelBtn_Click(object sender, EventArgs e)
         {
-            _associatedPanelInfo.Previous();
+            _associatedPanelInfo?.Previous();
             Cancel();
         }
         #endregion

@@ -74,14 +74,13 @@ namespace Agilent.SA.IACUI
         {
             for (int i = 0; i < title.Length; ++i)
             {
-                // Windows Forms treats a single '&' as a mnemonic marker and hides it, so the
-                // first '&' is doubled to show literally; e.g. "A&B" becomes "A&&B". Only the
-                // first '&' in each line is doubled.
+                // Windows Forms treats a single '&' as a mnemonic marker and hides it, so each
+                // '&' is doubled to show literally; e.g. "A&B" becomes "A&&B".
                 int idx = title[i].IndexOf("&");
 
                 if (idx >= 0)
                 {
-                    title[i] = title[i].Insert(idx, "&");
+                    title[i] = title[i].Replace("&", "&&");
                 }
             }
         }
@@ -204,11 +203,12 @@ namespace Agilent.SA.IACUI
         {
             OneOfNSelectionButton button = (OneOfNSelectionButton)sender;
             
-            // In help mode the help for the pressed key is shown first. The selection still
-            // continues below, so the mode may load as well.
+            // In help mode only the help for the pressed key is shown; no mode is loaded or
+            // launched and the panel stays open.
             if(AppHelpProvider.State)
             {
                 ShowHelp(button.Position);
+                return;
             }
 
             IApplicationInfo appInfo = button.ButtonData as IApplicationInfo;

@@ -251,8 +251,7 @@ namespace Agilent.SA.IACUI
 
         void Initialize()
         {
-            // This uses MoveRemotePanelInfo's type name, so both panels carry the same Name.
-            Name = typeof(MoveRemotePanelInfo).Name;
+            Name = typeof(AddRemotePanelInfo).Name;
             Title = "Add Analzyer";
 
             _remoteIp = SoftKeyInfoFactory.CreateInstance(_remoteIp);

@@ -44,8 +44,8 @@ namespace Agilent.SA.IACUI
             // m_filterTuneType. Both stay null until the lines after it.
             Initialize();
             m_data = data;
-            // The cast gives null if the entry is missing or of another type. Every click handler
-            // then fails with a null reference when it sets Value.
+            // The cast gives null if the entry is missing or of another type. Every queued
+            // characterization then fails with a null reference when it sets Value.
             m_filterTuneType = m_data["Rf Presel Tuning Band"] as IEnumParameter;
             _alignmentService = Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<IAlignmentService>();
             // Subscribing here means only the first completed alignment activity after
@@ -216,8 +216,7 @@ namespace Agilent.SA.IACUI
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. obj is the null state from QueueUserWorkItem and is not
-        /// used.
+        /// Runs on a thread-pool thread. obj is the band that the pressed key queued.
         /// </summary>
         private void CallImmediateActionDelegate(object obj)
         {
@@ -230,7 +229,8 @@ namespace Agilent.SA.IACUI
                 // cast throws on the pool thread, where no caller catches it.
                 HppCclUtil.Delegate selectedFilter = (HppCclUtil.Delegate)(object)this.m_data["Filter Characterize"];
                 // The delegate itself picks up the band to work on, from the "Rf Presel Tuning
-                // Band" parameter set by the handler.
+                // Band" parameter, set here under the lock so a later key cannot change it mid-run.
+                m_filterTuneType.Value = obj;
                 selectedFilter();
             }
         }
@@ -239,51 +239,43 @@ namespace Agilent.SA.IACUI
         #region Delegates to handle Filter Character Buttons.
 
         /// <summary>
-        /// The band must be set before queuing, because the background delegate reads it when it
-        /// runs. Two quick clicks can overwrite the band before the first queued item runs.
+        /// Each key queues its own band, so two quick clicks characterize both bands in turn.
         /// </summary>
         private void OnCharacterizeAllFilters(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.AllFilters;
             // Queued so the several-minute characterization does not block the UI thread that
             // raised Click.
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.AllFilters);
         }
 
         private void OnCharacterizeFilter0(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter0;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter0);
         }
 
         private void OnCharacterizeFilter1(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter1;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter1);
         }
 
         private void OnCharacterizeFilter2(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter2;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter2);
         }
 
         private void OnCharacterizeFilter3(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter3;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter3);
         }
 
         private void OnCharacterizeFilter4(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter4;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter4);
         }
 
         private void OnCharacterizeFilter5(object sender, EventArgs e)
         {
-            m_filterTuneType.Value = FiltersTunedBand.Filter5;
-            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate);
+            System.Threading.ThreadPool.QueueUserWorkItem(CallImmediateActionDelegate, FiltersTunedBand.Filter5);
         }
         #endregion
     }

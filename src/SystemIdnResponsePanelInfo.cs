@@ -124,12 +124,13 @@ namespace Agilent.SA.IACUI
         }
         private void OnUserClick(object sender, EventArgs e)
         {
+            // With help mode on, the click only shows help for the key: the type stays and no
+            // editor opens.
+            if (AppHelpProvider.State) //help is on, just jump to the context
+                return;
             // The type switches to User before editing, so cancelling the editor still leaves User
             // selected with the old string.
             _idnType.Value = IdnResponseType.User;
-            // With help mode on, the click only shows help for the key and no editor opens.
-            if (AppHelpProvider.State) //help is on, just jump to the context
-                return;
 
             SoftPanelContainer container = ParentControl as SoftPanelContainer;
             if (container != null)

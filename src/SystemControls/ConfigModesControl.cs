@@ -87,8 +87,8 @@ namespace Agilent.SA.IACUI.SystemControls
                 }
                 
                 // The Select All, Deselect All, Move Up and Move Down buttons are shown only when
-                // not integrated. This setter never stores value, so the getter keeps returning
-                // false.
+                // not integrated.
+                _integratedWithXSA = value;
                 _selectAll_btn.Visible = _deselectAll_btn.Visible = _moveUp_btn.Visible = _moveDown_btn.Visible = (value ? false : true);
             }
         }

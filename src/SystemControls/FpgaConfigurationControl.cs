@@ -147,6 +147,19 @@ namespace Agilent.SA.IACUI.SystemControls
             {
                 components.Dispose();
             }
+            // The handlers hooked in the constructor are removed, so the long-lived parameters
+            // and the FPGA service no longer hold this control.
+            if (disposing && (_fpgaPreference != null))
+            {
+                _fpgaPreference.AfterValueChanged -= OnFpgaPreference_AfterValueChanged;
+                _loadThisTime.AfterValueChanged -= OnLoadThisTime_AfterValueChanged;
+                _loadFpga.AfterValueChanged -= OnLoadFpga_AfterValueChanged;
+            }
+            IFpgaData fpgaData = disposing ? InstrumentServiceProvider.GetService<IFpgaData>() : null;
+            if (fpgaData != null)
+            {
+                fpgaData.FpgaCapabilitiesAvailableChanged -= OnFpgaData_FpgaCapabilitiesAvailableChanged;
+            }
             base.Dispose(disposing);
         }
 
@@ -154,12 +167,14 @@ namespace Agilent.SA.IACUI.SystemControls
 
         /// <summary>
         /// The group positions are recorded again at Load, since they may have shifted from the
-        /// values captured after InitializeComponent.
+        /// values captured after InitializeComponent. The load group's own position is taken only
+        /// while it has not been moved up into the hidden preference group's slot.
         /// </summary>
         private void FpgaConfigurationControl_Load(object sender, EventArgs e)
         {
             _preferenceGroupTop = _fpgaPreferenceGroupBox.Top;
-            _loadingGroupTop = _fpgaLoadGroupBox.Top;
+            if (_fpgaPreferenceGroupBox.Visible)
+                _loadingGroupTop = _fpgaLoadGroupBox.Top;
 
         }
         void OnFpgaData_FpgaCapabilitiesAvailableChanged()

@@ -157,6 +157,21 @@ namespace SystemPanels.Tests
                 }
                 Assert.Equal("signal-viewer ", File.ReadAllLines(log).Last());
 
+                ui.Startup.MainForm.ShowHelp();
+                int helpShown = AppHelpProvider.Shown.Count;
+                try
+                {
+                    ui.Press("Remote Analysis");
+                    ui.Pump(500);
+                }
+                finally
+                {
+                    ui.Startup.MainForm.CloseHelp();
+                }
+                Assert.Equal(helpShown + 1, AppHelpProvider.Shown.Count);
+                Assert.Equal("Modes", ui.Panel.Title);
+                Assert.NotEqual("RemoteAnalysis", ui.Startup.Instrument.Applications.CurrentApplicationInfo.Name);
+
                 ui.Press("Remote Analysis");
                 ui.Pump(500);
                 Assert.Equal("RemoteAnalysis", ui.Startup.Instrument.Applications.CurrentApplicationInfo.Name);
@@ -184,6 +199,23 @@ namespace SystemPanels.Tests
                 Assert.Equal(action == Action.ClearPreloadsAndRestart ? "" : "SA", ui.Startup.Instrument.Settings[ApplicationPreloadConfig.PreloadKey]);
                 Assert.Equal(action == Action.ConfigureApplications ? "Config Apps" : "Modes", ui.Panel.Title);
                 Assert.Equal(action == Action.ConfigureApplications, ui.View is ConfigModesControl);
+            }
+        }
+
+        [Fact]
+        public void InsufficientResourcesOffersTwoOptionsOutsideTheXSeriesAndCancelsWithoutAPanel()
+        {
+            using (Ui ui = Ui.Start("ProductFamily = CXA"))
+            using (InsufficientResourcesDialog dialog = new InsufficientResourcesDialog("SA", ui.Startup.Container))
+            {
+                Assert.Equal("Shut down and restart the instrument software.", dialog.Controls["_option1Lbl"].Text);
+            }
+            using (InsufficientResourcesDialog dialog = new InsufficientResourcesDialog("SA", null))
+            {
+                dialog.Show();
+                ((Button)dialog.Controls["_cancelBtn"]).PerformClick();
+                Assert.False(dialog.Visible);
+                Assert.Equal(Action.Cancel, dialog.SelectedAction);
             }
         }
 
@@ -246,6 +278,9 @@ namespace SystemPanels.Tests
                 rows[0].Checked = false;
                 rows[3].Checked = true;
                 Assert.Equal(new[] { true, true, false, true }, rows.Select(r => r.Checked));
+
+                view.IntegrateWithXSA = true;
+                Assert.True(view.IntegrateWithXSA);
             }
         }
 

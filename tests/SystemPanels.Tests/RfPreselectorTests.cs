@@ -191,9 +191,34 @@ namespace SystemPanels.Tests
                 {
                     Confirmation.Ask = ask;
                 }
-                Assert.Equal(band, Value(ui, "Rf Presel Tuning Band"));
                 Assert.Equal(runs, Runs(ui, "Characterize RF Presel " + key));
+                Assert.Equal(band, Value(ui, "Rf Presel Tuning Band"));
                 Assert.Equal(runs, Ui.Rows(ui.View).Count(r => r[0] == "Characterize RF Presel " + key));
+            }
+        }
+
+        [Fact]
+        public void TwoBandKeysPressedWhileTheLockIsHeldEachCharacterizeTheirBand()
+        {
+            using (Ui ui = Open("Service"))
+            {
+                ui.Press("Characterize");
+                var ask = Confirmation.Ask;
+                Confirmation.Ask = (owner, text, caption, buttons, icon) => DialogResult.OK;
+                try
+                {
+                    lock (InstrumentServiceProvider.GetService<IAlignmentService>().StateLock)
+                    {
+                        ui.Press("Band 3");
+                        ui.Press("Band 1");
+                    }
+                }
+                finally
+                {
+                    Confirmation.Ask = ask;
+                }
+                Assert.Equal(1, Runs(ui, "Characterize RF Presel Band 3"));
+                Assert.Equal(1, Runs(ui, "Characterize RF Presel Band 1"));
             }
         }
 
