@@ -521,7 +521,7 @@ namespace Agilent.SA.IACUI
                 // the active measurement view.
                 IApplicationViewHelpContext appView1 = _mainForm.CurrentAppView as IApplicationViewHelpContext;
                 IApplicationView appView = _mainForm.CurrentAppView as IApplicationView;
-                IMeasurementViewHelpContext measurementView1 = appView.ActiveMeasurementView as IMeasurementViewHelpContext;
+                IMeasurementViewHelpContext measurementView1 = appView?.ActiveMeasurementView as IMeasurementViewHelpContext;
                 switch(keyEntry)
                 {
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.AutoKey:

@@ -156,6 +156,7 @@ namespace Agilent.SA.IACUI
                 _recStream.WriteLine(endStr);
                 _recStream.Flush();
                 _recStream.Close();
+                _recStream = null;
             }
             // Cleared whether or not a file was open, so later Record calls return early.
             _recording = false;

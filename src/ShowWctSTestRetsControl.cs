@@ -206,14 +206,14 @@ namespace Agilent.SA.IACUI
                             this._timeInfo[0] = Regex.Match(str, @"(?<date>(\ |\d)\d/\d{1,2}/\d{4})").Groups["date"].Value;
                             // These date and time values are kept in _timeInfo and reused for
                             // every Pass/Fail row until the next "Test Begins at:" line.
-                            if (_timeInfo[0] == null)
+                            if (string.IsNullOrEmpty(_timeInfo[0]))
                             {
                                 AssertUtil.DebugAssert("ShowWctSTestRetsView()", false, str + " should include the date info.");
                             }
                             // The time must look like "10:09:00 PM", with a space before an AM/PM
                             // marker in either case.
                             this._timeInfo[1] = Regex.Match(str, @"(?<time>(\ |\d)\d:\d{2}:\d{2}\ (A|P|a|p)(m|M))").Groups["time"].Value;
-                            if (_timeInfo[1] == null)
+                            if (string.IsNullOrEmpty(_timeInfo[1]))
                             {
                                 AssertUtil.DebugAssert("ShowWctSTestRetsView()", false, str + " should include the time info.");
                             }

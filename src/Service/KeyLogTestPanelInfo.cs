@@ -144,8 +144,8 @@ namespace Agilent.SA.IACUI.Service
             _fileDialog.Filter = "KeyLog File(*.txt)|*.txt";
 
 
-            // CheckFileExists means only an existing file can be chosen as the log target.
-            _fileDialog.CheckFileExists = true;
+            // A new file may be named as the log target; only its folder must exist.
+            _fileDialog.CheckFileExists = false;
             _fileDialog.CheckPathExists = true;
 
             // We want the standard Save File Dialog to shown - but we also want it to show it

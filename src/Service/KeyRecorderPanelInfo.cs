@@ -102,6 +102,7 @@ namespace Agilent.SA.IACUI.Service
                 // so spaces in the path do not split it into several arguments.
                 p.StartInfo.Arguments = String.IsNullOrEmpty(keyRecordFile) ? keyRecordFile : "\"" + keyRecordFile.Replace("\"", String.Empty) + "\"";
                 p.Start();
+                p.Dispose();
             }
         }
 

@@ -47,7 +47,7 @@ namespace Agilent.SA.IACUI.Service
         private void Initialize()
         {
             Title = "LO Control";
-            Name = typeof(TimebasePanelInfo).Name;
+            Name = typeof(LOControlPanelInfo).Name;
 
             _SecondLOGainDacBtn = SoftKeyInfoFactory.CreateInstance(_SecondLOGainDacBtn);
             _SecondLOGainDacBtn.Name = "_SecondLOGainDacKey";

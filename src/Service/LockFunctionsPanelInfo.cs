@@ -407,6 +407,7 @@ namespace Agilent.SA.IACUI.Service
                 }
 
                 _amptdRef.SupplementalText = newText;
+                _amptdRef.Visible = true;
 
 
                 //If you are using a relative Lo Band Lock

@@ -138,7 +138,7 @@ namespace Agilent.SA.IACUI.Service
             _loPnAdjustBtn.Enabled = true;
             _loPnAdjustBtn.HelpContext = -1;
             _loPnAdjustBtn.KeyState = SoftKeyStates.Inactive;
-            _loPnAdjustBtn.Name = "_currentSysGainBtn";
+            _loPnAdjustBtn.Name = "_loPnAdjustBtn";
             _loPnAdjustBtn.UserEnabled = false;
             _loPnAdjustBtn.Visible = true;
             // OneOfN

@@ -42,7 +42,7 @@ namespace Agilent.SA.IACUI.Service
     private void Initialize()
     {
       this.Title = "Test Results";
-      this.Name = typeof(AdvDiagPanelInfo).Name;
+      this.Name = typeof(WctSTestShowRetsPanelInfo).Name;
 
       _showSourceSelfTestRets = SoftKeyInfoFactory.CreateInstance(_showSourceSelfTestRets);
       // All three keys are OneOfN because they choose values of the same selection parameter, so

@@ -166,8 +166,8 @@ namespace SystemPanels.Tests
                 ui.Press("Diagnostics");
                 Assert.Null(ui.KeyOf("FP State Logger"));
             }
-            string file = Path.GetTempFileName();
-            InstrumentSaveFileDialog.Ask = d => { d.FileName = file; return DialogResult.OK; };
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            InstrumentSaveFileDialog.Ask = d => { d.FileName = file; return d.CheckFileExists && !File.Exists(file) ? DialogResult.Cancel : DialogResult.OK; };
             using (Ui ui = Ui.Start("Registry.HKEY_LOCAL_MACHINE.FrontPanelStateLogger = 1"))
             {
                 ui.Key(KeyType.System);

@@ -115,6 +115,14 @@ namespace SystemPanels.Tests
                 ui.Press("Off");
                 ui.Press("Lock Functions");
                 Assert.Equal("LO Band Lock Off", Label(ui.KeyOf("LO Band Lock")));
+                IParameter loBandLock = ui.Startup.Instrument.Parameter("LoBandlock");
+                object off = loBandLock.Value;
+                loBandLock.Enabled = false;
+                loBandLock.Value = 1;
+                Assert.Null(ui.KeyOf("LO Band Lock"));
+                loBandLock.Enabled = true;
+                loBandLock.Value = off;
+                Assert.Equal("LO Band Lock Off", Label(ui.KeyOf("LO Band Lock")));
 
                 ui.Press("Low Noise Path");
                 ui.Press("On");
