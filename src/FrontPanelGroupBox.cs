@@ -30,12 +30,14 @@ namespace Agilent.SA.IACUI
 
             SizeF textSize = e.Graphics.MeasureString(Text, this.Font);
             Brush backgroundBrush = new SolidBrush(BackColor);
-            // Blanks a strip of the frame under the caption, always centred; with Near or Far
-            // alignment the text and the blank strip do not line up.
-            e.Graphics.FillRectangle(backgroundBrush, new RectangleF((Width - textSize.Width) / 2, 0,
+            // Blanks a strip of the frame under the caption, placed as the caption is aligned.
+            float stripX = m_textAlignment == StringAlignment.Near ? 0 : m_textAlignment == StringAlignment.Far ? Width - textSize.Width : (Width - textSize.Width) / 2;
+            e.Graphics.FillRectangle(backgroundBrush, new RectangleF(stripX, 0,
                                                         textSize.Width, textSize.Height));
             e.Graphics.DrawString(Text, this.Font, Brushes.Black, new RectangleF(0, 0, this.Width, this.Height),
                                   stringFormat);
+            backgroundBrush.Dispose();
+            stringFormat.Dispose();
         }
 
         /// <summary>
@@ -49,13 +51,14 @@ namespace Agilent.SA.IACUI
             {
                 base.Text = "";
                 m_text = value;
+                Invalidate();
             }
         }
 
         public StringAlignment TextAlignment
         {
             get { return m_textAlignment; }
-            set { m_textAlignment = value; }
+            set { m_textAlignment = value; Invalidate(); }
         }
     }
 }

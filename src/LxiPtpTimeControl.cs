@@ -147,6 +147,7 @@ namespace Agilent.SA.IACUI
     #region Dispose
     void IDisposable.Dispose()
     {
+      Dispose();
     }
 
     /// <summary>

@@ -126,12 +126,14 @@ namespace Agilent.SA.IACUI
             e.Graphics.DrawLine(pen, new Point(ClientRectangle.Location.X + ClientSize.Width, ClientRectangle.Location.Y),
                 new Point(ClientRectangle.Location.X + ClientSize.Width, markerGroupbox.Location.Y + markerGroupbox.ClientSize.Height - this.Location.Y + offsetY + 1));
 
+            pen.Dispose();
             pen = new Pen(Color.White, 2);
             e.Graphics.DrawLine(pen, new Point(ClientRectangle.Location.X + setupGroupbox.ClientSize.Width, ClientRectangle.Location.Y + offsetY + 1),
                 new Point(ClientRectangle.Location.X + setupGroupbox.ClientSize.Width, markerGroupbox.Location.Y + markerGroupbox.ClientSize.Height - this.Location.Y + offsetY));
 
             e.Graphics.DrawLine(pen, new Point(ClientRectangle.Location.X + setupGroupbox.ClientSize.Width, markerGroupbox.Location.Y + markerGroupbox.ClientSize.Height - this.Location.Y + offsetY),
                 new Point(ClientRectangle.Location.X + ClientSize.Width - 1, markerGroupbox.Location.Y + markerGroupbox.ClientSize.Height - this.Location.Y + offsetY));
+            pen.Dispose();
         }
 
         private void ChangeLabelLocation()

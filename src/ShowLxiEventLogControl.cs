@@ -238,6 +238,8 @@ namespace Agilent.SA.IACUI
 
 			if (this.Parent != null)
 			{
+				// A move from one parent straight to another keeps one subscription.
+				Unsubscribe();
 				Subscribe();
 				ShowLxiEventLogView();
 			}

@@ -161,14 +161,19 @@ namespace Agilent.SA.IACUI
         }
  
         /// <summary>
-        /// Only the disposing path closes the panel; the finalizer path touches nothing.
+        /// Only the disposing path closes the panel; the finalizer path touches nothing. The panel
+        /// object is released even when its close fails, since no later call can retry it.
         /// </summary>
         protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {
                 // Try to close things and release.
-                Close();
+                if (!Close() && _fpo != null)
+                {
+                    _fpo.Dispose();
+                    _fpo = null;
+                }
             }
         }
 

@@ -86,10 +86,13 @@ namespace SystemPanels.Tests
                 AttachableFrontPanel fp = Open(ui);
                 Control freq = fp.Controls.Find("Freqbtn", true)[0];
                 freq.Text = "?";
+                bool captionRepainted = false;
+                fp.Controls.Find("groupBox1", true)[0].Invalidated += (s, e) => captionRepainted = true;
 
                 ui.Startup.Instrument.Parameter("Locale").Value = "de-DE";
                 ui.Pump();
                 Assert.Equal("FREQ" + Environment.NewLine + "Channel", freq.Text);
+                Assert.True(captionRepainted);
 
                 fp.Close();
                 Assert.Null(InstrumentServiceProvider.GetService<ISystemApplication>().UpdateVirtualFrontPanelUI);

@@ -128,6 +128,10 @@ namespace SystemPanels.Tests
                 ui.Key(KeyType.System);
                 Assert.Null(ui.View);
                 Assert.Equal(SystemSelections.Spectrum, ((IEnumParameter)ui.Startup.Instrument.Parameter("Select System")).Value);
+
+                IDisposable ptpTime = new LxiPtpTimeControl();
+                ptpTime.Dispose();
+                Assert.True(((Control)ptpTime).IsDisposed);
             }
             using (Ui ui = Ui.Start("LxiCompliant = false"))
             {

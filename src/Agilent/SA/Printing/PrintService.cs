@@ -238,6 +238,8 @@ namespace Agilent.SA.Printing
         /// </summary>
         public void PrintWindow()
         {
+            if (_theOwner == null)
+                return;
             if (_printerSettings == null || !_printerSettings.IsValid)
             {
                 _printerSettings = new PrinterSettings();
