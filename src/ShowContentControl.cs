@@ -54,6 +54,12 @@ namespace Agilent.SA.IACUI
         /// Required designer variable.
         /// </summary>
         private System.ComponentModel.Container components;
+
+        /// <summary>
+        /// The header fonts, made once and shared by every ShowBasicHeader call.
+        /// </summary>
+        private static readonly System.Drawing.Font _headerTextFont = new System.Drawing.Font("Tahoma", 12, System.Drawing.FontStyle.Regular);
+        private static readonly System.Drawing.Font _headerTitleFont = new System.Drawing.Font("Tahoma", 14, System.Drawing.FontStyle.Bold);
         #endregion
 
         #region SysInfo control Constructor
@@ -353,8 +359,8 @@ namespace Agilent.SA.IACUI
                 sysInfo = content.CreateStandardHeader(true);
                 }
 
-            System.Drawing.Font textFont = new System.Drawing.Font("Tahoma", 12, System.Drawing.FontStyle.Regular);
-            System.Drawing.Font headerFont = new System.Drawing.Font("Tahoma", 14, System.Drawing.FontStyle.Bold);
+            System.Drawing.Font textFont = _headerTextFont;
+            System.Drawing.Font headerFont = _headerTitleFont;
 
             // Cleared first so repeated calls replace the text rather than append to it.
             _richTextBox.Clear();

@@ -104,20 +104,23 @@ namespace Agilent.SA.IACUI.Service
             }
         }
         /// <summary>
-        /// Runs on a file system watcher thread, not the UI thread, and sets Visible directly. The
+        /// Runs on a file system watcher thread, so the key update is posted to the UI thread. The
         /// test repeats the one in Initialize so the key follows the file appearing or
         /// disappearing.
         /// </summary>
         void onQuickTestChanged(object sender, EventArgs e)
         {
-            if (Keysight.SA.InstConfInterfaces.ProductNames.ProductFamilyHasAttribute((Keysight.SA.InstConfInterfaces.ProductFamilies)LicenseUtil.InstrumentProductFamily, Keysight.SA.InstConfInterfaces.XFamilyMarket.BPCX) && System.IO.File.Exists(QUICK_TEST_FILEPATH))
+            ControlsHelper.SafeBeginInvoke((Control)ParentControl, new MethodInvoker(delegate()
             {
-                _quickTestKey.Visible = LicenseUtil.IsLaunchingProgramsAllowed;
-            }
-            else
-            {
-                _quickTestKey.Visible = false;
-            }
+                if (Keysight.SA.InstConfInterfaces.ProductNames.ProductFamilyHasAttribute((Keysight.SA.InstConfInterfaces.ProductFamilies)LicenseUtil.InstrumentProductFamily, Keysight.SA.InstConfInterfaces.XFamilyMarket.BPCX) && System.IO.File.Exists(QUICK_TEST_FILEPATH))
+                {
+                    _quickTestKey.Visible = LicenseUtil.IsLaunchingProgramsAllowed;
+                }
+                else
+                {
+                    _quickTestKey.Visible = false;
+                }
+            }));
         }
         /// <summary>
         /// Unsubscribes and disposes the watcher. It leaves the field set, so a second call
