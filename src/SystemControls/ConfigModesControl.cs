@@ -182,13 +182,13 @@ namespace Agilent.SA.IACUI.SystemControls
             _preloadAppsList.Clear();
             for (int i = 0; i < _appListViewEx.Items.Count; ++i)
             {
-                string energyScpiName = _appListViewEx.Items[i].SubItems[SCPI_NAME].Text;
+                string scpiName = _appListViewEx.Items[i].SubItems[SCPI_NAME].Text;
                 bool check = _appListViewEx.Items[i].Checked;
 
-                _orderedAllAppsList.Add(energyScpiName);
+                _orderedAllAppsList.Add(scpiName);
                 if (check)
                 {
-                    _preloadAppsList.Add(energyScpiName);
+                    _preloadAppsList.Add(scpiName);
                 }
             }
             
@@ -828,13 +828,13 @@ namespace Agilent.SA.IACUI.SystemControls
             _preloadAppsList.Clear();
             for (int i = 0; i < _appListViewEx.Items.Count; ++i)
             {
-                string energyScpiName = _appListViewEx.Items[i].SubItems[SCPI_NAME].Text;
+                string scpiName = _appListViewEx.Items[i].SubItems[SCPI_NAME].Text;
                 bool check = _appListViewEx.Items[i].Checked;
 
-                _orderedAllAppsList.Add(energyScpiName);
+                _orderedAllAppsList.Add(scpiName);
                 if (check)
                 {
-                    _preloadAppsList.Add(energyScpiName);
+                    _preloadAppsList.Add(scpiName);
                 }
             }
         }
