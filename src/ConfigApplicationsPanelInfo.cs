@@ -38,62 +38,62 @@ namespace Agilent.SA.IACUI
             this.HelpContext = 3616;
 
             _selectAll = SoftKeyInfoFactory.CreateInstance(_selectAll);
-            ((ISoftKeyInfo) _selectAll).Name = "_selectAll";
+            _selectAll.Name = "_selectAll";
             _selectAll.ButtonStyle = ImmediateActionStyle.Normal;
             _selectAll.LabelText1 = "Select All";
-            ((ISoftKeyInfo)_selectAll).HelpContext = 3617;
-            ((ISoftKeyInfo) _selectAll).Click = OnSelectAll;
+            _selectAll.HelpContext = 3617;
+            _selectAll.Click = OnSelectAll;
             this.Add(_selectAll);
 
             _deselectAll = SoftKeyInfoFactory.CreateInstance(_deselectAll);
-            ((ISoftKeyInfo)_deselectAll).Name = "_deselectAll";
+            _deselectAll.Name = "_deselectAll";
             _deselectAll.ButtonStyle = ImmediateActionStyle.Normal;
             _deselectAll.LabelText1 = "Deselect All";
-            ((ISoftKeyInfo) _deselectAll).Click = OnDeslectAll;
-            ((ISoftKeyInfo)_deselectAll).HelpContext = 3618;
+            _deselectAll.Click = OnDeslectAll;
+            _deselectAll.HelpContext = 3618;
             this.Add(_deselectAll);
 
             _moveUp = SoftKeyInfoFactory.CreateInstance(_moveUp);
-            ((ISoftKeyInfo)_moveUp).Name = "_moveUp";
+            _moveUp.Name = "_moveUp";
             _moveUp.ButtonStyle = ImmediateActionStyle.Normal;
             _moveUp.LabelText1 = "Move Up";
-            ((ISoftKeyInfo) _moveUp).Click = OnMoveUp;
-            ((ISoftKeyInfo) _moveUp).HelpContext = 3619;
+            _moveUp.Click = OnMoveUp;
+            _moveUp.HelpContext = 3619;
             this.Add(_moveUp);
 
             _moveDown = SoftKeyInfoFactory.CreateInstance(_moveDown);
-            ((ISoftKeyInfo)_moveDown).Name = "_moveDown";
+            _moveDown.Name = "_moveDown";
             _moveDown.ButtonStyle = ImmediateActionStyle.Normal;
             _moveDown.LabelText1 = "Move Down";
-            ((ISoftKeyInfo) _moveDown).Click = OnMoveDown;
-            ((ISoftKeyInfo) _moveDown).HelpContext = 3620;
+            _moveDown.Click = OnMoveDown;
+            _moveDown.HelpContext = 3620;
             this.Add(_moveDown);
 
             _toggle = SoftKeyInfoFactory.CreateInstance(_toggle);
-            ((ISoftKeyInfo)_toggle).Name = "_toggle";
+            _toggle.Name = "_toggle";
             _toggle.ButtonStyle = ImmediateActionStyle.Slash;
             _toggle.LabelText1 = "Select/";
             _toggle.LabelText2 = "Deselect";
-            ((ISoftKeyInfo) _toggle).Click = OnSelectDeslect;
-            ((ISoftKeyInfo) _toggle).HelpContext = 3621;
+            _toggle.Click = OnSelectDeslect;
+            _toggle.HelpContext = 3621;
             this.Add(_toggle);
 
             _saveChangesAndExit = SoftKeyInfoFactory.CreateInstance(_saveChangesAndExit);
-            ((ISoftKeyInfo)_saveChangesAndExit).Name = "_saveChangesAndExit";
+            _saveChangesAndExit.Name = "_saveChangesAndExit";
             _saveChangesAndExit.ButtonStyle = ImmediateActionStyle.Slash;
             _saveChangesAndExit.LabelText1 = "Save Changes";
             _saveChangesAndExit.LabelText2 = "and Exit";
-            ((ISoftKeyInfo) _saveChangesAndExit).Click = OnSaveChangesAndExit;
-            ((ISoftKeyInfo) _saveChangesAndExit).HelpContext = 3622;
+            _saveChangesAndExit.Click = OnSaveChangesAndExit;
+            _saveChangesAndExit.HelpContext = 3622;
             this.Add(_saveChangesAndExit);
 
             _exitWithoutSaving = SoftKeyInfoFactory.CreateInstance(_exitWithoutSaving);
-            ((ISoftKeyInfo)_exitWithoutSaving).Name = "_exitWithoutSaving";
+            _exitWithoutSaving.Name = "_exitWithoutSaving";
             _exitWithoutSaving.ButtonStyle = ImmediateActionStyle.Slash;
             _exitWithoutSaving.LabelText1 = "Exit Without";
             _exitWithoutSaving.LabelText2 = "Saving";
-            ((ISoftKeyInfo) _exitWithoutSaving).Click = OnExitWithoutSaving;
-            ((ISoftKeyInfo) _exitWithoutSaving).HelpContext = 3623;
+            _exitWithoutSaving.Click = OnExitWithoutSaving;
+            _exitWithoutSaving.HelpContext = 3623;
             this.Add(_exitWithoutSaving);
         }
 
@@ -126,7 +126,7 @@ namespace Agilent.SA.IACUI
 
         private void OnAppSelectionOverflowValueChanged(object sender, EventArgs e)
         {
-            ((ISoftKeyInfo) _saveChangesAndExit).Enabled = !_iAppPreloadConfig.SelectionOverflow;
+            _saveChangesAndExit.Enabled = !_iAppPreloadConfig.SelectionOverflow;
         }
 
         #endregion
