@@ -5,7 +5,6 @@ using Agilent.SA.InstInterfaces;
 using Agilent.SA.Types;
 using Agilent.SA.Utils;
 using Keysight.SA.Data;
-using WinForms = System.Windows.Forms;
 
 namespace Agilent.SA.IACUI
 {
