@@ -185,8 +185,8 @@ namespace Agilent.SA.IACUI
             // Leaves this panel first, then sets "Select System" back to Standard. This happens
             // both on an explicit exit without saving and on a cancelled restart.
             Previous();
-            var s = InstrumentServiceProvider.GetService<ISystemDataService>();
-            var systSelection = s["Select System"] as IEnumParameter;
+            var sysDataSvc = InstrumentServiceProvider.GetService<ISystemDataService>();
+            var systSelection = sysDataSvc["Select System"] as IEnumParameter;
             systSelection.Value = SystemSelections.Standard;            
         }
 
