@@ -91,38 +91,38 @@ namespace Agilent.SA.IACUI
             // style and text unchanged, but the data and help context are still set.
             if (title.Length == 1)
             {
-                ((IImmediateActionSoftKeyInfo)key).ButtonStyle = ImmediateActionStyle.Style1;
-                ((IImmediateActionSoftKeyInfo)key).LabelText1 = title[0];
+                key.ButtonStyle = ImmediateActionStyle.Style1;
+                key.LabelText1 = title[0];
             }
             else if (title.Length == 2)
             {
-                ((IImmediateActionSoftKeyInfo)key).ButtonStyle = ImmediateActionStyle.Style2;
-                ((IImmediateActionSoftKeyInfo)key).LabelText1 = title[0];
-                ((IImmediateActionSoftKeyInfo)key).LabelText2 = title[1];
+                key.ButtonStyle = ImmediateActionStyle.Style2;
+                key.LabelText1 = title[0];
+                key.LabelText2 = title[1];
             }
             else if (title.Length == 3)
             {
-                ((IImmediateActionSoftKeyInfo)key).ButtonStyle = ImmediateActionStyle.Style3;
-                ((IImmediateActionSoftKeyInfo)key).LabelText1 = title[0];
-                ((IImmediateActionSoftKeyInfo)key).LabelText2 = title[1];
-                ((IImmediateActionSoftKeyInfo)key).LabelText3 = title[2];
+                key.ButtonStyle = ImmediateActionStyle.Style3;
+                key.LabelText1 = title[0];
+                key.LabelText2 = title[1];
+                key.LabelText3 = title[2];
             }
 
-            ((IOneOfNSelectionInfo)key).ButtonData = ai;
-            ((ISoftKeyInfo)key).HelpContext = ai.HelpContext;
+            key.ButtonData = ai;
+            key.HelpContext = ai.HelpContext;
         }
 
         private void SetKeySelectionState(IOneOfNSelectionSoftKeyInfo key, string appName, string activeAppName)
         {
             if (appName != activeAppName)
             {
-                ((ISoftKeyInfo)key).SelectedKeyState = false;
-                ((ISoftKeyInfo)key).KeyState = SoftKeyStates.UnSelected;
+                key.SelectedKeyState = false;
+                key.KeyState = SoftKeyStates.UnSelected;
             }
             else
             {
-                ((ISoftKeyInfo)key).SelectedKeyState = true;
-                ((ISoftKeyInfo)key).KeyState = SoftKeyStates.SelectedActive;
+                key.SelectedKeyState = true;
+                key.KeyState = SoftKeyStates.SelectedActive;
             }
         }
 
@@ -192,7 +192,7 @@ namespace Agilent.SA.IACUI
                     SetButtonStyleAndText(key, title, ai);
                     SetKeySelectionState(key, appName, currentAppName);
 
-                    ((ISoftKeyInfo)key).Click = modeSelected;
+                    key.Click = modeSelected;
 
                     Add(key);
                 }
@@ -499,13 +499,13 @@ namespace Agilent.SA.IACUI
                     // matches no key, all keys end up unselected.
                     if ((ai != null) && ai.HasScpiName(mode))
                     {
-                        ((ISoftKeyInfo)key).SelectedKeyState = true;
-                        ((ISoftKeyInfo)key).KeyState = SoftKeyStates.SelectedActive;
+                        key.SelectedKeyState = true;
+                        key.KeyState = SoftKeyStates.SelectedActive;
                     }
                     else
                     {
-                        ((ISoftKeyInfo)key).SelectedKeyState = false;
-                        ((ISoftKeyInfo)key).KeyState = SoftKeyStates.UnSelected;
+                        key.SelectedKeyState = false;
+                        key.KeyState = SoftKeyStates.UnSelected;
                     }
                 }
             }
