@@ -253,7 +253,7 @@ namespace Agilent.SA.IACUI
                     var containerForm = InstrumentServiceProvider.GetService<IContainerForm>() as IACMainForm;
                     if (containerForm != null)
                     {
-                        var action = containerForm.ShowInsufficientResourcesDialogAndRestartXSA(appName);
+                        containerForm.ShowInsufficientResourcesDialogAndRestartXSA(appName);
                     }
                     return;
                 }
