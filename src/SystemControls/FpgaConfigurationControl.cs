@@ -629,7 +629,7 @@ namespace Agilent.SA.IACUI.SystemControls
             if (!_initializationComplete)
                 return;
 
-            long count = Interlocked.Increment(ref _internalChangeInProcessCount);
+            Interlocked.Increment(ref _internalChangeInProcessCount);
         }
 
         private void PopInternalSetupInProcess()
