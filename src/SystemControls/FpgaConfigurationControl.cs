@@ -241,9 +241,9 @@ namespace Agilent.SA.IACUI.SystemControls
             try
             {
                 // Disable everything
-                foreach (var stuff in _selectionValues.Values)
+                foreach (var entry in _selectionValues.Values)
                 {
-                    stuff.Enabled = false;
+                    entry.Enabled = false;
                 }
 
                 // For each enumMemberInfo, if we know about the value, enable it, else add it and enable it
