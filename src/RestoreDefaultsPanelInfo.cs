@@ -42,10 +42,8 @@ namespace Agilent.SA.IACUI
             HelpContext = 2308;
 
             // Input/Output button
-            _inputOutputBtn = SoftKeyInfoFactory.CreateInstance(_inputOutputBtn) as IAlertGreenSoftKeyInfo;
-            // The factory receives the still-null field only for its declared type. If
-            // CreateInstance returns something that is not an IAlertGreenSoftKeyInfo, the "as"
-            // cast gives null and this line throws.
+            _inputOutputBtn = SoftKeyInfoFactory.CreateInstance(_inputOutputBtn);
+            // The factory receives the still-null field only for its declared type.
             _inputOutputBtn.Name = "_inputOutputBtn";
             // Input/Output is the only Sticky key on this panel; every other group key is a
             // Toggle.
@@ -67,7 +65,7 @@ namespace Agilent.SA.IACUI
             Add(_inputOutputBtn);
 
             // Power On button
-            _powerOnBtn = SoftKeyInfoFactory.CreateInstance(_powerOnBtn) as IAlertGreenSoftKeyInfo;
+            _powerOnBtn = SoftKeyInfoFactory.CreateInstance(_powerOnBtn);
             _powerOnBtn.Name = "_powerOnBtn";
             _powerOnBtn.ButtonStyle = Agilent.SA.AppCommon.GreenButtonStyle.Toggle;
             _powerOnBtn.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.PowerOn);
@@ -95,7 +93,7 @@ namespace Agilent.SA.IACUI
             Add(_powerOnBtn);
 
             // Sys/Align button
-            _alignBtn = SoftKeyInfoFactory.CreateInstance(_alignBtn) as IAlertGreenSoftKeyInfo;
+            _alignBtn = SoftKeyInfoFactory.CreateInstance(_alignBtn);
             _alignBtn.Name = "_alignBtn";
             _alignBtn.ButtonStyle = Agilent.SA.AppCommon.GreenButtonStyle.Toggle;
             _alignBtn.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Align);
@@ -113,7 +111,7 @@ namespace Agilent.SA.IACUI
             Add(_alignBtn);
 
             // Misc button
-            _miscBtn = SoftKeyInfoFactory.CreateInstance(_miscBtn) as IAlertGreenSoftKeyInfo;
+            _miscBtn = SoftKeyInfoFactory.CreateInstance(_miscBtn);
             _miscBtn.Name = "_miscBtn";
             _miscBtn.ButtonStyle = Agilent.SA.AppCommon.GreenButtonStyle.Toggle;
             _miscBtn.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Misc);
@@ -132,7 +130,7 @@ namespace Agilent.SA.IACUI
             Add(_miscBtn);
 
             // All Modes button
-            _allModesBtn = SoftKeyInfoFactory.CreateInstance(_allModesBtn) as IAlertGreenSoftKeyInfo;
+            _allModesBtn = SoftKeyInfoFactory.CreateInstance(_allModesBtn);
             _allModesBtn.Name = "_allModesBtn";
             _allModesBtn.ButtonStyle = Agilent.SA.AppCommon.GreenButtonStyle.Toggle;
             _allModesBtn.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.AllModes);
@@ -151,7 +149,7 @@ namespace Agilent.SA.IACUI
             Add(_allModesBtn);
 
             // All button
-            _allBtn = SoftKeyInfoFactory.CreateInstance(_allBtn) as IAlertGreenSoftKeyInfo;
+            _allBtn = SoftKeyInfoFactory.CreateInstance(_allBtn);
             _allBtn.Name = "_allBtn";
             _allBtn.ButtonStyle = Agilent.SA.AppCommon.GreenButtonStyle.Toggle;
             _allBtn.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.All);
