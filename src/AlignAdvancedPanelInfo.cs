@@ -35,7 +35,7 @@ namespace Agilent.SA.IACUI
             Initialize();
             this.InitializeMsgBox_CharPresel();
             this.InitializeMsgBox_CharNFloor();
-            this.HelpContext = 2015;
+            this.HelpContext = (int)SoftpanelHelpId.SPnet_Advanced_Alignment;
         }
 
         private void InitializeMsgBox_CharPresel()
@@ -145,7 +145,7 @@ namespace Agilent.SA.IACUI
             System.Windows.Forms.Form charClock = new AlignCharacterizeClock();
             // The dialog result is not used, so closing the dialog has the same effect whatever
             // button is pressed.
-            System.Windows.Forms.DialogResult charClockResult = charClock.ShowDialog();
+            charClock.ShowDialog();
             charClock.Dispose();
         }
         #endregion
