@@ -94,7 +94,7 @@ namespace Agilent.SA.IACUI
         {
             Title = SoftpanelResources.AlignNowTitle;
             Name = typeof (AlignNowPanelInfo).Name;
-            HelpContext = 2011;
+            HelpContext = (int)SoftpanelHelpId.SPnet_AlignNow;
 
             ISystemDataService systemDataService = InstrumentServiceProvider.GetService<ISystemDataService>();
             var platformDb = systemDataService.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
@@ -196,11 +196,11 @@ namespace Agilent.SA.IACUI
 
 
                     // the following is a band aid fix, as we want to make the panel change to the new Keysight style without a rev to the presentation library
-                    var s = InstrumentServiceProvider.GetService<IxSAConfiguration>();
+                    var xsaConfiguration = InstrumentServiceProvider.GetService<IxSAConfiguration>();
                     // Receiver replaces the All-but-RF and RF keys only when the configuration
                     // service is present and reports the IQD family; a missing service falls back
                     // to the All-but-RF/RF layout.
-                    if (s == null || (Keysight.SA.InstConfInterfaces.ProductFamilyEnum.IQDSignalAnalyzer != s.CurrentFamilyConfigName))
+                    if (xsaConfiguration == null || (Keysight.SA.InstConfInterfaces.ProductFamilyEnum.IQDSignalAnalyzer != xsaConfiguration.CurrentFamilyConfigName))
                     {
                         _alignAllButRFWithAlert = SoftKeyInfoFactory.CreateInstance(_alignAllButRFWithAlert);
                         _alignAllButRFWithAlert.HelpContext = 2013;
@@ -386,8 +386,8 @@ namespace Agilent.SA.IACUI
         /// </summary>
         private void OnExternalMixerReady(object sender, EventArgs e)
         {
-            MethodInvoker action = (MethodInvoker)(() => 
-            this.UpdateExtMixVisibility());
+            MethodInvoker action = () => 
+            this.UpdateExtMixVisibility();
 
             ControlsHelper.SafeBeginInvoke(SoftPanel as Control, action);
         }
