@@ -74,7 +74,7 @@ namespace Agilent.SA.IACUI
             // The name comes from AlignNowPanelInfo, not this class, so this panel registers under
             // that panel's name.
             Name = typeof(AlignNowPanelInfo).Name;
-            HelpContext = 2011;
+            HelpContext = (int)SoftpanelHelpId.SPnet_AlignNow;
 
             _alignAll = SoftKeyInfoFactory.CreateInstance(_alignAll);
             _alignAll.HelpContext = 2012;
@@ -129,8 +129,7 @@ namespace Agilent.SA.IACUI
 
             ISystemDataService sysData = 
                 (ISystemDataService)InstrumentServiceProvider.GetService(typeof(ISystemDataService));
-            Hashtable platformDatabase =
-                sysData.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            sysData.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
         }
         /// <summary>
         /// Re-enables the RF preselector key, for example as the follow-on action after a full
