@@ -41,53 +41,53 @@ namespace Agilent.SA.IACUI
             this.HelpContext = 2001;
 
             _autoAlignNormal = SoftKeyInfoFactory.CreateInstance(_autoAlignNormal);
-            ((ISoftKeyInfo)_autoAlignNormal).HelpContext = 2002;
-            ((IImmediateActionSoftKeyInfo)_autoAlignNormal).ButtonStyle = ImmediateActionStyle.Multiline;
-            ((ISoftKeyInfo)_autoAlignNormal).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignNormal).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignNormal).Name = "_autoAlignNormal";
-            ((ISoftKeyInfo)_autoAlignNormal).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignNormal).Visible = true;
-            ((ISoftKeyInfo)_autoAlignNormal).SetMultilineLabels(SoftpanelResources.Normal);
-            ((ISoftKeyInfo)_autoAlignNormal).SetMultilineSupplemental(SoftpanelResources.defaultWithParen);
-            ((IOneOfNSelectionInfo)_autoAlignNormal).ButtonData = AutoAlignType.Normal;
+            _autoAlignNormal.HelpContext = 2002;
+            _autoAlignNormal.ButtonStyle = ImmediateActionStyle.Multiline;
+            _autoAlignNormal.Enabled = true;
+            _autoAlignNormal.KeyState = SoftKeyStates.Armed;
+            _autoAlignNormal.Name = "_autoAlignNormal";
+            _autoAlignNormal.UserEnabled = false;
+            _autoAlignNormal.Visible = true;
+            _autoAlignNormal.SetMultilineLabels(SoftpanelResources.Normal);
+            _autoAlignNormal.SetMultilineSupplemental(SoftpanelResources.defaultWithParen);
+            _autoAlignNormal.ButtonData = AutoAlignType.Normal;
             this.Add(_autoAlignNormal);
 
             _autoAlignLight = SoftKeyInfoFactory.CreateInstance(_autoAlignLight);
-            ((ISoftKeyInfo)_autoAlignLight).HelpContext = 50041;
-            ((IImmediateActionSoftKeyInfo)_autoAlignLight).ButtonStyle = ImmediateActionStyle.Multiline;
-            ((ISoftKeyInfo)_autoAlignLight).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignLight).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignLight).Name = "_autoAlignLight";
-            ((ISoftKeyInfo)_autoAlignLight).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignLight).Visible = true;
-            ((ISoftKeyInfo)_autoAlignLight).SetMultilineLabels(SoftpanelResources.Light);
-            ((IOneOfNSelectionInfo)_autoAlignLight).ButtonData = AutoAlignType.QuickFreq;
+            _autoAlignLight.HelpContext = 50041;
+            _autoAlignLight.ButtonStyle = ImmediateActionStyle.Multiline;
+            _autoAlignLight.Enabled = true;
+            _autoAlignLight.KeyState = SoftKeyStates.Armed;
+            _autoAlignLight.Name = "_autoAlignLight";
+            _autoAlignLight.UserEnabled = false;
+            _autoAlignLight.Visible = true;
+            _autoAlignLight.SetMultilineLabels(SoftpanelResources.Light);
+            _autoAlignLight.ButtonData = AutoAlignType.QuickFreq;
             this.Add(_autoAlignLight);
 
             _autoAlignPartial = SoftKeyInfoFactory.CreateInstance(_autoAlignPartial);
-            ((ISoftKeyInfo)_autoAlignPartial).HelpContext = 2003;
-            ((IImmediateActionSoftKeyInfo)_autoAlignPartial).ButtonStyle = ImmediateActionStyle.Multiline;
-            ((ISoftKeyInfo)_autoAlignPartial).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignPartial).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignPartial).Name = "_autoAlignPartial";
-            ((ISoftKeyInfo)_autoAlignPartial).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignPartial).Visible = true;
-            ((ISoftKeyInfo)_autoAlignPartial).SetMultilineLabels(SoftpanelResources.Partial);           
-            ((ISoftKeyInfo)_autoAlignPartial).SetMultilineSupplemental(SoftpanelResources.RBWAndIQWithParen);
-            ((IOneOfNSelectionInfo)_autoAlignPartial).ButtonData = AutoAlignType.Partial;
+            _autoAlignPartial.HelpContext = 2003;
+            _autoAlignPartial.ButtonStyle = ImmediateActionStyle.Multiline;
+            _autoAlignPartial.Enabled = true;
+            _autoAlignPartial.KeyState = SoftKeyStates.Armed;
+            _autoAlignPartial.Name = "_autoAlignPartial";
+            _autoAlignPartial.UserEnabled = false;
+            _autoAlignPartial.Visible = true;
+            _autoAlignPartial.SetMultilineLabels(SoftpanelResources.Partial);           
+            _autoAlignPartial.SetMultilineSupplemental(SoftpanelResources.RBWAndIQWithParen);
+            _autoAlignPartial.ButtonData = AutoAlignType.Partial;
             this.Add(_autoAlignPartial);
 
             _autoAlignOff = SoftKeyInfoFactory.CreateInstance(_autoAlignOff);
-            ((ISoftKeyInfo)_autoAlignOff).HelpContext = 2004;
-            ((IImmediateActionSoftKeyInfo)_autoAlignOff).ButtonStyle = ImmediateActionStyle.Normal;
-            ((ISoftKeyInfo)_autoAlignOff).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignOff).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignOff).Name = "_autoAlignOff";
-            ((ISoftKeyInfo)_autoAlignOff).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignOff).Visible = true;
-            ((ISoftKeyInfo)_autoAlignOff).SetMultilineLabels(SoftpanelResources.Off);
-            ((IOneOfNSelectionInfo)_autoAlignOff).ButtonData = AutoAlignType.Off;
+            _autoAlignOff.HelpContext = 2004;
+            _autoAlignOff.ButtonStyle = ImmediateActionStyle.Normal;
+            _autoAlignOff.Enabled = true;
+            _autoAlignOff.KeyState = SoftKeyStates.Armed;
+            _autoAlignOff.Name = "_autoAlignOff";
+            _autoAlignOff.UserEnabled = false;
+            _autoAlignOff.Visible = true;
+            _autoAlignOff.SetMultilineLabels(SoftpanelResources.Off);
+            _autoAlignOff.ButtonData = AutoAlignType.Off;
             this.Add(_autoAlignOff);
 
             // The four keys form one exclusive group bound to "Auto Align Type". The key whose
@@ -107,14 +107,14 @@ namespace Agilent.SA.IACUI
             this.OneOfNInfoListCollection.Add(_autoAlignRfMode);
 
             _autoAlignAllButRF = SoftKeyInfoFactory.CreateInstance(_autoAlignAllButRF);
-            ((ISoftKeyInfo)_autoAlignAllButRF).HelpContext = 2005;
+            _autoAlignAllButRF.HelpContext = 2005;
             _autoAlignAllButRF.ButtonStyle = RotaryStyle.Simple;
-            ((ISoftKeyInfo)_autoAlignAllButRF).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignAllButRF).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignAllButRF).Name = "_autoAlignAllButRF";
-            ((ISoftKeyInfo)_autoAlignAllButRF).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignAllButRF).Visible = true;
-            ((ISoftKeyInfo)_autoAlignAllButRF).SetMultilineLabels(SoftpanelResources.AllButRF);
+            _autoAlignAllButRF.Enabled = true;
+            _autoAlignAllButRF.KeyState = SoftKeyStates.Armed;
+            _autoAlignAllButRF.Name = "_autoAlignAllButRF";
+            _autoAlignAllButRF.UserEnabled = false;
+            _autoAlignAllButRF.Visible = true;
+            _autoAlignAllButRF.SetMultilineLabels(SoftpanelResources.AllButRF);
             _autoAlignAllButRF.AddElement(SoftpanelResources.On, AutoAlignMode.On);
             _autoAlignAllButRF.AddElement(SoftpanelResources.Off, AutoAlignMode.Off);
             this.Add(_autoAlignAllButRF);
@@ -124,18 +124,18 @@ namespace Agilent.SA.IACUI
             _autoAlignAllButRF.SelectedEnumParameter = s["Auto Align Mode"] as IEnumParameter;
 
             _autoAlignAlert = SoftKeyInfoFactory.CreateInstance(_autoAlignAlert);
-            ((ISoftKeyInfo)_autoAlignAlert).HelpContext = 2006;
+            _autoAlignAlert.HelpContext = 2006;
             _autoAlignAlert.ButtonStyle = BranchStyle.MultilineIndirect;
-            ((ISoftKeyInfo)_autoAlignAlert).Enabled = true;
-            ((ISoftKeyInfo)_autoAlignAlert).KeyState = SoftKeyStates.Armed;
-            ((ISoftKeyInfo)_autoAlignAlert).Name = "_autoAlignAlert";
-            ((ISoftKeyInfo)_autoAlignAlert).UserEnabled = false;
-            ((ISoftKeyInfo)_autoAlignAlert).Visible = true;
-            ((ISoftKeyInfo)_autoAlignAlert).SetMultilineLabels(SoftpanelResources.Alert);
+            _autoAlignAlert.Enabled = true;
+            _autoAlignAlert.KeyState = SoftKeyStates.Armed;
+            _autoAlignAlert.Name = "_autoAlignAlert";
+            _autoAlignAlert.UserEnabled = false;
+            _autoAlignAlert.Visible = true;
+            _autoAlignAlert.SetMultilineLabels(SoftpanelResources.Alert);
             // Placeholder text until UpdateAlertMode replaces it with the text for the live alert
             // mode.
             _autoAlignAlert.IndirectText = SoftpanelResources.TimeTempWithBrackets;
-            ((IBranchInfo)_autoAlignAlert).BranchContext = new SoftPanelActivationInfo(typeof(AlignAlertPanelInfo));
+            _autoAlignAlert.BranchContext = new SoftPanelActivationInfo(typeof(AlignAlertPanelInfo));
             this.Add(_autoAlignAlert);
 
             _alertMode = s["Alert Mode"] as IEnumParameter;
@@ -202,7 +202,7 @@ namespace Agilent.SA.IACUI
             }
             // The branch key's control may not exist yet. In that case only the info-level
             // IndirectText set in Initialize is shown, and the next activation refreshes it.
-            BranchButton btn = ((ISoftKeyInfo)_autoAlignAlert).SoftKey as BranchButton;
+            BranchButton btn = _autoAlignAlert.SoftKey as BranchButton;
             if (btn != null)
                 btn.IndirectText = r;
         }
