@@ -38,7 +38,7 @@ namespace Agilent.SA.IACUI
         {
             this.Title = SoftpanelResources.AutoAlignTitle;
             this.Name = "AutoAlignPanelInfo";
-            this.HelpContext = 2001;
+            this.HelpContext = (int)SoftpanelHelpId.SPnet_AutoAlign;
 
             _autoAlignNormal = SoftKeyInfoFactory.CreateInstance(_autoAlignNormal);
             _autoAlignNormal.HelpContext = 2002;
@@ -93,18 +93,18 @@ namespace Agilent.SA.IACUI
             // The four keys form one exclusive group bound to "Auto Align Type". The key whose
             // ButtonData equals the parameter value is shown selected. Every AutoAlignType the
             // parameter can take needs a key here, or nothing is selected.
-            OneOfNInfoList _autoAlignRfMode = new OneOfNInfoList(_autoAlignNormal,
+            OneOfNInfoList autoAlignTypeList = new OneOfNInfoList(_autoAlignNormal,
                 _autoAlignPartial,
                 _autoAlignLight,
                 _autoAlignOff);
 
-            ISystemDataService s = InstrumentServiceProvider.GetService<ISystemDataService>();
+            ISystemDataService systemDataService = InstrumentServiceProvider.GetService<ISystemDataService>();
             // The "as" cast yields null if the entry is missing or is not an enum parameter, and
             // the group is then left unbound.
-            IEnumParameter autoAlignTypeParam = s["Auto Align Type"] as IEnumParameter;
-            _autoAlignRfMode.BindParameter = autoAlignTypeParam;
+            IEnumParameter autoAlignTypeParam = systemDataService["Auto Align Type"] as IEnumParameter;
+            autoAlignTypeList.BindParameter = autoAlignTypeParam;
 
-            this.OneOfNInfoListCollection.Add(_autoAlignRfMode);
+            this.OneOfNInfoListCollection.Add(autoAlignTypeList);
 
             _autoAlignAllButRF = SoftKeyInfoFactory.CreateInstance(_autoAlignAllButRF);
             _autoAlignAllButRF.HelpContext = 2005;
@@ -121,7 +121,7 @@ namespace Agilent.SA.IACUI
 
             // The rotary's On/Off elements map to AutoAlignMode values of "Auto Align Mode", so
             // the element order set above is the display order.
-            _autoAlignAllButRF.SelectedEnumParameter = s["Auto Align Mode"] as IEnumParameter;
+            _autoAlignAllButRF.SelectedEnumParameter = systemDataService["Auto Align Mode"] as IEnumParameter;
 
             _autoAlignAlert = SoftKeyInfoFactory.CreateInstance(_autoAlignAlert);
             _autoAlignAlert.HelpContext = 2006;
@@ -138,7 +138,7 @@ namespace Agilent.SA.IACUI
             _autoAlignAlert.BranchContext = new SoftPanelActivationInfo(typeof(AlignAlertPanelInfo));
             this.Add(_autoAlignAlert);
 
-            _alertMode = s["Alert Mode"] as IEnumParameter;
+            _alertMode = systemDataService["Alert Mode"] as IEnumParameter;
             // Re-reads the alert mode each time the panel becomes active, covering changes made
             // while it was disconnected.
             ActiveContext = OnActiveContext;
@@ -182,29 +182,29 @@ namespace Agilent.SA.IACUI
 
         private void UpdateAlertMode(AlignAlertMode amode)
         {
-            // An AlignAlertMode value not listed below leaves r empty, which clears the bracketed
+            // An AlignAlertMode value not listed below leaves alertText empty, which clears the bracketed
             // text on the key.
-            string r = "";
+            string alertText = "";
             switch (amode)
             {
                 case AlignAlertMode.TimeTemp:
-                    r = SoftpanelResources.TimeTempWithBrackets;
+                    alertText = SoftpanelResources.TimeTempWithBrackets;
                     break;
                 case AlignAlertMode.TwentyFour:
-                    r = SoftpanelResources.TwentyFourHoursWithBrackets;
+                    alertText = SoftpanelResources.TwentyFourHoursWithBrackets;
                     break;
                 case AlignAlertMode.SevenDays:
-                    r = SoftpanelResources.SevenDaysWithBrackets;
+                    alertText = SoftpanelResources.SevenDaysWithBrackets;
                     break;
                 case AlignAlertMode.None:
-                    r = SoftpanelResources.NoneWithBrackets;
+                    alertText = SoftpanelResources.NoneWithBrackets;
                     break;
             }
             // The branch key's control may not exist yet. In that case only the info-level
             // IndirectText set in Initialize is shown, and the next activation refreshes it.
             BranchButton btn = _autoAlignAlert.SoftKey as BranchButton;
             if (btn != null)
-                btn.IndirectText = r;
+                btn.IndirectText = alertText;
         }
 
         void OnActiveContext(object sender, EventArgs e)
