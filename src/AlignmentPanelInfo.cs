@@ -96,7 +96,7 @@ namespace Agilent.SA.IACUI
 			System.Collections.Hashtable platformDatabase = IoUtils.SystemPlatformDatabase;
 
 			//AutoAlign
-			_autoAlign = (IBranchSoftKeyInfo) SoftKeyInfoFactory.CreateInstance(_autoAlign);
+			_autoAlign = SoftKeyInfoFactory.CreateInstance(_autoAlign);
 			_autoAlign.ButtonStyle = BranchStyle.Indirect;
 			_autoAlign.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.AutoAlign);
 			// Placeholder shown until UpdateAlign writes the live state when events connect.
@@ -117,7 +117,7 @@ namespace Agilent.SA.IACUI
 			string modelNum = licHandler.GetModelNumber();
 
 			//AlignNow
-			_alignNow = (IBranchSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_alignNow);
+			_alignNow = SoftKeyInfoFactory.CreateInstance(_alignNow);
 			_alignNow.ButtonStyle = BranchStyle.NoIndiciator;
 			_alignNow.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.AlignNow);
 			_alignNow.Enabled = true;
@@ -140,7 +140,7 @@ namespace Agilent.SA.IACUI
 			Add(_alignNow);
 
 			//ShowAlignStatistics
-			_showAlignStat = (IBranchSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_showAlignStat);
+			_showAlignStat = SoftKeyInfoFactory.CreateInstance(_showAlignStat);
 			_showAlignStat.ButtonStyle = BranchStyle.Indicator;
 			_showAlignStat.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.ShowAlignmentStatistics);
 			_showAlignStat.Enabled = true;
@@ -155,7 +155,7 @@ namespace Agilent.SA.IACUI
 			Add(_showAlignStat);
 
 			//RestoreAlignDefaults
-			_restoreAlignDefaults = (IAlertGreenSoftKeyInfo) SoftKeyInfoFactory.CreateInstance(_restoreAlignDefaults);
+			_restoreAlignDefaults = SoftKeyInfoFactory.CreateInstance(_restoreAlignDefaults);
 			_restoreAlignDefaults.ButtonStyle = GreenButtonStyle.Alert;
 			_restoreAlignDefaults.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.RestoreAlignDefaults);
 			_restoreAlignDefaults.Enabled = true;
@@ -174,7 +174,7 @@ namespace Agilent.SA.IACUI
 			Add(_restoreAlignDefaults);
 
 			//BackupRestoreAlignData
-			_backupRestoreAlignData = (IImmediateActionSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_backupRestoreAlignData);
+			_backupRestoreAlignData = SoftKeyInfoFactory.CreateInstance(_backupRestoreAlignData);
 			_backupRestoreAlignData.ButtonStyle = ImmediateActionStyle.Indicator;
 			_backupRestoreAlignData.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.BackupOrRestoreAlignData);
 			_backupRestoreAlignData.Enabled = true;
@@ -199,7 +199,7 @@ namespace Agilent.SA.IACUI
 								   || isCanInstallNF2 || isTDSLicensed;
 
 			//Advanced
-			_advanced = (IBranchSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_advanced);
+			_advanced = SoftKeyInfoFactory.CreateInstance(_advanced);
 			_advanced.ButtonStyle = BranchStyle.NoIndiciator;
 			_advanced.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.Advanced);
 			_advanced.Enabled = true;
@@ -216,7 +216,7 @@ namespace Agilent.SA.IACUI
 				(bool)platformDatabase["TimeBaseDACAvailable"] : false;
 			var isRfPreselAvailable = IoUtils.PreselectorAvailable();
 
-			_timebaseDAC = (IBranchSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_timebaseDAC);
+			_timebaseDAC = SoftKeyInfoFactory.CreateInstance(_timebaseDAC);
 			_timebaseDAC.ButtonStyle = BranchStyle.Indirect;
 			_timebaseDAC.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.TimebaseDAC);
 			_timebaseDAC.IndirectText = "[Calibrated]";
@@ -230,7 +230,7 @@ namespace Agilent.SA.IACUI
 			_timebaseDAC.HelpContext = (int)SoftpanelHelpId.SPnet_TimebaseDAC;
 
 			// RF Preselector
-			_rfPreselAlign = (IBranchSoftKeyInfo)SoftKeyInfoFactory.CreateInstance(_rfPreselAlign);
+			_rfPreselAlign = SoftKeyInfoFactory.CreateInstance(_rfPreselAlign);
 			_rfPreselAlign.ButtonStyle = BranchStyle.NoIndiciator;
 			_rfPreselAlign.SetMultilineLabels(Agilent.SA.Application.ResourceCatalog.SoftpanelResources.RFPreselector);
 			_rfPreselAlign.BranchContext = new SoftPanelActivationInfo(typeof(RfPreselectorAlignPanelInfo));
