@@ -109,11 +109,11 @@ namespace Agilent.SA.IACUI
 		private void UpdateSourceAlignUser(AlignSourceUserType amode)
 		{
 			// Any value other than the two listed clears the bracketed text.
-			string str = "";
+			string userTypeText = "";
 			switch (amode)
 			{
-				case AlignSourceUserType.FrequencyRange: str = "[Freq Range]"; break;
-				case AlignSourceUserType.FrequencySequence: str = "[Freq Seq]"; break;
+				case AlignSourceUserType.FrequencyRange: userTypeText = "[Freq Range]"; break;
+				case AlignSourceUserType.FrequencySequence: userTypeText = "[Freq Seq]"; break;
 			}
 
 			// The soft key may not exist yet or may not be a BranchButton; in either case the
@@ -121,7 +121,7 @@ namespace Agilent.SA.IACUI
 			BranchButton branchButton = _userButton.SoftKey as BranchButton;
 			if (branchButton != null)
 			{
-				branchButton.IndirectText = str; ;
+				branchButton.IndirectText = userTypeText;
 			}
 		}
 
