@@ -129,7 +129,8 @@ namespace Agilent.SA.IACUI
 
             ISystemDataService sysData = 
                 (ISystemDataService)InstrumentServiceProvider.GetService(typeof(ISystemDataService));
-            sysData.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
+            Hashtable platformDatabase =
+                sysData.DataDictionary.SafeGet<Hashtable>("PlatformDatabase");
         }
         /// <summary>
         /// Re-enables the RF preselector key, for example as the follow-on action after a full
