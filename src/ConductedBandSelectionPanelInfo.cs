@@ -50,7 +50,7 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            ResourceManager RM = new ResourceManager(typeof(ConductedBandSelectionPanelInfo));
+            new ResourceManager(typeof(ConductedBandSelectionPanelInfo));
 
             // SoftPanelInfo Properties
             this.Title = "Conducted";
