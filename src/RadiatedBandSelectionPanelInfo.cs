@@ -66,7 +66,7 @@ namespace Agilent.SA.IACUI
         private void Initialize ()
 
         {
-            System.Resources.ResourceManager r_Mgr = new System.Resources.ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
+            new System.Resources.ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
 
             this.Title = "Radiated Band";
             // The panel name is taken from the type, so it follows any rename of the class.
