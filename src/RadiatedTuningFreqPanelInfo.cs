@@ -40,7 +40,7 @@ namespace Agilent.SA.IACUI {
         /// </summary>
         void Initialize() {
             //Establishes resource file for framework functionality
-            ResourceManager res = new ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
+            new ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
             Title = "Radiated";
 
             Name = typeof(RadiatedTuningFreqPanelInfo).Name;
