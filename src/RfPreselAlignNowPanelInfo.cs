@@ -41,7 +41,7 @@ namespace Agilent.SA.IACUI
         private void Initialize()
         {
             // The ResourceManager created here is not used; every label below is a literal string.
-            ResourceManager res = new ResourceManager(typeof(RfPreselAlignNowPanelInfo));
+            new ResourceManager(typeof(RfPreselAlignNowPanelInfo));
             Title = "Align Now";
             Name = typeof(RfPreselAlignNowPanelInfo).Name;
             HelpContext = 3695;
