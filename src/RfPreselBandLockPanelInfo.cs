@@ -85,7 +85,7 @@ namespace Agilent.SA.IACUI
         {
 
             //Establishes resource file for framework functionality
-            ResourceManager res = new ResourceManager(typeof(RfPreselBandLockPanelInfo));
+            new ResourceManager(typeof(RfPreselBandLockPanelInfo));
 
             Title = "Band Lock";
             Name = typeof(RfPreselBandLockPanelInfo).Name;
