@@ -64,7 +64,7 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            System.Resources.ResourceManager rm = new System.Resources.ResourceManager(typeof(RfPreselCharacterizePanelInfo));
+            new System.Resources.ResourceManager(typeof(RfPreselCharacterizePanelInfo));
 
             Title = "Characterize";
             Name = typeof(RfPreselCharacterizePanelInfo).Name;
