@@ -47,7 +47,7 @@ namespace Agilent.SA.IACUI
         #region private methods
         private void Initialize()
         {
-            ResourceManager resource = new ResourceManager(typeof(RfPreselRecurrencePanelInfo));
+            new ResourceManager(typeof(RfPreselRecurrencePanelInfo));
 
             this.Title = "Recurrence";
             this.Name = typeof(RfPreselRecurrencePanelInfo).Name;
