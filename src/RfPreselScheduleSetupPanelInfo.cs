@@ -50,7 +50,7 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            var resources = new ResourceManager(typeof(RfPreselScheduleSetupPanelInfo));
+            new ResourceManager(typeof(RfPreselScheduleSetupPanelInfo));
             Title = @"Schedule Setup";
             Name = typeof(RfPreselScheduleSetupPanelInfo).Name;
             HelpContext = 3677;
