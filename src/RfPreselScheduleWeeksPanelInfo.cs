@@ -37,7 +37,7 @@ namespace Agilent.SA.IACUI
         }
         private void Initialize()
         {
-   			var resourceManager = new ResourceManager(typeof(RfPreselScheduleWeeksPanelInfo));
+   			new ResourceManager(typeof(RfPreselScheduleWeeksPanelInfo));
             Title = @"Weeks";
             Name = typeof(RfPreselScheduleWeeksPanelInfo).Name;
             HelpContext = -1;
