@@ -42,7 +42,7 @@ namespace Agilent.SA.IACUI
 
         void Initialize()
         {
-            System.Resources.ResourceManager resourceManager = new System.Resources.ResourceManager(typeof(ThroughBandSelectionPanelInfo));
+            new System.Resources.ResourceManager(typeof(ThroughBandSelectionPanelInfo));
             this.Title = "Through";
 
             this.Name = typeof(ThroughBandSelectionPanelInfo).Name;
