@@ -88,7 +88,7 @@ namespace Agilent.SA.IACUI
         /// </summary>
         private void OnClickEvent(object sender, EventArgs e)
         {
-            ((AppCommon.SoftPanel)this.SoftPanel).CurrentActiveFunction = null;
+            this.SoftPanel.CurrentActiveFunction = null;
             Previous();
         }
     }
