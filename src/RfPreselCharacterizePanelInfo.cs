@@ -227,7 +227,7 @@ namespace Agilent.SA.IACUI
             {
                 // The "Filter Characterize" entry must hold an HppCclUtil.Delegate. Otherwise the
                 // cast throws on the pool thread, where no caller catches it.
-                HppCclUtil.Delegate selectedFilter = (HppCclUtil.Delegate)(object)this.m_data["Filter Characterize"];
+                HppCclUtil.Delegate selectedFilter = (HppCclUtil.Delegate)this.m_data["Filter Characterize"];
                 // The delegate itself picks up the band to work on, from the "Rf Presel Tuning
                 // Band" parameter, set here under the lock so a later key cannot change it mid-run.
                 m_filterTuneType.Value = obj;
