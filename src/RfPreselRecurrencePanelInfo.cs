@@ -98,7 +98,7 @@ namespace Agilent.SA.IACUI
             // The list makes the three keys mutually exclusive, and its binding keeps the
             // selection in step with _recurrence.
             OneOfNInfoList list = new OneOfNInfoList(new IOneOfNSelectionInfo[] { _DailyInfo, _WeeksInfo, _RecurrOffInfo});
-            list.BindParameter = (IParameter)_recurrence;
+            list.BindParameter = _recurrence;
             OneOfNInfoListCollection.Add(list);
         }
 
