@@ -216,9 +216,9 @@ namespace Agilent.SA.IACUI
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. obj is the band that the pressed key queued.
+        /// Runs on a thread-pool thread. tunedBand is the band that the pressed key queued.
         /// </summary>
-        private void CallImmediateActionDelegate(object obj)
+        private void CallImmediateActionDelegate(object tunedBand)
         {
             // Holding the alignment service's StateLock for the whole call keeps characterization
             // from interleaving with other code that takes the same lock. The method blocks until
@@ -230,7 +230,7 @@ namespace Agilent.SA.IACUI
                 HppCclUtil.Delegate selectedFilter = (HppCclUtil.Delegate)this.m_data["Filter Characterize"];
                 // The delegate itself picks up the band to work on, from the "Rf Presel Tuning
                 // Band" parameter, set here under the lock so a later key cannot change it mid-run.
-                m_filterTuneType.Value = obj;
+                m_filterTuneType.Value = tunedBand;
                 selectedFilter();
             }
         }
