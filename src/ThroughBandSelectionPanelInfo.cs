@@ -116,13 +116,13 @@ namespace Agilent.SA.IACUI
             _ThroughBandSelection4Info.Click += new EventHandler(OnBandSelectionClick);
 
             // create a new instance of the One of N InfoList
-            OneOfNInfoList rfPreselCalibratorRadioInfoList = new OneOfNInfoList(_ThroughBandSelection1Info, _ThroughBandSelection2Info, _ThroughBandSelection3Info, _ThroughBandSelection4Info);
+            OneOfNInfoList throughBandRadioInfoList = new OneOfNInfoList(_ThroughBandSelection1Info, _ThroughBandSelection2Info, _ThroughBandSelection3Info, _ThroughBandSelection4Info);
 
             // this is how we define the state of the button - here it is small Radio button
-            rfPreselCalibratorRadioInfoList.BindParameter = _ThroughBandLock;
+            throughBandRadioInfoList.BindParameter = _ThroughBandLock;
             // The list has to be registered here, or the keys get no radio state from the bound
             // parameter.
-            OneOfNInfoListCollection.Add(rfPreselCalibratorRadioInfoList);
+            OneOfNInfoListCollection.Add(throughBandRadioInfoList);
         }
 
         /// <summary>
