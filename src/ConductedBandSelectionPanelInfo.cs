@@ -50,8 +50,6 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            new ResourceManager(typeof(ConductedBandSelectionPanelInfo));
-
             // SoftPanelInfo Properties
             this.Title = "Conducted";
             this.Name = typeof(ConductedBandSelectionPanelInfo).Name;

@@ -66,8 +66,6 @@ namespace Agilent.SA.IACUI
         private void Initialize ()
 
         {
-            new System.Resources.ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
-
             this.Title = "Radiated Band";
             // The panel name is taken from the type, so it follows any rename of the class.
             this.Name = typeof(RadiatedBandSelectionPanelInfo).Name;

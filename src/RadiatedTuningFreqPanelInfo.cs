@@ -39,8 +39,6 @@ namespace Agilent.SA.IACUI {
         /// Called from the constructor, this configures the panel and its softkeys.
         /// </summary>
         void Initialize() {
-            //Establishes resource file for framework functionality
-            new ResourceManager(typeof(RadiatedTuningFreqPanelInfo));
             Title = "Radiated";
 
             Name = typeof(RadiatedTuningFreqPanelInfo).Name;

@@ -40,8 +40,6 @@ namespace Agilent.SA.IACUI
         /// </summary>
         private void Initialize()
         {
-            // The ResourceManager created here is not used; every label below is a literal string.
-            new ResourceManager(typeof(RfPreselAlignNowPanelInfo));
             Title = "Align Now";
             Name = typeof(RfPreselAlignNowPanelInfo).Name;
             HelpContext = 3695;

@@ -84,9 +84,6 @@ namespace Agilent.SA.IACUI
         private void Initialize()
         {
 
-            //Establishes resource file for framework functionality
-            new ResourceManager(typeof(RfPreselBandLockPanelInfo));
-
             Title = "Band Lock";
             Name = typeof(RfPreselBandLockPanelInfo).Name;
             HelpContext = 3687;

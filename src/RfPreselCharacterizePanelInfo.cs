@@ -64,8 +64,6 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            new System.Resources.ResourceManager(typeof(RfPreselCharacterizePanelInfo));
-
             Title = "Characterize";
             Name = typeof(RfPreselCharacterizePanelInfo).Name;
             HelpContext = 3690;

@@ -47,8 +47,6 @@ namespace Agilent.SA.IACUI
         #region private methods
         private void Initialize()
         {
-            new ResourceManager(typeof(RfPreselRecurrencePanelInfo));
-
             this.Title = "Recurrence";
             this.Name = typeof(RfPreselRecurrencePanelInfo).Name;
             this.HelpContext = (int)HelpContextIDs.rfPreselRecurrencePanelInfo;

@@ -50,7 +50,6 @@ namespace Agilent.SA.IACUI
 
         private void Initialize()
         {
-            new ResourceManager(typeof(RfPreselScheduleSetupPanelInfo));
             Title = @"Schedule Setup";
             Name = typeof(RfPreselScheduleSetupPanelInfo).Name;
             HelpContext = 3677;

@@ -37,7 +37,6 @@ namespace Agilent.SA.IACUI
         }
         private void Initialize()
         {
-   			new ResourceManager(typeof(RfPreselScheduleWeeksPanelInfo));
             Title = @"Weeks";
             Name = typeof(RfPreselScheduleWeeksPanelInfo).Name;
             HelpContext = -1;

@@ -42,7 +42,6 @@ namespace Agilent.SA.IACUI
 
         void Initialize()
         {
-            new System.Resources.ResourceManager(typeof(ThroughBandSelectionPanelInfo));
             this.Title = "Through";
 
             this.Name = typeof(ThroughBandSelectionPanelInfo).Name;
