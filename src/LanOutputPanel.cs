@@ -164,7 +164,7 @@ namespace Agilent.SA.IACUI
 				IStringParameter parm = keyedParm.GetKeyedParameter(element) as IStringParameter;
 				// The updater keeps SupplementalText2 in step with the source after it changes;
 				// the next line fills it in once, at build time.
-				StringUpdater sp = new StringUpdater(aButton, parm, UpdateSupplemental2, true);
+				new StringUpdater(aButton, parm, UpdateSupplemental2, true);
 				aButton.SupplementalText2 = UpdateSupplemental2(parm);
 			}
 		}
