@@ -151,7 +151,7 @@ namespace Agilent.SA.IACUI
 		private void OnEnabledStateSelected(object sender, EventArgs e)
 		{
 			SoftKey s = sender as SoftKey;
-			foreach (SoftKey k in (ArrayList) _enabledStates)
+			foreach (SoftKey k in _enabledStates)
 			{
 				if (k == s)
 				{
