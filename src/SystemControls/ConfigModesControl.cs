@@ -629,7 +629,7 @@ namespace Agilent.SA.IACUI.SystemControls
         private void _appListViewEx_ItemCheck(object sender, ItemCheckEventArgs e)
         {
             // PopulateListView and OnPowerOnModeChanged set Checked directly. Skipping here lets
-            // them clear and reset the power-on item without the revert above.
+            // them clear and reset the power-on item without the revert below.
             if (_isPopulatingListView)
             {
                 return;
