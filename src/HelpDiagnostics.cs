@@ -390,87 +390,87 @@ namespace Agilent.SA.IACUI
 		public Agilent.SA.Web.SoftKeyVariants SoftKeyType(int position)
 		{
 			SoftKey softKey = GetKey(position);
-			Agilent.SA.Web.SoftKeyVariants ca = Agilent.SA.Web.SoftKeyVariants.Unknown;
+			Agilent.SA.Web.SoftKeyVariants keyType = Agilent.SA.Web.SoftKeyVariants.Unknown;
 			if (softKey != null)
 			{   
 				if (softKey is ActiveOneOfNSelectionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.ActiveOneOfNSelectionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.ActiveOneOfNSelectionButton;
 				}
 				else if (softKey is ActiveFunctionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.ActiveFunctionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.ActiveFunctionButton;
 				}
 				else if (softKey is AlertGreenButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.AlertGreenButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.AlertGreenButton;
 				}
                 else if (softKey is GreenButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.GreenButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.GreenButton;
 				}
 				else if (softKey is AlertImmediateActionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.AlertImmediateActionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.AlertImmediateActionButton;
 				}
 				else if (softKey is AutoButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.AutoButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.AutoButton;
 				}
 				else if (softKey is ImmediateActionButtonWithImage)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.ImmediateActionButtonWithImage;
+					keyType = Agilent.SA.Web.SoftKeyVariants.ImmediateActionButtonWithImage;
 				}
 				else if (softKey is MoreButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.MoreButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.MoreButton;
 				}
 				else if (softKey is OneOfNSelectionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.OneOfNSelectionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.OneOfNSelectionButton;
 				}
 				else if (softKey is ImmediateActionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.ImmediateActionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.ImmediateActionButton;
 				}
 				else if (softKey is AlertOneOfNSelectionButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.AlertOneOfNSelectionButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.AlertOneOfNSelectionButton;
 				}
 				else if (softKey is AutoOneOfNButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.AutoOneOfNButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.AutoOneOfNButton;
 				}
 				else if (softKey is BinaryRotaryButton)
 				{
-					ca = Agilent.SA.Web.SoftKeyVariants.BinaryRotaryButton;
+					keyType = Agilent.SA.Web.SoftKeyVariants.BinaryRotaryButton;
 				}
                 else if (softKey is OneOfNFanoutButton)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.OneOfNFanoutButton;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.OneOfNFanoutButton;
                 }
                 else if (softKey is OneOfNBranchButton)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.OneOfNBranchButton;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.OneOfNBranchButton;
                 }
                 else if (softKey is OneOfNSelectionBranchButton)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.OneOfNSelectionBranchButton;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.OneOfNSelectionBranchButton;
                 }
                 else if (softKey is BranchButton)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.BranchButton;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.BranchButton;
                 }
                 else if (softKey is BranchButtonIndirect)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.BranchButtonIndirect;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.BranchButtonIndirect;
                 }
                 else if (softKey is RotaryButton)
                 {
-                    ca = Agilent.SA.Web.SoftKeyVariants.RotaryButton;
+                    keyType = Agilent.SA.Web.SoftKeyVariants.RotaryButton;
                 }
 			}
-			return ca;
+			return keyType;
 		}
 
 		public int KeyHelpIdByPosition(int position)
