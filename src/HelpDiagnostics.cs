@@ -519,46 +519,46 @@ namespace Agilent.SA.IACUI
                 // The same current view is cast to two interfaces. Escape, Single, Continuous,
                 // QuickSave and Preset help ids come from the application view. Auto comes from
                 // the active measurement view.
-                IApplicationViewHelpContext appView1 = _mainForm.CurrentAppView as IApplicationViewHelpContext;
+                IApplicationViewHelpContext appViewHelp = _mainForm.CurrentAppView as IApplicationViewHelpContext;
                 IApplicationView appView = _mainForm.CurrentAppView as IApplicationView;
-                IMeasurementViewHelpContext measurementView1 = appView?.ActiveMeasurementView as IMeasurementViewHelpContext;
+                IMeasurementViewHelpContext measurementViewHelp = appView?.ActiveMeasurementView as IMeasurementViewHelpContext;
                 switch(keyEntry)
                 {
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.AutoKey:
-                        if (measurementView1 != null)
+                        if (measurementViewHelp != null)
                         {
-                            hKeyhelpID = measurementView1.AutoCoupleHelpContext;
+                            hKeyhelpID = measurementViewHelp.AutoCoupleHelpContext;
                         }
                         break;
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.EscapeKey:
-                        if (appView1 != null)
+                        if (appViewHelp != null)
                         {
-                            hKeyhelpID = appView1.RestartHelpContext;
+                            hKeyhelpID = appViewHelp.RestartHelpContext;
                         }
                         break;
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.SingleKey:
-                        if (appView1 != null)
+                        if (appViewHelp != null)
                         {
-                            hKeyhelpID = appView1.SingleHelpContext;
+                            hKeyhelpID = appViewHelp.SingleHelpContext;
                         }
                         break;
 
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.ContinuousKey:
-                        if (appView1 != null)
+                        if (appViewHelp != null)
                         {
-                            hKeyhelpID = appView1.ContinuousHelpContext;
+                            hKeyhelpID = appViewHelp.ContinuousHelpContext;
                         }
                         break;
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.QuickSaveKey:
-                        if (appView1 != null)
+                        if (appViewHelp != null)
                         {
-                            hKeyhelpID = appView1.QuickSaveHelpContext;
+                            hKeyhelpID = appViewHelp.QuickSaveHelpContext;
                         }
                         break;
                     case Agilent.SA.Web.HardKeysWithoutSoftPanels.PresetKey:
-                        if (appView1 != null)
+                        if (appViewHelp != null)
                         {
-                            hKeyhelpID = appView1.ModePresetHelpContext;
+                            hKeyhelpID = appViewHelp.ModePresetHelpContext;
                         }
                         break;
                     default:
