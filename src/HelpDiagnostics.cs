@@ -584,7 +584,6 @@ namespace Agilent.SA.IACUI
         }
         public StringCollection KeyScpiCommand(int position)
         {
-            string commandString = string.Empty;
             SoftKey key = GetKey(position);
             return GetCommands(key);
 		}
@@ -715,7 +714,6 @@ namespace Agilent.SA.IACUI
 
 		public StringCollection KeyScpiQuery(int position)
         {
-            StringCollection queriesStrings = new StringCollection();
             SoftKey key = GetKey(position);
             return GetQueries(key);
         }
