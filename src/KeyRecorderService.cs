@@ -51,7 +51,7 @@ namespace Agilent.SA.IACUI
                         {
                             // CreateDirectory does nothing if the directory exists. The check only
                             // skips the call.
-                            DirectoryInfo di = Directory.CreateDirectory(curDir);
+                            Directory.CreateDirectory(curDir);
                         }
 
                         // These match the field defaults. The recorder stays off until
