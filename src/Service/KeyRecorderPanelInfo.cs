@@ -67,7 +67,7 @@ namespace Agilent.SA.IACUI.Service
             this.Add(_keyRecorderBtn);
             this.Add(_showKeyHistoryBtn);
 
-            ISystemDataService systemData = InstrumentServiceProvider.GetService<ISystemDataService>() as ISystemDataService;
+            ISystemDataService systemData = InstrumentServiceProvider.GetService<ISystemDataService>();
             if (systemData != null)
             {
 
@@ -78,7 +78,7 @@ namespace Agilent.SA.IACUI.Service
                 _keyRecorderBtn.AddElement("On", "Off");
             }
 
-            IKeyRecorderService kr = (IKeyRecorderService)InstrumentServiceProvider.GetService<IKeyRecorderService>();
+            IKeyRecorderService kr = InstrumentServiceProvider.GetService<IKeyRecorderService>();
 
             // Without a recorder service both keys stay visible but disabled.
             if (kr == null)
