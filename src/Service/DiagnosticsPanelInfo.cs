@@ -110,7 +110,7 @@ namespace Agilent.SA.IACUI.Service
         /// </summary>
         void onQuickTestChanged(object sender, EventArgs e)
         {
-            ControlsHelper.SafeBeginInvoke((Control)ParentControl, new MethodInvoker(delegate()
+            ControlsHelper.SafeBeginInvoke(ParentControl, new MethodInvoker(delegate()
             {
                 if (Keysight.SA.InstConfInterfaces.ProductNames.ProductFamilyHasAttribute((Keysight.SA.InstConfInterfaces.ProductFamilies)LicenseUtil.InstrumentProductFamily, Keysight.SA.InstConfInterfaces.XFamilyMarket.BPCX) && System.IO.File.Exists(QUICK_TEST_FILEPATH))
                 {
@@ -313,7 +313,7 @@ namespace Agilent.SA.IACUI.Service
             bool mpaCableTestAvailable = (bool)IoUtils.SystemPlatformDatabase["MPAdapterCablesTestAvailable"];
             // The parameter event may arrive off the UI thread, so the key update is posted to the
             // UI thread.
-            ControlsHelper.SafeBeginInvoke((Control)ParentControl, new MethodInvoker(delegate()
+            ControlsHelper.SafeBeginInvoke(ParentControl, new MethodInvoker(delegate()
             {
                 // The key is shown only when the adapter is ready and the platform says the cable
                 // test exists.
