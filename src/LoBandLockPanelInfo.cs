@@ -185,10 +185,10 @@ namespace Agilent.SA.IACUI
                     OneOfNSelectionButton btn = button.SoftKey as OneOfNSelectionButton;
                     if (!_enableFlag)
                     {
-                        ((OneOfNSelectionButton)btn).Enabled = false;
+                        btn.Enabled = false;
                         continue;
                     }
-                    ((OneOfNSelectionButton)btn).Enabled = true;
+                    btn.Enabled = true;
                     // Every key's ButtonData is an int in the range -1 to 4, so this cast holds
                     // for all entries of _selections.
                     int bandButtonVal = (int)btn.ButtonData;
@@ -196,9 +196,9 @@ namespace Agilent.SA.IACUI
                     // Exactly one key becomes Active, the one whose band equals the parameter; if
                     // none match, all stay Normal.
                     if (bandButtonVal != bandVal)
-                        ((OneOfNSelectionButton)btn).KeyState = SoftKeyStates.Normal;
+                        btn.KeyState = SoftKeyStates.Normal;
                     else
-                        ((OneOfNSelectionButton)btn).KeyState = SoftKeyStates.Active;
+                        btn.KeyState = SoftKeyStates.Active;
                 }
             }
         }
