@@ -154,10 +154,10 @@ namespace Agilent.SA.IACUI
                 var app = _iac.CurrentApplication as IApplication;
                 if (app != null)
                 {
-                    IIntParameter sa_mode = (app.CurrentMeasurement as IDataContainer).DataDictionary["Bandlock"] as IIntParameter;
+                    IIntParameter bandLockParam = (app.CurrentMeasurement as IDataContainer).DataDictionary["Bandlock"] as IIntParameter;
                     // A missing "Bandlock" parameter or a value of -1 means the measurement has no
                     // bandlock support, so all keys are disabled.
-                    if (sa_mode == null || sa_mode.Value == -1)
+                    if (bandLockParam == null || bandLockParam.Value == -1)
                     {
                         _enableFlag = false;
                     }
