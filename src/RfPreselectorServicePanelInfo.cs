@@ -52,7 +52,7 @@ namespace Agilent.SA.IACUI
         #region private methods
         private void Initialize()
         {
-            ResourceManager resource = new ResourceManager(typeof(RfPreselectorServicePanelInfo));
+            new ResourceManager(typeof(RfPreselectorServicePanelInfo));
 
             this.Title      = "RF Preselector";
             this.Name       = typeof(RfPreselectorServicePanelInfo).Name;
