@@ -101,7 +101,7 @@ namespace Agilent.SA.IACUI.Service
             // Contains is checked first, and && short-circuits. A platform without this entry gets
             // a hidden key instead of a failing lookup. The same pattern guards every platform
             // flag below.
-            _timeBase.Visible = (bool)IoUtils.SystemPlatformDatabase.Contains("TimeBaseDACAvailable") &&
+            _timeBase.Visible = IoUtils.SystemPlatformDatabase.Contains("TimeBaseDACAvailable") &&
                                 (bool)IoUtils.SystemPlatformDatabase["TimeBaseDACAvailable"];
             this.Add(_timeBase);
 
@@ -109,7 +109,7 @@ namespace Agilent.SA.IACUI.Service
             _corrections.Name = "_corrections";
             _corrections.ButtonStyle = BranchStyle.LargeStyle;
             _corrections.LabelText1 = "Corrections";
-            _corrections.Visible = (bool)IoUtils.SystemPlatformDatabase.Contains("CorrectionDataControlEnabled") &&
+            _corrections.Visible = IoUtils.SystemPlatformDatabase.Contains("CorrectionDataControlEnabled") &&
                                     (bool)IoUtils.SystemPlatformDatabase["CorrectionDataControlEnabled"];
             this.Add(_corrections);
 
@@ -118,7 +118,7 @@ namespace Agilent.SA.IACUI.Service
             _lockFunctions.ButtonStyle = BranchStyle.SmallStyle;
             _lockFunctions.LabelText1 = "Lock";
             _lockFunctions.LabelText2 = "Functions";
-            _lockFunctions.Visible = (bool)IoUtils.SystemPlatformDatabase.Contains("LoBandLockAvail") &&
+            _lockFunctions.Visible = IoUtils.SystemPlatformDatabase.Contains("LoBandLockAvail") &&
                                      (bool)IoUtils.SystemPlatformDatabase["LoBandLockAvail"];
             this.Add(_lockFunctions);
 
