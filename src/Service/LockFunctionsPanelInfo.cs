@@ -22,7 +22,7 @@ namespace Agilent.SA.IACUI.Service
     internal sealed class LockFunctionsPanelInfo : SoftPanelInfo, IApplicationContainerEvents
     {
         IBranchSoftKeyInfo _bandLock;
-        IBranchSoftKeyInfo _amptdRef;
+        IBranchSoftKeyInfo _loBandLock;
         IOneOfNBranchSoftKeyInfo _lowNoisePathLock;
         IActiveFunctionSoftKeyInfo _tgBand;
         IApplicationContainer _iac;
@@ -52,7 +52,7 @@ namespace Agilent.SA.IACUI.Service
             // The captured defaults are the "Off" text set in Initialize and are restored whenever
             // the lock reads unlocked.
             _defaultBandLockText = _bandLock.SupplementalText;
-            _defaultLoBandLockText = _amptdRef.SupplementalText;
+            _defaultLoBandLockText = _loBandLock.SupplementalText;
 
             _iac = InstrumentServiceProvider.GetService<IApplicationContainer>();
         }
@@ -102,13 +102,13 @@ namespace Agilent.SA.IACUI.Service
             _bandLock.SupplementalText = "Off";
             this.Add(_bandLock);
 
-            _amptdRef = SoftKeyInfoFactory.CreateInstance(_amptdRef);
-            _amptdRef.Name = "_amptdRef";
-            _amptdRef.ButtonStyle = BranchStyle.Default2;
-            _amptdRef.LabelText1 = "LO";
-            _amptdRef.LabelText2 = "Band Lock";
-            _amptdRef.SupplementalText = "Off";
-            this.Add(_amptdRef);
+            _loBandLock = SoftKeyInfoFactory.CreateInstance(_loBandLock);
+            _loBandLock.Name = "_amptdRef";
+            _loBandLock.ButtonStyle = BranchStyle.Default2;
+            _loBandLock.LabelText1 = "LO";
+            _loBandLock.LabelText2 = "Band Lock";
+            _loBandLock.SupplementalText = "Off";
+            this.Add(_loBandLock);
 
             // This lookup is not null-checked, and its Enabled value is read immediately below.
             _lowNoisePathLockParam = _dataDictionary.SafeGet<IEnumParameter>("LowNoisePathLock");
@@ -150,7 +150,7 @@ namespace Agilent.SA.IACUI.Service
             this.Add(_tgBand);
 
             _bandLock.Click += OnBandLock;
-            _amptdRef.Click += OnLoBandLock;
+            _loBandLock.Click += OnLoBandLock;
 
             // Activating the panel runs a full readback, so the labels are current when the panel
             // appears.
@@ -406,25 +406,25 @@ namespace Agilent.SA.IACUI.Service
                     newText = string.Format("Band {0}", lockBand);
                 }
 
-                _amptdRef.SupplementalText = newText;
-                _amptdRef.Visible = true;
+                _loBandLock.SupplementalText = newText;
+                _loBandLock.Visible = true;
 
 
                 //If you are using a relative Lo Band Lock
                 if (null != loBandParam && !loBandParam.Enabled)
                 {
-                    _amptdRef.Enabled = false;
-                    _amptdRef.Visible = false;
+                    _loBandLock.Enabled = false;
+                    _loBandLock.Visible = false;
                 }
 
                     //If there is no absolute Band Lock - disable the key
                 else if (absLoBand == _BandLockUnlocked)
                 {
-                    _amptdRef.Enabled = false;
+                    _loBandLock.Enabled = false;
                 }
                 else
                 {
-                    _amptdRef.Enabled = true;
+                    _loBandLock.Enabled = true;
                 }
 
             }
