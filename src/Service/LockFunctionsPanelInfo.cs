@@ -166,19 +166,19 @@ namespace Agilent.SA.IACUI.Service
 
         private void OnBandLock(object sender, EventArgs e)
         {
-            SoftPanelContainer hasChildren = this.ParentControl as SoftPanelContainer;
-            if (null != hasChildren)
+            SoftPanelContainer container = this.ParentControl as SoftPanelContainer;
+            if (null != container)
             {
-                hasChildren.SetContext(new SoftPanelActivationInfo(typeof(BandLockPanelInfo)));
+                container.SetContext(new SoftPanelActivationInfo(typeof(BandLockPanelInfo)));
             }
         }
 
         private void OnLoBandLock(object sender, EventArgs e)
         {
-            SoftPanelContainer hasChildren = this.ParentControl as SoftPanelContainer;
-            if (null != hasChildren)
+            SoftPanelContainer container = this.ParentControl as SoftPanelContainer;
+            if (null != container)
             {
-                hasChildren.SetContext(new SoftPanelActivationInfo(typeof(LoBandLockPanelInfo)));
+                container.SetContext(new SoftPanelActivationInfo(typeof(LoBandLockPanelInfo)));
             }
         }
 
