@@ -106,7 +106,6 @@ namespace Agilent.SA.IACUI
                                               _off,_band0,_band1,_band2,_band3,_band4
                                               });
 
-            InstrumentServiceProvider.GetService<ISystemDataService>();
             this.OneOfNInfoListCollection.Add(_selections);
 
             // Button states are refreshed whenever the panel becomes the active context, since

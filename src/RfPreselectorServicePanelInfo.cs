@@ -52,8 +52,6 @@ namespace Agilent.SA.IACUI
         #region private methods
         private void Initialize()
         {
-            new ResourceManager(typeof(RfPreselectorServicePanelInfo));
-
             this.Title      = "RF Preselector";
             this.Name       = typeof(RfPreselectorServicePanelInfo).Name;
             this.HelpContext = -1;

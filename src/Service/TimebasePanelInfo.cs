@@ -31,7 +31,6 @@ namespace Agilent.SA.IACUI.Service
         public TimebasePanelInfo(IDataDictionary data) : base(data)
         {
             Agilent.SA.InstInterfaces.ISystemDataService sysData = Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<Agilent.SA.InstInterfaces.ISystemDataService>();
-            Agilent.SA.InstInterfaces.InstrumentServiceProvider.GetService<Agilent.SA.InstInterfaces.IAlignmentService>();
             _calDacValue = sysData["Timebase Calibrated Value"] as IIntParameter;
             _tempDacValue = sysData["Timebase Calibrated Temp Value"] as IIntParameter;
 
