@@ -36,14 +36,14 @@ namespace Agilent.SA.IACUI
             // The shift adds to the current position, so it must run only once.
             if (menuHeight > 0)
             {
-                int lingX = 0;
-                int ling7C = 0;
+                int x = 0;
+                int y = 0;
 
                 foreach (Control control in Controls)
                 {
-                    lingX = control.Location.X;
-                    ling7C = control.Location.Y + menuHeight;
-                    control.Location = new System.Drawing.Point(lingX, ling7C);
+                    x = control.Location.X;
+                    y = control.Location.Y + menuHeight;
+                    control.Location = new System.Drawing.Point(x, y);
                 }
             }
             // Runs even when nothing moved, so the resource labels always replace the designer's
