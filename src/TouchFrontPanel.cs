@@ -32,9 +32,9 @@ namespace Agilent.SA.IACUI
 
            
            // Get firmware information
-            FirmwareInformation ifmInfo = new FirmwareInformation();
+            FirmwareInformation firmwareInfo = new FirmwareInformation();
 
-            if(!GetFirmwareInformation(ref ifmInfo))
+            if(!GetFirmwareInformation(ref firmwareInfo))
             {
                MessageLogger.Instance.PublishData("GetFirmwareInformation() failed", System.Diagnostics.EventLogEntryType.Error);
                return false;
@@ -49,10 +49,10 @@ namespace Agilent.SA.IACUI
 
             // The log line records the firmware version and the header identity fields, to show
             // which panel hardware was found.
-            string issInfo = string.Format("FW{0}.{1}, {2} {3} {4}, Hid{5},opf{6}", ifmInfo.VersionMajor,ifmInfo.VersionMinor, header.name,
+            string panelInfo = string.Format("FW{0}.{1}, {2} {3} {4}, Hid{5},opf{6}", firmwareInfo.VersionMajor,firmwareInfo.VersionMinor, header.name,
                                                                         header.partNumber, header.serialNumber,
                                                                         header.hardwareId,header.optionFlags);
-            MessageLogger.Instance.PublishData(issInfo, System.Diagnostics.EventLogEntryType.Information);
+            MessageLogger.Instance.PublishData(panelInfo, System.Diagnostics.EventLogEntryType.Information);
 
            // Determine whether keyboard is 6U or 4U
            KeyboardLayout = KeyboardLayout.U6;
