@@ -102,7 +102,7 @@ namespace Agilent.SA.IACUI
 			// Grouping makes History and Status mutually exclusive and keeps their selection in
 			// step with _histStat.
 			OneOfNInfoList histStatBtnList = new OneOfNInfoList(new IOneOfNSelectionInfo[] {_history, _status });
-			histStatBtnList.BindParameter = (Keysight.SA.Data.IParameter)_histStat;
+			histStatBtnList.BindParameter = _histStat;
 			OneOfNInfoListCollection.Add(histStatBtnList);
 
 			_verboseScpi = SoftKeyInfoFactory.CreateInstance(_verboseScpi);
