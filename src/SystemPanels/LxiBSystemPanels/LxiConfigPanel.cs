@@ -45,7 +45,7 @@ namespace Agilent.SA.IACUI.SystemPanels.LxiBSystemPanels
             _lanReset.Click += OnLanResetClick;
             _startIdentify.Click += OnStartIdentifyClick;
             _stopIdentify.Click += OnStopIdentifyClick;
-            _startIdentify.Visible = false; ;
+            _startIdentify.Visible = false;
             _stopIdentify.Visible = false;
 
             _outputLanSetup.Click += OnOutputLanSetupClick;
