@@ -271,13 +271,12 @@ namespace Agilent.SA.Printing
                 using (var psd = new InstrumentPageSetupDialog())
                 {
                     psd.ShowHelp = false;
-                    int themeindex = 0;
                     // Themes are added in this order so a dialog index casts straight to the
                     // Themes enum; reordering these lines breaks the cast below.
-                    themeindex = psd.AddTheme(_resourceManager.GetMessage("IACUI.ThreeDColor"));
-                    themeindex = psd.AddTheme(_resourceManager.GetMessage("IACUI.FlatColor"));
-                    themeindex = psd.AddTheme(_resourceManager.GetMessage("IACUI.ThreeDMono"));
-                    themeindex = psd.AddTheme(_resourceManager.GetMessage("IACUI.FlatMono"));
+                    psd.AddTheme(_resourceManager.GetMessage("IACUI.ThreeDColor"));
+                    psd.AddTheme(_resourceManager.GetMessage("IACUI.FlatColor"));
+                    psd.AddTheme(_resourceManager.GetMessage("IACUI.ThreeDMono"));
+                    psd.AddTheme(_resourceManager.GetMessage("IACUI.FlatMono"));
 
                     psd.AllowTheme = true;
                     // Relies on Themes values being 0 to 3 in the same order as the themes added
