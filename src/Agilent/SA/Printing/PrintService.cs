@@ -25,7 +25,7 @@ using System.Drawing;
 namespace Agilent.SA.Printing
 {
     /// <summary>
-    /// Provides print find of printing services to the sub system(s)
+    /// Provides printing services to the sub system(s)
     /// </summary>
     public class PrintService : IPrintService
     {
