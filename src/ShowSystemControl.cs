@@ -218,9 +218,9 @@ namespace Agilent.SA.IACUI
                 {
                     // Only the part of each key before the first colon is shown.
                     string[] keyArray = key.Split(':');
-                    string s0 = keyArray[0];
+                    string option = keyArray[0];
                     ShowContent.LicenseInfo val = (ShowContent.LicenseInfo)hlist[key];
-                    item = _listView.Items.Add(s0);
+                    item = _listView.Items.Add(option);
                     item.SubItems.Add(val.Description);
                     // Rows from this list have no version, so column 3 is left blank.
                     item.SubItems.Add("");
@@ -229,7 +229,7 @@ namespace Agilent.SA.IACUI
                 foreach (string key in list.Keys)
                 {
                     string[] keyArray = key.Split(':');
-                    string s0 = keyArray[0];
+                    string option = keyArray[0];
                     ShowContent.LicenseInfo val = (ShowContent.LicenseInfo)list[key];
 
                     if (!skip)
@@ -240,7 +240,7 @@ namespace Agilent.SA.IACUI
                         skip = true;    // just make 1 blank line
                     }
 
-                    item = _listView.Items.Add(s0);
+                    item = _listView.Items.Add(option);
                     item.SubItems.Add(val.Description);
                     item.SubItems.Add(val.Version);
                 }
