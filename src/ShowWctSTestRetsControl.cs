@@ -196,7 +196,7 @@ namespace Agilent.SA.IACUI
                 if (lineCount < lines.Length - 1)
                 {
                     //lines[0] is overall test result
-                    var str = (string)lines.GetValue(lineCount + 1); 
+                    var str = lines[lineCount + 1]; 
                     // Separator lines made of "===" or "--" produce no row content.
                     if (!(str.Contains("===") || str.Contains("--")))
                     {
