@@ -83,8 +83,7 @@ namespace Agilent.SA.IACUI
         {
             set
             {
-                string names = value;
-                string[] controlSets = names.Split(';');
+                string[] controlSets = value.Split(';');
                 this.controlSets = new List<LineSet>();
                 foreach(string p in controlSets)
                 {
