@@ -102,7 +102,7 @@ namespace Agilent.SA.IACUI.SystemPanels.LxiBSystemPanels
             }
         }
 
-        #endregion Data
+        #endregion Methods
 
         #region Windows Form Designer generated code
 
