@@ -59,11 +59,11 @@ namespace Agilent.SA.IACUI
 
            // Layout was already preset to U6, so a name with neither tag keeps U6. "4U" is tested
            // first, so a name containing both tags gives U4.
-           if (header.name.ToString().Contains("4U"))
+           if (header.name.Contains("4U"))
            {
               KeyboardLayout = Keysight.XFramework.Presentation.KeyboardLayout.U4;
            }
-           else if (header.name.ToString().Contains("6U"))
+           else if (header.name.Contains("6U"))
            {
               KeyboardLayout = Keysight.XFramework.Presentation.KeyboardLayout.U6;
            }
